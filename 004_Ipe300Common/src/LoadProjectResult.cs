@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace Ipe300Common
+{
+    /// <summary>
+    /// Zero is success; every nonzero value is a reason the load stopped, with Cancel separate from
+    /// file faults.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter<LoadProjectResult>))]
+    public enum LoadProjectResult
+    {
+        [Description("Successful")]
+        Successful = 0,
+        [Description("File not exist")]
+        FileNotExist = 1,
+        [Description("File broken")]
+        FileBroken = 2,
+        [Description("Incompatible file format")]
+        FileFormatError = 3,
+        [Description("Cancel")]
+        Cancel = 4,
+        [Description("Driver version is too old, please upgrade driver")]
+        DriverVerionOutdated = 5,
+        [Description("Dat file broken")]
+        DatFileBroken = 6,
+        [Description("Dat file not exist")]
+        DatFileNotExist = 7,
+    }
+}

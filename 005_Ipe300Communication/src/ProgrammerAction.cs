@@ -1,0 +1,11 @@
+namespace Ipe300Communication
+{
+        /// <summary>
+        /// ResetCount is 0 and is also the default value.
+        /// </summary>
+        public enum ProgrammerAction : int
+        {
+            ResetCount = 0,
+            CopyMaster = 1
+        };
+}

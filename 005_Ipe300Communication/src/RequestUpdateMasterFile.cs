@@ -1,0 +1,3 @@
+namespace Ipe300Communication
+{
+}

@@ -1,0 +1,337 @@
+namespace CynoDex
+{
+    partial class eMMCUserDataItemControl
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(eMMCUserDataItemControl));
+            this.labBufferName = new System.Windows.Forms.Label();
+            this.seperateLine = new System.Windows.Forms.Label();
+            this.lbl_ItemName_File_TotalSum = new System.Windows.Forms.Label();
+            this.btnBufferForm = new System.Windows.Forms.Button();
+            this.btnDumpForm = new System.Windows.Forms.Button();
+            this.lbl_ItemName_File_SourePath = new System.Windows.Forms.Label();
+            this.lbl_vertical_separator = new System.Windows.Forms.Label();
+            this.ToolTipFilePath = new System.Windows.Forms.ToolTip(this.components);
+            this.lbl_value_File_SHA256 = new System.Windows.Forms.Label();
+            this.lbl_ItemName_Size = new System.Windows.Forms.Label();
+            this.labUserDataSize = new System.Windows.Forms.Label();
+            this.lbl_ItemName_ENH_Size = new System.Windows.Forms.Label();
+            this.lbl_ItemName_File_CRC16_32 = new System.Windows.Forms.Label();
+            this.btnSaveBuffer = new System.Windows.Forms.Button();
+            this.pnlUserData = new System.Windows.Forms.TableLayoutPanel();
+            this.lbl_ItemName_File_SHA256 = new System.Windows.Forms.Label();
+            this.lbl_ItemName_File_MD5 = new System.Windows.Forms.Label();
+            this.lbl_ItemName_ENH_Start_Address = new System.Windows.Forms.Label();
+            this.lbl_value_File_TotalSum = new System.Windows.Forms.Label();
+            this.lbl_value_File_CRC16_32 = new System.Windows.Forms.Label();
+            this.lbl_value_File_MD5 = new System.Windows.Forms.Label();
+            this.lbl_value_File_SourcePath = new System.Windows.Forms.Label();
+            this.pnlENHStartAddr = new System.Windows.Forms.TableLayoutPanel();
+            this.nbxStartAddr = new System.Windows.Forms.NumericUpDown();
+            this.labEnhWPGrp = new System.Windows.Forms.Label();
+            this.labTotalStratAddr = new System.Windows.Forms.Label();
+            this.pnlENHSize = new System.Windows.Forms.TableLayoutPanel();
+            this.nbxEnhancedSize = new System.Windows.Forms.NumericUpDown();
+            this.labAddrWPGrp = new System.Windows.Forms.Label();
+            this.labTotalEnhSize = new System.Windows.Forms.Label();
+            this.pnlUserData.SuspendLayout();
+            this.pnlENHStartAddr.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nbxStartAddr)).BeginInit();
+            this.pnlENHSize.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nbxEnhancedSize)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // labBufferName
+            // 
+            resources.ApplyResources(this.labBufferName, "labBufferName");
+            this.labBufferName.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+            this.labBufferName.Name = "labBufferName";
+            // 
+            // seperateLine
+            // 
+            this.seperateLine.BackColor = System.Drawing.Color.Gray;
+            resources.ApplyResources(this.seperateLine, "seperateLine");
+            this.seperateLine.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(112)))), ((int)(((byte)(113)))), ((int)(((byte)(112)))));
+            this.seperateLine.Name = "seperateLine";
+            // 
+            // lbl_ItemName_File_TotalSum
+            // 
+            resources.ApplyResources(this.lbl_ItemName_File_TotalSum, "lbl_ItemName_File_TotalSum");
+            this.lbl_ItemName_File_TotalSum.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_File_TotalSum.Name = "lbl_ItemName_File_TotalSum";
+            // 
+            // btnBufferForm
+            // 
+            resources.ApplyResources(this.btnBufferForm, "btnBufferForm");
+            this.btnBufferForm.BackColor = System.Drawing.Color.Transparent;
+            this.btnBufferForm.BackgroundImage = global::CynoDex.Properties.Resources.ItemIcon_Buffer;
+            this.btnBufferForm.FlatAppearance.BorderSize = 0;
+            this.btnBufferForm.Name = "btnBufferForm";
+            this.btnBufferForm.UseVisualStyleBackColor = false;
+            this.btnBufferForm.Click += new System.EventHandler(this.btnBufferForm_Click);
+            // 
+            // btnDumpForm
+            // 
+            resources.ApplyResources(this.btnDumpForm, "btnDumpForm");
+            this.btnDumpForm.BackColor = System.Drawing.Color.Transparent;
+            this.btnDumpForm.BackgroundImage = global::CynoDex.Properties.Resources.ItemIcon_Dump;
+            this.btnDumpForm.FlatAppearance.BorderSize = 0;
+            this.btnDumpForm.Name = "btnDumpForm";
+            this.btnDumpForm.UseVisualStyleBackColor = false;
+            this.btnDumpForm.Click += new System.EventHandler(this.btnDumpForm_Click);
+            // 
+            // lbl_ItemName_File_SourePath
+            // 
+            resources.ApplyResources(this.lbl_ItemName_File_SourePath, "lbl_ItemName_File_SourePath");
+            this.lbl_ItemName_File_SourePath.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_File_SourePath.Name = "lbl_ItemName_File_SourePath";
+            // 
+            // lbl_vertical_separator
+            // 
+            resources.ApplyResources(this.lbl_vertical_separator, "lbl_vertical_separator");
+            this.lbl_vertical_separator.BackColor = System.Drawing.Color.Gray;
+            this.lbl_vertical_separator.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(112)))), ((int)(((byte)(113)))), ((int)(((byte)(112)))));
+            this.lbl_vertical_separator.Name = "lbl_vertical_separator";
+            // 
+            // lbl_value_File_SHA256
+            // 
+            resources.ApplyResources(this.lbl_value_File_SHA256, "lbl_value_File_SHA256");
+            this.lbl_value_File_SHA256.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_value_File_SHA256.Name = "lbl_value_File_SHA256";
+            this.ToolTipFilePath.SetToolTip(this.lbl_value_File_SHA256, resources.GetString("lbl_value_File_SHA256.ToolTip"));
+            // 
+            // lbl_ItemName_Size
+            // 
+            resources.ApplyResources(this.lbl_ItemName_Size, "lbl_ItemName_Size");
+            this.lbl_ItemName_Size.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_Size.Name = "lbl_ItemName_Size";
+            // 
+            // labUserDataSize
+            // 
+            resources.ApplyResources(this.labUserDataSize, "labUserDataSize");
+            this.labUserDataSize.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.labUserDataSize.Name = "labUserDataSize";
+            // 
+            // lbl_ItemName_ENH_Size
+            // 
+            resources.ApplyResources(this.lbl_ItemName_ENH_Size, "lbl_ItemName_ENH_Size");
+            this.lbl_ItemName_ENH_Size.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_ENH_Size.Name = "lbl_ItemName_ENH_Size";
+            // 
+            // lbl_ItemName_File_CRC16_32
+            // 
+            resources.ApplyResources(this.lbl_ItemName_File_CRC16_32, "lbl_ItemName_File_CRC16_32");
+            this.lbl_ItemName_File_CRC16_32.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_File_CRC16_32.Name = "lbl_ItemName_File_CRC16_32";
+            // 
+            // btnSaveBuffer
+            // 
+            resources.ApplyResources(this.btnSaveBuffer, "btnSaveBuffer");
+            this.btnSaveBuffer.BackColor = System.Drawing.Color.Transparent;
+            this.btnSaveBuffer.BackgroundImage = global::CynoDex.Properties.Resources.Button_SaveAs;
+            this.btnSaveBuffer.FlatAppearance.BorderSize = 0;
+            this.btnSaveBuffer.Name = "btnSaveBuffer";
+            this.btnSaveBuffer.UseVisualStyleBackColor = false;
+            this.btnSaveBuffer.Click += new System.EventHandler(this.btnSaveBuffer_Click);
+            // 
+            // pnlUserData
+            // 
+            resources.ApplyResources(this.pnlUserData, "pnlUserData");
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_File_SHA256, 0, 4);
+            this.pnlUserData.Controls.Add(this.lbl_value_File_SHA256, 1, 4);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_Size, 0, 0);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_File_TotalSum, 0, 1);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_File_CRC16_32, 0, 2);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_File_MD5, 0, 3);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_File_SourePath, 0, 5);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_ENH_Start_Address, 0, 6);
+            this.pnlUserData.Controls.Add(this.lbl_ItemName_ENH_Size, 0, 7);
+            this.pnlUserData.Controls.Add(this.labUserDataSize, 1, 0);
+            this.pnlUserData.Controls.Add(this.lbl_value_File_TotalSum, 1, 1);
+            this.pnlUserData.Controls.Add(this.lbl_value_File_CRC16_32, 1, 2);
+            this.pnlUserData.Controls.Add(this.lbl_value_File_MD5, 1, 3);
+            this.pnlUserData.Controls.Add(this.lbl_value_File_SourcePath, 1, 5);
+            this.pnlUserData.Controls.Add(this.pnlENHStartAddr, 1, 6);
+            this.pnlUserData.Controls.Add(this.pnlENHSize, 1, 7);
+            this.pnlUserData.Name = "pnlUserData";
+            this.pnlUserData.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.Paint_pnlBufferInfo_CellsBorder);
+            // 
+            // lbl_ItemName_File_SHA256
+            // 
+            resources.ApplyResources(this.lbl_ItemName_File_SHA256, "lbl_ItemName_File_SHA256");
+            this.lbl_ItemName_File_SHA256.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_File_SHA256.Name = "lbl_ItemName_File_SHA256";
+            // 
+            // lbl_ItemName_File_MD5
+            // 
+            resources.ApplyResources(this.lbl_ItemName_File_MD5, "lbl_ItemName_File_MD5");
+            this.lbl_ItemName_File_MD5.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_File_MD5.Name = "lbl_ItemName_File_MD5";
+            // 
+            // lbl_ItemName_ENH_Start_Address
+            // 
+            resources.ApplyResources(this.lbl_ItemName_ENH_Start_Address, "lbl_ItemName_ENH_Start_Address");
+            this.lbl_ItemName_ENH_Start_Address.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_ItemName_ENH_Start_Address.Name = "lbl_ItemName_ENH_Start_Address";
+            // 
+            // lbl_value_File_TotalSum
+            // 
+            resources.ApplyResources(this.lbl_value_File_TotalSum, "lbl_value_File_TotalSum");
+            this.lbl_value_File_TotalSum.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_value_File_TotalSum.Name = "lbl_value_File_TotalSum";
+            // 
+            // lbl_value_File_CRC16_32
+            // 
+            resources.ApplyResources(this.lbl_value_File_CRC16_32, "lbl_value_File_CRC16_32");
+            this.lbl_value_File_CRC16_32.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_value_File_CRC16_32.Name = "lbl_value_File_CRC16_32";
+            // 
+            // lbl_value_File_MD5
+            // 
+            resources.ApplyResources(this.lbl_value_File_MD5, "lbl_value_File_MD5");
+            this.lbl_value_File_MD5.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_value_File_MD5.Name = "lbl_value_File_MD5";
+            // 
+            // lbl_value_File_SourcePath
+            // 
+            resources.ApplyResources(this.lbl_value_File_SourcePath, "lbl_value_File_SourcePath");
+            this.lbl_value_File_SourcePath.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.lbl_value_File_SourcePath.Name = "lbl_value_File_SourcePath";
+            this.lbl_value_File_SourcePath.UseMnemonic = false;
+            // 
+            // pnlENHStartAddr
+            // 
+            resources.ApplyResources(this.pnlENHStartAddr, "pnlENHStartAddr");
+            this.pnlENHStartAddr.Controls.Add(this.nbxStartAddr, 0, 0);
+            this.pnlENHStartAddr.Controls.Add(this.labEnhWPGrp, 1, 0);
+            this.pnlENHStartAddr.Controls.Add(this.labTotalStratAddr, 2, 0);
+            this.pnlENHStartAddr.Name = "pnlENHStartAddr";
+            // 
+            // nbxStartAddr
+            // 
+            resources.ApplyResources(this.nbxStartAddr, "nbxStartAddr");
+            this.nbxStartAddr.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.nbxStartAddr.Maximum = new decimal(new int[] {
+            999999,
+            0,
+            0,
+            0});
+            this.nbxStartAddr.Name = "nbxStartAddr";
+            // 
+            // labEnhWPGrp
+            // 
+            resources.ApplyResources(this.labEnhWPGrp, "labEnhWPGrp");
+            this.labEnhWPGrp.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.labEnhWPGrp.Name = "labEnhWPGrp";
+            // 
+            // labTotalStratAddr
+            // 
+            resources.ApplyResources(this.labTotalStratAddr, "labTotalStratAddr");
+            this.labTotalStratAddr.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.labTotalStratAddr.Name = "labTotalStratAddr";
+            // 
+            // pnlENHSize
+            // 
+            resources.ApplyResources(this.pnlENHSize, "pnlENHSize");
+            this.pnlENHSize.Controls.Add(this.nbxEnhancedSize, 0, 0);
+            this.pnlENHSize.Controls.Add(this.labAddrWPGrp, 1, 0);
+            this.pnlENHSize.Controls.Add(this.labTotalEnhSize, 2, 0);
+            this.pnlENHSize.Name = "pnlENHSize";
+            // 
+            // nbxEnhancedSize
+            // 
+            resources.ApplyResources(this.nbxEnhancedSize, "nbxEnhancedSize");
+            this.nbxEnhancedSize.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.nbxEnhancedSize.Maximum = new decimal(new int[] {
+            999999,
+            0,
+            0,
+            0});
+            this.nbxEnhancedSize.Name = "nbxEnhancedSize";
+            // 
+            // labAddrWPGrp
+            // 
+            resources.ApplyResources(this.labAddrWPGrp, "labAddrWPGrp");
+            this.labAddrWPGrp.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.labAddrWPGrp.Name = "labAddrWPGrp";
+            // 
+            // labTotalEnhSize
+            // 
+            resources.ApplyResources(this.labTotalEnhSize, "labTotalEnhSize");
+            this.labTotalEnhSize.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(113)))), ((int)(((byte)(112)))), ((int)(((byte)(113)))));
+            this.labTotalEnhSize.Name = "labTotalEnhSize";
+            // 
+            // eMMCUserDataItemControl
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.BackColor = System.Drawing.Color.Transparent;
+            this.Controls.Add(this.pnlUserData);
+            this.Controls.Add(this.btnSaveBuffer);
+            this.Controls.Add(this.lbl_vertical_separator);
+            this.Controls.Add(this.btnDumpForm);
+            this.Controls.Add(this.btnBufferForm);
+            this.Controls.Add(this.seperateLine);
+            this.Controls.Add(this.labBufferName);
+            this.Name = "eMMCUserDataItemControl";
+            this.Load += new System.EventHandler(this.eMMCUserDataItemControl_Load);
+            this.pnlUserData.ResumeLayout(false);
+            this.pnlUserData.PerformLayout();
+            this.pnlENHStartAddr.ResumeLayout(false);
+            this.pnlENHStartAddr.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nbxStartAddr)).EndInit();
+            this.pnlENHSize.ResumeLayout(false);
+            this.pnlENHSize.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nbxEnhancedSize)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label labBufferName;
+        private System.Windows.Forms.Label seperateLine;
+        private System.Windows.Forms.Label lbl_ItemName_File_TotalSum;
+        protected System.Windows.Forms.Button btnBufferForm;
+        protected System.Windows.Forms.Button btnDumpForm;
+        private System.Windows.Forms.Label lbl_ItemName_File_SourePath;
+        private System.Windows.Forms.Label lbl_vertical_separator;
+        private System.Windows.Forms.ToolTip ToolTipFilePath;
+        private System.Windows.Forms.Label lbl_ItemName_Size;
+        private System.Windows.Forms.Label lbl_ItemName_ENH_Size;
+        private System.Windows.Forms.Label lbl_ItemName_File_CRC16_32;
+        protected System.Windows.Forms.Button btnSaveBuffer;
+        private System.Windows.Forms.TableLayoutPanel pnlUserData;
+        public System.Windows.Forms.Label lbl_value_File_TotalSum;
+        public System.Windows.Forms.Label lbl_value_File_CRC16_32;
+        private System.Windows.Forms.Label lbl_value_File_SourcePath;
+        private System.Windows.Forms.Label lbl_ItemName_ENH_Start_Address;
+        private System.Windows.Forms.TableLayoutPanel pnlENHSize;
+        private System.Windows.Forms.NumericUpDown nbxEnhancedSize;
+        private System.Windows.Forms.Label labAddrWPGrp;
+        private System.Windows.Forms.Label labTotalEnhSize;
+        private System.Windows.Forms.TableLayoutPanel pnlENHStartAddr;
+        private System.Windows.Forms.NumericUpDown nbxStartAddr;
+        private System.Windows.Forms.Label labEnhWPGrp;
+        private System.Windows.Forms.Label labTotalStratAddr;
+        public System.Windows.Forms.Label lbl_value_File_MD5;
+        private System.Windows.Forms.Label lbl_ItemName_File_MD5;
+        private System.Windows.Forms.Label lbl_ItemName_File_SHA256;
+        private System.Windows.Forms.Label lbl_value_File_SHA256;
+    }
+}
