@@ -2,6 +2,7 @@ using Ipe300Communication;
 using Ipe300Common;
 using System.ComponentModel;
 using System.Xml;
+using DorreVex;
 
 namespace Ipe300Common
 {

@@ -38,7 +38,7 @@ namespace Ipe300Common
 
             // A source larger than the buffer only warns; choosing Cancel skips conversion and
             // OnConvertEnd still reports false.
-            if (fileInfo.Length > _convertInfo.BufferInfo.LengthInByte)
+            if (fileInfo.Length > (long)_convertInfo.BufferInfo.LengthInByte)
                 result = MessageBox.Show(Properties.Resources.FileSizeLargerBufferSize, Properties.Resources.Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
 
             if (result == DialogResult.OK)
@@ -47,7 +47,7 @@ namespace Ipe300Common
                 // destination is left untouched.
                 if (_convertInfo.FileStartAddress > fileInfo.Length)
                     MessageBox.Show(Properties.Resources.FileStartOutOfRange, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                else if (_convertInfo.BufferStartAddress > _convertInfo.BufferInfo.LengthInByte)
+                else if (_convertInfo.BufferStartAddress > (long)_convertInfo.BufferInfo.LengthInByte)
                     MessageBox.Show(Properties.Resources.BufferStartOutOfRange, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
                     retVal = startConvert();
@@ -97,7 +97,7 @@ namespace Ipe300Common
                         if (_convertInfo.UnusedByte == FileUnusedByte.DontCare)
                         {
                             System.IO.FileInfo targetFileInfo = new System.IO.FileInfo(_convertInfo.DestinationPath);
-                            if (targetFileInfo.Length == _convertInfo.BufferInfo.LengthInByte)
+                            if (targetFileInfo.Length == (long)_convertInfo.BufferInfo.LengthInByte)
                                 fileMode = System.IO.FileMode.Open;
                             else
                                 fileMode = System.IO.FileMode.Create;
@@ -156,7 +156,7 @@ namespace Ipe300Common
                                 currentAddress += writeLength;
                                 // Progress is a percentage of the whole image, e.g. 524288 of
                                 // 2097152 bytes gives 25.
-                                int temp1 = (int)((currentAddress * 100) / _convertInfo.BufferInfo.LengthInByte);
+                                int temp1 = (int)((currentAddress * 100) / (long)_convertInfo.BufferInfo.LengthInByte);
 
                                 if (OnConvertProgressChanged != null)
                                     OnConvertProgressChanged(temp1);
@@ -176,7 +176,7 @@ namespace Ipe300Common
 
                                 _targetStream.Write(unusedByteBuffer, 0, writeLength);
                                 currentAddress += writeLength;
-                                int temp1 = (int)((currentAddress * 100) / _convertInfo.BufferInfo.LengthInByte);
+                                int temp1 = (int)((currentAddress * 100) / (long)_convertInfo.BufferInfo.LengthInByte);
                                 if (OnConvertProgressChanged != null)
                                     OnConvertProgressChanged(temp1);
                             }
@@ -206,10 +206,10 @@ namespace Ipe300Common
 
                         // A read never asks for more than the space left in the image, so the copy
                         // cannot grow the file past LengthInByte.
-                        if (_convertInfo.BufferInfo.LengthInByte - currentAddress > BufferSize)
+                        if ((long)_convertInfo.BufferInfo.LengthInByte - currentAddress > BufferSize)
                             nRemainLength = buffer.Length;
                         else
-                            nRemainLength = (int)(_convertInfo.BufferInfo.LengthInByte - currentAddress);
+                            nRemainLength = (int)((long)_convertInfo.BufferInfo.LengthInByte - currentAddress);
 
                         if ( nRemainLength < 0 )
                             break;
@@ -223,7 +223,7 @@ namespace Ipe300Common
                         // start 0x100 and buffer start 0x400 give 0x300.
                         long headerSize = _convertInfo.BufferStartAddress - _convertInfo.FileStartAddress;
 
-                        if (currentAddress > _convertInfo.BufferInfo.LengthInByte)
+                        if (currentAddress > (long)_convertInfo.BufferInfo.LengthInByte)
                         {
                         }
                         else if (_convertInfo.FileStartAddress != 0 && ! bIsSkipedHeader)
@@ -243,8 +243,8 @@ namespace Ipe300Common
                             currentAddress += nIO;
 
                             // Bytes that would go past the buffer end are trimmed from the write.
-                            if ( currentAddress > _convertInfo.BufferInfo.LengthInByte )
-                                nIO -= (int)(currentAddress - _convertInfo.BufferInfo.LengthInByte);
+                            if ( currentAddress > (long)_convertInfo.BufferInfo.LengthInByte )
+                                nIO -= (int)(currentAddress - (long)_convertInfo.BufferInfo.LengthInByte);
 
 
                             _targetStream.Write(buffer, 0, nIO);
@@ -273,12 +273,12 @@ namespace Ipe300Common
                                 currentAddress += writeLength;
                             }
 
-                            int temp1 = (int)((currentAddress * 100) / _convertInfo.BufferInfo.LengthInByte);
+                            int temp1 = (int)((currentAddress * 100) / (long)_convertInfo.BufferInfo.LengthInByte);
                             if (OnConvertProgressChanged != null)
                                 OnConvertProgressChanged(temp1);
 
 
-                            if (currentAddress == _convertInfo.BufferInfo.LengthInByte)
+                            if (currentAddress == (long)_convertInfo.BufferInfo.LengthInByte)
                                 break;
                         }
                     }
@@ -302,10 +302,10 @@ namespace Ipe300Common
 
                             while (true)
                             {
-                                if (currentAddress == _convertInfo.BufferInfo.LengthInByte)
+                                if (currentAddress == (long)_convertInfo.BufferInfo.LengthInByte)
                                     break;
 
-                                long remainLength = _convertInfo.BufferInfo.LengthInByte - currentAddress;
+                                long remainLength = (long)_convertInfo.BufferInfo.LengthInByte - currentAddress;
                                 int writeLength = remainLength >= BufferSize ? unusedByteBuffer.Length : (int)remainLength;
 
                                 if (subBufferInfo == null || ! (currentAddress < subBufferInfo.BufferEnd))
@@ -347,7 +347,7 @@ namespace Ipe300Common
 
                                 _targetStream.Write(unusedByteBuffer, 0, writeLength);
                                 currentAddress += writeLength;
-                                int temp1 = (int)((currentAddress * 100) / _convertInfo.BufferInfo.LengthInByte);
+                                int temp1 = (int)((currentAddress * 100) / (long)_convertInfo.BufferInfo.LengthInByte);
                                 if (OnConvertProgressChanged != null)
                                     OnConvertProgressChanged(temp1);
 
@@ -358,16 +358,16 @@ namespace Ipe300Common
 
                             while (true)
                             {
-                                if (currentAddress == _convertInfo.BufferInfo.LengthInByte)
+                                if (currentAddress == (long)_convertInfo.BufferInfo.LengthInByte)
                                     break;
 
-                                long remainLength = _convertInfo.BufferInfo.LengthInByte - currentAddress;
+                                long remainLength = (long)_convertInfo.BufferInfo.LengthInByte - currentAddress;
                                 if (remainLength >= BufferSize)
                                     remainLength = unusedByteBuffer.Length;
 
                                 _targetStream.Write(unusedByteBuffer, 0, (int)remainLength);
                                 currentAddress += remainLength;
-                                int temp1 = (int)((currentAddress * 100) / _convertInfo.BufferInfo.LengthInByte);
+                                int temp1 = (int)((currentAddress * 100) / (long)_convertInfo.BufferInfo.LengthInByte);
 
 
                                 if (OnConvertProgressChanged != null)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using DorreVex;
 
 namespace Ipe300Common
 {

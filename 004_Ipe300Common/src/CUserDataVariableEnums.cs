@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using DorreVex;
 
 namespace Ipe300Common
 {

@@ -241,7 +241,7 @@ namespace Ipe300Common
                 {
                     if (address >= bufferInfo.MainLength)
                         return;
-                    if (address / 8 > _convertInfo.BufferInfo.LengthInByte)
+                    if (address / 8 > (long)_convertInfo.BufferInfo.LengthInByte)
                         return;
 
                     targetFileStream.Position = address / 8;

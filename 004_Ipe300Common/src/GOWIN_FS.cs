@@ -235,7 +235,7 @@ namespace Ipe300Common
                 {
                     if (i >= bufferInfo.MainLength)
                         return;
-                    if (i / 8 > _convertInfo.BufferInfo.LengthInByte)
+                    if (i / 8 > (long)_convertInfo.BufferInfo.LengthInByte)
                         return;
 
                     targetFileStream.Position = i / 8;

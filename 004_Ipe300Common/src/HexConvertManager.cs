@@ -127,11 +127,11 @@ namespace Ipe300Common
                         break;
 
                     case FileFormat.Infineon_PSF:
-                    case FileFormat.Infineon_MF:
+                    case FileFormat.Infineon_PMF:
                         _iUserDataConverter = new Infineon_PSFPMF(convertInfo);
                         break;
 
-                    case FileFormat.TI_CSV_Fusion:
+                    case FileFormat.TI_CSV_FUSION:
                         _iUserDataConverter = new TI_CSV_Fusion(convertInfo);
                         break;
 
@@ -188,11 +188,11 @@ namespace Ipe300Common
                         _iUserDataConverter = new ELMOS_E522_HEX(convertInfo);
                         break;
 
-                    case FileFormat.SAK_HEX:
+                    case FileFormat.Infineon_SAK_HEX:
                         _iUserDataConverter = new SAK_HEX(convertInfo);
                         break;
 
-                    case FileFormat.Sinaen_Compressed:
+                    case FileFormat.Tallalix_Compressed:
                         _iUserDataConverter = new Sinaen_Compressed(convertInfo);
                         break;
 
@@ -273,7 +273,7 @@ namespace Ipe300Common
                         break;
 
                     #endregion add file format
-                    case FileFormat.CUSTOM:
+                    case FileFormat.Custom:
                         // The custom converter is loaded by name from the driver assembly and must
                         // expose a public constructor taking a single UserDataConvertInfo; if the
                         // type or constructor is absent the resulting exception lands in the catch
@@ -424,11 +424,11 @@ namespace Ipe300Common
 
             for (int i = 0; i < fileFormatInfoList.Count; i++)
             {
-                // Entries whose name contains the CUSTOM name map to FileFormat.CUSTOM regardless
+                // Entries whose name contains the Custom name map to FileFormat.Custom regardless
                 // of their position in the list.
-                if (fileFormatInfoList[i].FileFormat.Contains(FileFormat.CUSTOM.ToString()) && fileFormatInfoList[i].EnableFileFormat)
+                if (fileFormatInfoList[i].FileFormat.Contains(FileFormat.Custom.ToString()) && fileFormatInfoList[i].EnableFileFormat)
                 {
-                    enableFileFormatInfoList.Add(FileFormat.CUSTOM);
+                    enableFileFormatInfoList.Add(FileFormat.Custom);
                 }
                 else if (fileFormatInfoList[i].EnableFileFormat)
                 {
@@ -516,7 +516,7 @@ namespace Ipe300Common
                         }
                         else if (TI_CSV_Fusion.checkFormat(filePath))
                         {
-                            result = FileFormat.TI_CSV_Fusion;
+                            result = FileFormat.TI_CSV_FUSION;
                         }
                         else if (new GreenPeakXml().checkFormat(filePath))
                         {
@@ -539,7 +539,7 @@ namespace Ipe300Common
                                 result = FileFormat.Infineon_PSF;
                             else if (isInfineon_PSFPMF == 2)
                             {
-                                result = FileFormat.Infineon_MF;
+                                result = FileFormat.Infineon_PMF;
                             }
                         }
                         break;
@@ -686,19 +686,19 @@ namespace Ipe300Common
                             break;
 
                         case FileFormat.Infineon_PSF:
-                        case FileFormat.Infineon_MF:
+                        case FileFormat.Infineon_PMF:
                             int isInfineon_PSFPMF = Infineon_PSFPMF.checkFormat(filePath);
                             if (isInfineon_PSFPMF == 1)
                                 result = FileFormat.Infineon_PSF;
                             else if (isInfineon_PSFPMF == 2)
                             {
-                                result = FileFormat.Infineon_MF;
+                                result = FileFormat.Infineon_PMF;
                             }
                             break;
 
-                        case FileFormat.TI_CSV_Fusion:
+                        case FileFormat.TI_CSV_FUSION:
                             if (TI_CSV_Fusion.checkFormat(filePath))
-                                result = FileFormat.TI_CSV_Fusion;
+                                result = FileFormat.TI_CSV_FUSION;
                             break;
 
                         case FileFormat.TI_XML_FUSION:
@@ -771,14 +771,14 @@ namespace Ipe300Common
                                 result = FileFormat.ELMOS_E522_HEX;
                             break;
 
-                        case FileFormat.SAK_HEX:
+                        case FileFormat.Infineon_SAK_HEX:
                             if (new IntelLine().getData(lineData))
-                                result = FileFormat.SAK_HEX;
+                                result = FileFormat.Infineon_SAK_HEX;
                             break;
 
-                        case FileFormat.Sinaen_Compressed:
+                        case FileFormat.Tallalix_Compressed:
                             if (new Sinaen_Compressed().checkFormat(filePath))
-                                result = FileFormat.Sinaen_Compressed;
+                                result = FileFormat.Tallalix_Compressed;
                             break;
                         case FileFormat.On_Semiconductor_CSV:
                             if (On_Semiconductor_CSV.checkFormat(filePath)) result = FileFormat.On_Semiconductor_CSV;
@@ -871,7 +871,7 @@ namespace Ipe300Common
                                 result = FileFormat.OLD_MPS_TXT;
                             break;
 
-                        case FileFormat.CUSTOM:
+                        case FileFormat.Custom:
                             var mstTypeCs = RunTimeInfo.DriverAssembly.GetType("Ipe300WorkFlow.CustomFormat");
                             // checkFormat is looked up with no parameter types and invoked with
                             // the Type object as target, which only works for a static method
@@ -882,7 +882,7 @@ namespace Ipe300Common
                             if (mthInfoTypeCs != null)
                                 checkCustomPORValue = (bool)mthInfoTypeCs.Invoke(mstTypeCs, new object[] { filePath });
                             if (checkCustomPORValue)
-                                result = FileFormat.CUSTOM;
+                                result = FileFormat.Custom;
                             break;
                         case FileFormat.eMMC_Binary:
                         default:

@@ -44,7 +44,7 @@ namespace Ipe300Common
         public static BufferGroup BufferGroup;
         public static Pack PackID = Pack.NONE_DETECTED;
 
-        internal static FileFormat _FileFormatLoaded = FileFormat.NotSetYetFFI;
+        internal static FileFormat _FileFormatLoaded = FileFormat.None;
         public static FileFormat FileFormatLoaded
         {
             get { return RunTimeInfo._FileFormatLoaded; }

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using DorreVex;
 
 namespace Ipe300Common
 {
@@ -25,5 +26,13 @@ namespace Ipe300Common
         DatFileBroken = 6,
         [Description("Dat file not exist")]
         DatFileNotExist = 7,
+        [Description("Build script error")]
+        BUILD_SCRIPT_ERROR = 8,
+        [Description("Driver database not exist")]
+        OTHER_ERROR = 9,
+        [Description("Driver is in the black list, please upgrade driver")]
+        BLACK_LIST = 10,
+        [Description("Driver database error")]
+        DATABASE_ERROR = 11,
     }
 }

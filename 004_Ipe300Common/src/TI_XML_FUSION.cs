@@ -5,7 +5,6 @@ using System.Xml;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Ipe300Protocol;
 
 namespace Ipe300Common
 {

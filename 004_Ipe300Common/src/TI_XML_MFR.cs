@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using System.IO;
 using System.Windows.Forms;
-using Ipe300Protocol;
 
 namespace Ipe300Common
 {

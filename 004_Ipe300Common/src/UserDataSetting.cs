@@ -1,7 +1,6 @@
 namespace Ipe300Common
 {
     using System;
-    using DorreVex.Common.dllConAccess;
 
     #region "UserDataSetting"
     /// <summary>
@@ -132,7 +131,7 @@ namespace Ipe300Common
             // Single buffer, multi sub buffer and PLD groups always log this record's own source
             // path. Other groups take the path from the shared list, and fall back to the record's
             // own path when that list is empty.
-            if ((RunTimeInfo.BufferGroup == BufferGroup.SingleBuffer || RunTimeInfo.BufferGroup == BufferGroup.MultiSubBuffer || RunTimeInfo.BufferGroup == BufferGroup.PLD)
+            if ((RunTimeInfo.BufferGroup == BufferGroup.General || RunTimeInfo.BufferGroup == BufferGroup.MultiSubBuffer || RunTimeInfo.BufferGroup == BufferGroup.PLD)
                 || RunTimeInfo.ChecksumResults.SourceFile.UserDataOriginalPath.Count == 0)
                 lines.Add("\t\tUserdata Original Path:\n------\n" + this._userDataFileSource + "\n------");
             else
@@ -162,7 +161,7 @@ namespace Ipe300Common
             }
 
             //---- 所有Buffer Group - Source File - IsUserdata - Checksum相關
-            if (_sourcefile_totlsum != "N/A" && (RunTimeInfo.BufferGroup == BufferGroup.SingleBuffer || RunTimeInfo.BufferGroup == BufferGroup.MultiSubBuffer))
+            if (_sourcefile_totlsum != "N/A" && (RunTimeInfo.BufferGroup == BufferGroup.General || RunTimeInfo.BufferGroup == BufferGroup.MultiSubBuffer))
                 lines.Add(string.Format("\t\tLast loaded Source File Checksum: {0},\t\tCRC16/CRC32: {1},\t\tMD5: {2},\t\tSHA256: {3}", _sourcefile_totlsum, _sourcefile_crc16_32, _sourcefile_md5, _sourcefile_sha256));
 
             return lines;

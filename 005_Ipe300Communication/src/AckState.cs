@@ -6,6 +6,11 @@ namespace Ipe300Communication
         public enum AckState : int
         {
             Accepted = 0,
-            NotAccepted = 1
+            NotAccepted = 1,
+            // The names the programmer system uses for the same answers.
+            OK = Accepted,
+            No = NotAccepted,
+            // A control request that has been carried out.
+            finish = 2
         }
 }

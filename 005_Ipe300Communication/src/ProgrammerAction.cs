@@ -6,6 +6,8 @@ namespace Ipe300Communication
         public enum ProgrammerAction : int
         {
             ResetCount = 0,
-            CopyMaster = 1
+            CopyMaster = 1,
+            ResetProgrammer = 2,
+            Stop = 3
         };
 }

@@ -9,6 +9,10 @@ namespace Ipe300Communication
             Busy = 1,
             Programming = 2,
             SystemFail = 3,
-            Copying = 4
+            Copying = 4,
+            // Idle and ready for a task.
+            Ready = 5,
+            // The programmer system's name for SystemFail.
+            Fail = SystemFail
         };
 }

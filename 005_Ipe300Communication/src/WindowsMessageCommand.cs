@@ -18,6 +18,22 @@ namespace Ipe300Communication
             Contact = 0x0410,
             Auto = 0x0420,
             Verify = 0x0430,
-            BankResult = 0x0800
+            BankResult = 0x0800,
+
+            // The names the programmer system (DraviTia) uses for the same messages.
+            AckExistBank = Initial,
+            CloseProgrammerSystem = Close,
+            DetectActiveX = AutoForm,
+            AckExistTop = TOPStatus,
+            AckProgramItem = CheckedItem,
+            RequestBasicInfo = CreateBasicInfo,
+            DetectSocketCount = GetSocketCount,
+            DetectActiveXForVerify = VerifyForm,
+            ManualContact = PSN,
+            AckTestContactTask = Contact,
+            AckProgramTask = Auto,
+            AckProgramTaskVerify = Verify,
+            // The programmer's status reply has a code of its own.
+            AckProgrammerStatus = 0x0120
         };
 }

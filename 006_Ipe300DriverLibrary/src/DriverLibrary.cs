@@ -461,11 +461,11 @@ namespace Ipe300DriverLibrary
             get
             {
                 if (_bankCommunication is USBCommunication)
-                    return BankInterface.Way2;
+                    return BankInterface.USB;
                 else if (_bankCommunication is UsbFx2Device)
-                    return BankInterface.Way3;
+                    return BankInterface.FX2;
                 else
-                    return BankInterface.Way1;
+                    return BankInterface.None;
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using DorreVex;
 using Ipe300Common;
@@ -4757,11 +4758,9 @@ namespace Ipe300DriverLibrary
             {
                 var logFile = new StreamWriter(@".\Site" + BankNumber + ".txt", true);
 
-                logFile.WriteLine(string.Format("{0}   {1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11} ----- {12}", category,
-                        register[0].ToString("X2"), register[1].ToString("X2"),
-                        register[2].ToString("X2"), register[3].ToString("X2"), register[4].ToString("X2"),
-                        register[5].ToString("X2"), register[6].ToString("X2"), register[8].ToString("X2"),
-                        register[9].ToString("X2"), register[10].ToString("X2"), register[11].ToString("X2"),
+                // Bytes 0-6 and 8-11 of the frame; an 8-byte frame has only 0-6.
+                logFile.WriteLine(string.Format("{0}   {1} ----- {2}", category,
+                        string.Join(",", register.Take(7).Concat(register.Skip(8).Take(4)).Select(b => b.ToString("X2"))),
                         DateTime.Now.ToString(@"mm\:ss\.ffff")));
                 logFile.Flush();
                 logFile.Close();

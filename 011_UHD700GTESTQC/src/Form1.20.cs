@@ -36,7 +36,7 @@ namespace UHD_700G_TEST_QC
             InformationLabel.Text = "";
 
             //Set LCU
-            buf[0] = UN_SELECT_LCU; //system cmd
+            buf[0] = Select_LCU; //system cmd
             buf[1] = 0x03; // 0-1-2-3 for L0-NC-RCU-LCU
             buf[2] = 0;
             buf[3] = 0;
@@ -99,7 +99,7 @@ namespace UHD_700G_TEST_QC
             test_bit = test_bit | (status << 13);
 
             // buf[3] is left at 0 from the LCU select packet, so this low half targets index 0.
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)test_bit;
             buf[2] = (byte)(test_bit >> 8);
             buf[3] = 0;
@@ -121,7 +121,7 @@ namespace UHD_700G_TEST_QC
             }
 
             // The shift by 24 is always 0 for this word because only bits 0..15 are used.
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(test_bit >> 16);
             buf[2] = (byte)(test_bit >> 24);
             buf[3] = 0x01;
@@ -168,7 +168,7 @@ namespace UHD_700G_TEST_QC
             status = status / 5 - 1;
             test_bit = test_bit | (status << 24);
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)test_bit;
             buf[2] = (byte)(test_bit >> 8);
             buf[3] = 0x02;
@@ -189,7 +189,7 @@ namespace UHD_700G_TEST_QC
                 return;
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(test_bit >> 16);
             buf[2] = (byte)(test_bit >> 24);
             buf[3] = 0x03;
@@ -233,7 +233,7 @@ namespace UHD_700G_TEST_QC
                 test_bit = test_bit | (status << i * 4);
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)test_bit;
             buf[2] = (byte)(test_bit >> 8);
             buf[3] = 0x04;
@@ -254,7 +254,7 @@ namespace UHD_700G_TEST_QC
                 return;
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(test_bit >> 16);
             buf[2] = (byte)(test_bit >> 24);
             buf[3] = 0x05;
@@ -280,7 +280,7 @@ namespace UHD_700G_TEST_QC
             // sent is 0xFF.
             wdata = Int32.Parse(CMP_Mask_Bit_tb.Text, System.Globalization.NumberStyles.HexNumber);
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)wdata;
             buf[2] = (byte)(wdata >> 8);
             buf[3] = 0x06;
@@ -301,7 +301,7 @@ namespace UHD_700G_TEST_QC
                 return;
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(wdata >> 16);
             buf[2] = (byte)(wdata >> 24);
             buf[3] = 0x07;
@@ -326,7 +326,7 @@ namespace UHD_700G_TEST_QC
             // Parsed as hex, unlike the decimal timing fields above.
             status = Int32.Parse(TMS_Data_tb.Text, System.Globalization.NumberStyles.HexNumber);
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)status;
             buf[2] = (byte)(status >> 8);
             buf[3] = 0x08;
@@ -347,7 +347,7 @@ namespace UHD_700G_TEST_QC
                 return;
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(status >> 16);
             buf[2] = (byte)(status >> 24);
             buf[3] = 0x09;
@@ -378,7 +378,7 @@ namespace UHD_700G_TEST_QC
 
             test_bit = status;
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)test_bit;
             buf[2] = (byte)(test_bit >> 8);
             buf[3] = 0x0A;
@@ -399,7 +399,7 @@ namespace UHD_700G_TEST_QC
                 return;
             }
 
-            buf[0] = MISC_REG_WRITE;
+            buf[0] = Set_register;
             buf[1] = (byte)(test_bit >> 16);
             buf[2] = (byte)(test_bit >> 24);
             buf[3] = 0x0B;
@@ -450,7 +450,7 @@ namespace UHD_700G_TEST_QC
 
             Do_CMD_DMAW_btn.Enabled = false;
 
-            buf[0] = RESET_FPGA;
+            buf[0] = Reset_System_FPGA;
             buf[1] = 0;
             buf[2] = 0;
             buf[3] = 0;
@@ -482,7 +482,7 @@ namespace UHD_700G_TEST_QC
             else if (Dut_max16_rbtn.Checked) Tmp_Dut = 16;
             
             //Set DUT Nax
-            buf[0] = SET_DUT_MAX; //system cmd
+            buf[0] = Set_DUT_Max; //system cmd
             buf[1] = Tmp_Dut; 
             buf[2] = 0;
             buf[3] = 0;
@@ -513,7 +513,7 @@ namespace UHD_700G_TEST_QC
             else if (R_LCU_rbtn.Checked) UN_SELECT = 0x02;
 
             //Set LCU
-            buf[0] = UN_SELECT_LCU; //system cmd
+            buf[0] = Select_LCU; //system cmd
             buf[1] = (byte)UN_SELECT;
             buf[2] = 0;
             buf[3] = 0;
@@ -569,11 +569,11 @@ namespace UHD_700G_TEST_QC
             // stored low byte first.
             for (int i = 0; i < 128; i++) // to FIFO  buffer = 8MB
             {
-                // Halfway through, after 64 blocks (4 MB), SRAM_TO_FIFO is sent once. The second 4
+                // Halfway through, after 64 blocks (4 MB), SRAM_To_FIFO is sent once. The second 4
                 // MB of the prefill then goes out after that command.
                 if (i == 64)
                 {
-                    buf[0] = SRAM_TO_FIFO; //sysyem cmd
+                    buf[0] = SRAM_To_FIFO; //sysyem cmd
                     buf[1] = 0x01; //write
                     buf[2] = 0;
                     buf[3] = 0;
@@ -662,7 +662,7 @@ namespace UHD_700G_TEST_QC
             data_length = int.Parse(CMD_tb.Text, System.Globalization.NumberStyles.HexNumber);
              CLKNum = int.Parse(SCMD_tb.Text, System.Globalization.NumberStyles.HexNumber);
 
-            buf[0] = SET_RAM_CMD; //set start dadd and dircetion
+            buf[0] = DoCommand; //set start dadd and dircetion
             buf[1] = (byte)CLKNum;
             buf[2] = (byte)(CLKNum >> 8);
             buf[3] = (byte)data_length;
@@ -698,7 +698,7 @@ namespace UHD_700G_TEST_QC
                     return;
                 }
 
-                // When either status already reports SUCCESS, the CHK_LCU_BSY query is skipped and
+                // When either status already reports SUCCESS, the Check_LCU_Busy query is skipped and
                 // Buffer_Status is placed where the query reply would be. The loop ends here only
                 // if Buffer_Status itself is SUCCESS.
                 if (Buffer_Status == SUCCESS || Result_Status == SUCCESS)
@@ -707,7 +707,7 @@ namespace UHD_700G_TEST_QC
                 }
                 else
                 {
-                    buf[0] = CHK_LCU_BSY; //check LCU busy
+                    buf[0] = Check_LCU_Busy; //check LCU busy
                     buf[1] = 0x00;
                     buf[2] = 0;
                     buf[3] = 0;
@@ -741,14 +741,14 @@ namespace UHD_700G_TEST_QC
                 }
 
                 // On the shortcut path, buffer space is taken as available, so another 4 MB is
-                // sent without querying CHK_BUS_SPACE.
+                // sent without querying Check_Buffer.
                 if (Buffer_Status == SUCCESS || Result_Status == SUCCESS)
                 {
                     Readbuf[1] = SUCCESS;
                 }
                 else
                 {
-                    buf[0] = CHK_BUS_SPACE; //check buffer full = 1
+                    buf[0] = Check_Buffer; //check buffer full = 1
                     buf[1] = 0x00;
                     buf[2] = 0;
                     buf[3] = 0;
@@ -825,7 +825,7 @@ namespace UHD_700G_TEST_QC
 
             // Sent only after the busy check reported completion. Its reply carries the value
             // shown below.
-            buf[0] = FREE_BUFFER; //DoCommand
+            buf[0] = Get_LCU_Result; //DoCommand
             buf[1] = 0x00;
             buf[2] = 0;
             buf[3] = 0;
@@ -855,7 +855,7 @@ namespace UHD_700G_TEST_QC
         }
         
         /// <summary>
-        /// Reads two 32-bit versions with the same GET_FW_VER command. Byte 6 (0xFB or 0xFF)
+        /// Reads two 32-bit versions with the same version command (0xFE). Byte 6 (0xFB or 0xFF)
         /// selects the target, matching the FX3 and SYS messages. Both outputs are 0 before the
         /// first query, so on an early failure they stay 0.
         /// </summary>
@@ -868,7 +868,7 @@ namespace UHD_700G_TEST_QC
             FX3_Ver = 0;
             SYS_Ver = 0;
 
-            Wrightbuf[0] = GET_FW_VER;
+            Wrightbuf[0] = Get_FX3_Version;
             Wrightbuf[1] = 0x00;
             Wrightbuf[2] = 0;
             Wrightbuf[3] = 0;
@@ -889,7 +889,7 @@ namespace UHD_700G_TEST_QC
             // gives 0x04030201.
             FX3_Ver = (Readbuf[4] << 24) | (Readbuf[3] << 16) | (Readbuf[2] << 8) | Readbuf[1];
 
-            Wrightbuf[0] = GET_FW_VER;
+            Wrightbuf[0] = GetSystemFPGA_Version;
             Wrightbuf[1] = 0x00;
             Wrightbuf[2] = 0;
             Wrightbuf[3] = 0;

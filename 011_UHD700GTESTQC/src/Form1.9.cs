@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using Application = System.Windows.Forms.Application;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using CyUSB;

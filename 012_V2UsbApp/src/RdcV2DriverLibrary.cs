@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Text;
+using DorreVex;
+using Ipe300DriverLibrary;
 
 namespace V2UsbApp
 {
-    public class RdcV2DriverLibrary : V2DriverLibrary
+    public class RdcV2DriverLibrary : USBV2DriverLibrary
     {
         #region Variables
 
@@ -51,7 +53,7 @@ namespace V2UsbApp
         /// bits of length go into the frame (bytes 9 and 10), so lengths of 65536 or more get a
         /// wrapped count while the receive buffer keeps its full size.
         /// </summary>
-        public override bool BufferRead(out byte[] readData, int length)
+        public bool BufferRead(out byte[] readData, int length)
         {
             readData = new byte[length];
             byte[] register = new byte[12];
@@ -98,7 +100,7 @@ namespace V2UsbApp
         /// of 4. For example, 10 bytes become 12, and the frame's last byte is 2 whenever padding
         /// was added, whatever the real pad count.
         /// </summary>
-        public override bool BufferWrite(int WriteAddress, byte[] loadData)
+        public bool BufferWrite(int WriteAddress, byte[] loadData)
         {
             if (SystemStatus)
             {
@@ -159,7 +161,7 @@ namespace V2UsbApp
         /// Unlike BufferWrite, the length goes out unpadded and as a full 32-bit value across bytes
         /// 9 to 12, and the caller's array is sent as is.
         /// </summary>
-        public override bool WriteDma(int WriteAddress, byte[] loadData)
+        public bool WriteDma(int WriteAddress, byte[] loadData)
         {
             if (SystemStatus)
             {
@@ -200,7 +202,7 @@ namespace V2UsbApp
         /// The EF-class commands send the code in byte 1 and CommandEF in byte 7. Success requires
         /// the device to echo the code back in byte 1 of the reply.
         /// </summary>
-        public override bool UpdateLcu()
+        public override bool UpdateLCU()
         {
             byte Command = 0x02;
             if (SystemStatus)
@@ -218,7 +220,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool ResetLcu()
+        public override bool ResetLCU()
         {
             byte Command = 0x03;
             if (SystemStatus)
@@ -235,9 +237,9 @@ namespace V2UsbApp
         }
 
         /// <summary>
-        /// Same command code as SelectLcu, but sent to the EF class instead of FF.
+        /// Same command code as SelectLCU, but sent to the EF class instead of FF.
         /// </summary>
-        public override bool RdcSelectLcu(byte lcu)
+        public bool RdcSelectLcu(byte lcu)
         {
             byte Command = 0x07;
             if (SystemStatus)
@@ -257,7 +259,7 @@ namespace V2UsbApp
         /// Sends the 16-bit length little-endian in bytes 2 and 3 (BitConverter on x86). 0x1234
         /// becomes 0x34, 0x12.
         /// </summary>
-        public override bool SetBulkReadSize(UInt16 length)
+        public bool SetBulkReadSize(UInt16 length)
         {
             byte Command = 0x0E;
 
@@ -275,7 +277,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool SetBulkReadSize(byte length7_0, byte length15_8)
+        public bool SetBulkReadSize(byte length7_0, byte length15_8)
         {
             byte Command = 0x0E;
 
@@ -295,7 +297,7 @@ namespace V2UsbApp
         /// <summary>
         /// Enable and disable share code 0x7F. Only byte 2 (1 or 0) tells them apart.
         /// </summary>
-        public override bool EnableSramToFifo()
+        public override bool EnableSRAMToFIFO()
         {
             byte Command = 0x7F;
             if (SystemStatus)
@@ -311,7 +313,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool DisableSramToFifo()
+        public bool DisableSramToFifo()
         {
             byte Command = 0x7F;
             if (SystemStatus)
@@ -348,7 +350,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool CheckBulkWrite(out byte status)
+        public bool CheckBulkWrite(out byte status)
         {
             byte Command = 0x81;
             status = 0;
@@ -369,7 +371,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool CheckBulkRead(out byte status)
+        public bool CheckBulkRead(out byte status)
         {
             byte Command = 0x82;
             status = 0;
@@ -390,7 +392,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool GetSystemFPGAStatus(out byte status)
+        public bool GetSystemFPGAStatus(out byte status)
         {
             byte Command = 0x84;
             status = 0x00;
@@ -416,7 +418,7 @@ namespace V2UsbApp
         /// Unlike most methods here, the FF-class calls below do not check SystemStatus first. They
         /// always send, so they can reset the status after an earlier failure.
         /// </summary>
-        public override bool SelectLcu(byte lcu)
+        public override bool SelectLCU(byte lcu)
         {
             byte Command = 0x07; // SIU Command로 변경
             byte[] register = GetCommandTable(Command, lcu, 0x00, 0x00, 0x00, 0x00, CommandFF,
@@ -465,7 +467,7 @@ namespace V2UsbApp
         /// The reply's bytes 2 to 5 are read little-endian. For example, 0x78,0x56,0x34,0x12 gives
         /// 0x12345678.
         /// </summary>
-        public override bool GetProgrammerMode(out UInt32 programmerMode)
+        public override bool GetProgramMode(out UInt32 programmerMode)
         {
             byte Command = 0xF5;
             programmerMode = 0;
@@ -487,7 +489,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool GetSystemFpgaVersion(out Version version)
+        public override bool GetSystemFPGAVersion(out Version version)
         {
             byte Command = 0xfe;
             version = new Version();
@@ -509,7 +511,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool GetSystemFpgaId(out UInt32 ppgaId)
+        public override bool GetSystemFPGAID(out UInt32 ppgaId)
         {
             byte Command = 0xFF;
             ppgaId = 0;
@@ -534,7 +536,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3HardResetSystemFpga()
+        public override bool FX3HardResetSystemFPGA()
         {
             byte Command = 0x01;
             if (SystemStatus)
@@ -550,7 +552,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetSystemFpgaMsel1Hi()
+        public override bool FX3SetSystemFPGAMSEL1Hi()
         {
             byte Command = 0x02;
             if (SystemStatus)
@@ -566,7 +568,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetSystemFpgaMsel1Lo()
+        public override bool FX3SetSystemFPGAMSEL1Lo()
         {
             byte Command = 0x03;
             if (SystemStatus)
@@ -582,7 +584,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3ReloadSystemFpga()
+        public override bool FX3ReloadSystemFPGA()
         {
             byte Command = 0x04;
             if (SystemStatus)
@@ -603,7 +605,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetFpganCEHi()
+        public override bool FX3SetFPGAnCEtoHi()
         {
             byte Command = 0x05;
             if (SystemStatus)
@@ -619,7 +621,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetFpganCELo()
+        public override bool FX3SetFPGAnCEtoLo()
         {
             byte Command = 0x06;
             if (SystemStatus)
@@ -667,7 +669,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetSpiSelectHi()
+        public override bool FX3SetSPISelectHi()
         {
             byte Command = 0x09;
             if (SystemStatus)
@@ -683,7 +685,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetSpiSelectLo()
+        public override bool FX3SetSPISelectLo()
         {
             byte Command = 0x0A;
             if (SystemStatus)
@@ -699,7 +701,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetGreenLedOff()
+        public override bool FX3SetGreenLEDOff()
         {
             byte Command = 0x0B;
             if (SystemStatus)
@@ -715,7 +717,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetGreenLedOn()
+        public override bool FX3SetGreenLEDOn()
         {
             byte Command = 0x0C;
             if (SystemStatus)
@@ -731,7 +733,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetYellowLedOff()
+        public override bool FX3SetYellowLEDOff()
         {
             byte Command = 0x0D;
             if (SystemStatus)
@@ -747,7 +749,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetYellowLedOn()
+        public override bool FX3SetYellowLEDOn()
         {
             byte Command = 0x0E;
             if (SystemStatus)
@@ -763,7 +765,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetRedLedOff()
+        public override bool FX3SetRedLEDOff()
         {
             byte Command = 0x0F;
             if (SystemStatus)
@@ -779,7 +781,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetRedLedOn()
+        public override bool FX3SetRedLEDOn()
         {
             byte Command = 0x10;
             if (SystemStatus)
@@ -795,7 +797,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetnResetofSystemFpgaHi()
+        public override bool FX3SetnResetofSystemFPGAHi()
         {
             byte Command = 0x11;
             if (SystemStatus)
@@ -811,7 +813,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetnResetofSystemFpgaLo()
+        public override bool FX3SetnResetofSystemFPGALo()
         {
             byte Command = 0x12;
             if (SystemStatus)
@@ -827,7 +829,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetnConfigHi()
+        public override bool FX3SetnCONFIGHi()
         {
             byte Command = 0x13;
             if (SystemStatus)
@@ -843,7 +845,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3SetnConfigLo()
+        public override bool FX3SetnCONFIGLo()
         {
             byte Command = 0x14;
             if (SystemStatus)
@@ -928,7 +930,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3GetResultAfterReloadFpga(out byte status)
+        public override bool FX3GetResultAfterReloadFPGA(out byte status)
         {
             byte Command = 0x81;
             status = 0;
@@ -971,10 +973,10 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3WaitRamReady(out byte ramStatus, uint timeout)
+        public override bool WaitRamReady(out byte ramStatus, uint timeout)
         {
             byte Command = 0x83;
-            ramStatus = V2DriverLibrary.BusyStatus;
+            ramStatus = IsBusy;
 
             // When waits are disabled, the method returns true without touching the device and
             // leaves ramStatus as Busy.
@@ -1013,7 +1015,7 @@ namespace V2UsbApp
                     btRc = register[R4];
 
                     // A reply of 0x22, 0x33, 0x44 in bytes 2 to 4 turns off all later ready waits
-                    // for this instance. After that, every FX3Wait* method returns true at once
+                    // for this instance. After that, every Wait*Ready method returns true at once
                     // and leaves its status Busy.
                     if (register[R2] == 0x22 && register[R3] == 0x33 && register[R4] == 0x44)
                         WaitReadyEnable = false;
@@ -1024,15 +1026,15 @@ namespace V2UsbApp
             // btRc is only set after a successful exchange. A failed or skipped exchange leaves
             // the status Busy even though the method returns SystemStatus.
             if (btRc == 0x01)
-                ramStatus = V2DriverLibrary.ReadyStatus;
+                ramStatus = IsReady;
 
             return SystemStatus;
         }
 
-        public override bool FX3WaitLcuReady(out byte lcuStatus, uint timeout)
+        public override bool WaitLcuReady(out byte lcuStatus, uint timeout)
         {
             byte Command = 0x83;
-            lcuStatus = V2DriverLibrary.BusyStatus;
+            lcuStatus = IsBusy;
 
             if (!WaitReadyEnable)
                 return true;
@@ -1066,16 +1068,16 @@ namespace V2UsbApp
                 }
             }
             if (btRc == 0x01)
-                lcuStatus = V2DriverLibrary.ReadyStatus;
+                lcuStatus = IsReady;
 
             return SystemStatus;
         }
 
-        public override bool FX3WaitLcuOrBufferReady(out byte lcuStatus, out byte bufferStatus, uint timeout)
+        public override bool WaitLcuOrBufferReady(out byte lcuStatus, out byte bufferStatus, uint timeout)
         {
             byte Command = 0x83;
-            lcuStatus = V2DriverLibrary.BusyStatus;
-            bufferStatus = V2DriverLibrary.BusyStatus;
+            lcuStatus = IsBusy;
+            bufferStatus = IsBusy;
 
             if (!WaitReadyEnable)
                 return true;
@@ -1115,14 +1117,14 @@ namespace V2UsbApp
                 }
             }
             if (lcu_btRc == 0x01)
-                lcuStatus = V2DriverLibrary.ReadyStatus;
+                lcuStatus = IsReady;
 
             if (buffer_btRc == 0x01)
-                bufferStatus = V2DriverLibrary.ReadyStatus;
+                bufferStatus = IsReady;
             return SystemStatus;
         }
 
-        public override bool FX3GetFpganStatus(out byte status)
+        public override bool FX3GetnSTATUSofFPGA(out byte status)
         {
             byte Command = 0x84;
             status = 0;
@@ -1197,7 +1199,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3ControlSystemLed(byte value, out byte result)
+        public override bool FX3ControlSystemLED(byte value, out byte result)
         {
             byte Command = 0x01;
 
@@ -1221,7 +1223,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3GetSystemFpgaVersion(out UInt32 Version)
+        public override bool FX3GetSystemFPGAVersion(out UInt32 Version)
         {
             byte Command = 0xFE;
             Version = 0x00;
@@ -1248,7 +1250,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public override bool FX3GetSystemFpgaId(out UInt32 id)
+        public override bool FX3GetSystemFPGAID(out UInt32 id)
         {
             byte Command = 0xFF;
             id = 0x00;
@@ -1278,7 +1280,7 @@ namespace V2UsbApp
         /// The 12-byte header and length bytes of config data are sent in one transfer on endpoint
         /// 02, with no reply read. Array.Copy throws if loadData is shorter than length.
         /// </summary>
-        public override bool FX3ControlPsConfig(UInt32 length, byte[] loadData)
+        public bool FX3ControlPsConfig(UInt32 length, byte[] loadData)
         {
             byte Command = 0x00;
             if (SystemStatus)
@@ -1298,7 +1300,7 @@ namespace V2UsbApp
             return SystemStatus;
         }
 
-        public UsbSpeedEnum GetUsbSpeed()
+        public UsbSpeed GetUsbSpeed()
         {
             return _usbComm.UsbSpeed;
         }
@@ -1358,15 +1360,15 @@ namespace V2UsbApp
         /// </summary>
         public bool BulkWrite(int address, byte[] data, int length)
         {
-            if (length > BufferSize) length = (int)BufferSize;
+            if (length > BufferSize64KB) length = (int)BufferSize64KB;
             if (length % 2 != 0) length += 1;
 
             BufferWrite(address, data);
-            byte Ready = BusyStatus;
+            byte Ready = IsBusy;
             // There is no timeout or retry limit. A device that stays Busy keeps this loop running
             // forever. After a failure, CheckBulkWrite returns early with status 0, so the loop
-            // exits only if 0 is not BusyStatus.
-            while (Ready == BusyStatus)
+            // exits only if 0 is not IsBusy.
+            while (Ready == IsBusy)
             {
                 CheckBulkWrite(out Ready);
             }
@@ -1374,20 +1376,20 @@ namespace V2UsbApp
         }
 
         /// <summary>
-        /// Clamps to BufferSize and rounds odd lengths up, so 7 requests 8. BufferRead then
+        /// Clamps to BufferSize64KB and rounds odd lengths up, so 7 requests 8. BufferRead then
         /// replaces data with an array of the rounded size.
         /// </summary>
         public bool BulkRead(out byte[] data, int length)
         {
-            if (length > BufferSize) length = (int)BufferSize;
+            if (length > BufferSize64KB) length = (int)BufferSize64KB;
             data = new byte[length];
             if (length % 2 != 0) length += 1;
 
             // 읽기 바이트 설정
             SetBulkReadSize((ushort)length);
 
-            byte Ready = BusyStatus;
-            while (Ready == BusyStatus)
+            byte Ready = IsBusy;
+            while (Ready == IsBusy)
             {
                 CheckBulkRead(out Ready);
             }
@@ -1407,7 +1409,7 @@ namespace V2UsbApp
             // of the logged hex.
             if (LogFileEnable)
             {
-                StreamWriter sw = new StreamWriter(LogFileName, true);
+                StreamWriter sw = new StreamWriter(LogPath, true);
                 sw.WriteLine(string.Format("{0}   {1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11} ----- {12}",
                     category,
                     register[0].ToString("X2"),
@@ -1430,7 +1432,7 @@ namespace V2UsbApp
         {
             if (LogFileEnable)
             {
-                StreamWriter sw = new StreamWriter(LogFileName, true);
+                StreamWriter sw = new StreamWriter(LogPath, true);
                 int ilength = data.Length;
 
                 // Only the first 8 bytes of a data buffer are logged.

@@ -118,6 +118,8 @@ namespace DorreVex
         MPS_TXT_9Dh = 48,
         [Description("OLD MPS TXT")]
         OLD_MPS_TXT = 49,
+        [Description("Universal2L CR")]
+        Universal2L_CR = 50,
         [Description("Custom")]
         Custom = 99,
         [Description("None")]

@@ -35,6 +35,81 @@ namespace DorreVex
         public static Dictionary<int, bool> DEBUG_ON_OFF;
         public static Dictionary<int, String> PROGRAMMER_GENERAL_SETTINGS_INI;
 
+        /// <summary>
+        /// Marker in an ID device name that stands for a dummy ID device.
+        /// </summary>
+        public const string IDDEVICE_DUMMY = "DUMMY";
+
+        /// <summary>
+        /// Keys of PROGRAMMER_GENERAL_SETTINGS_INI_ON_OFF, as the INI switches are read from
+        /// IniSection.PROGRAMMER_GENERAL_SETTINGS_ON_OFF. The values are those of
+        /// IniKey_GeneralSetting_ON_OFF, so either enum indexes the same entry.
+        /// </summary>
+        public enum PROGRAMMER_GENERAL_SETTINGS_INI_Function_ON_OFF_Arr
+        {
+            HEAD_PWROFF_DIRECTLY_IF_ERROR = IniKey_GeneralSetting_ON_OFF.HEAD_PWROFF_DIRECTLY_IF_ERROR,
+            JOBFILE_GENERAL_UNLOCK = IniKey_GeneralSetting_ON_OFF.JOBFILE_GENERAL_UNLOCK,
+            CHECKSUM_SOURCEFILE_ONLY_NO_SUPERPOSITION = IniKey_GeneralSetting_ON_OFF.CHECKSUM_SOURCEFILE_ONLY_NO_SUPERPOSITION,
+            NAND_AUTOFORM_SHOW_FILE01SUM_INSTEAD_TOTALSUM = IniKey_GeneralSetting_ON_OFF.NAND_AUTOFORM_SHOW_FILE01SUM_INSTEAD_TOTALSUM,
+            HIDE_FUNCTION_PROGRAM = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_PROGRAM,
+            HIDE_FUNCTION_VERIFY = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_VERIFY,
+            HIDE_FUNCTION_AUTO = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_AUTO,
+            HIDE_FUNCTION_READ = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_READ,
+            HIDE_FUNCTION_BLANK = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_BLANK,
+            HIDE_FUNCTION_ERASE = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_ERASE,
+            DISPLAY_FUNCTION_ARV_ONLY = IniKey_GeneralSetting_ON_OFF.DISPLAY_FUNCTION_ARV_ONLY,
+            PROGRAM_NON_ADMIN = IniKey_GeneralSetting_ON_OFF.PROGRAM_NON_ADMIN,
+            LOG_FILENAME_DATE_TIME = IniKey_GeneralSetting_ON_OFF.LOG_FILENAME_DATE_TIME,
+            HIDE_JOB_FUNCTION = IniKey_GeneralSetting_ON_OFF.HIDE_JOB_FUNCTION,
+            SAVE_EDITED_JOB = IniKey_GeneralSetting_ON_OFF.SAVE_EDITED_JOB,
+            SKIP_EMPTY_PAGE_DISABLE = IniKey_GeneralSetting_ON_OFF.SKIP_EMPTY_PAGE_DISABLE,
+            NOT_SKIP_EMPTY_PAGE = IniKey_GeneralSetting_ON_OFF.NOT_SKIP_EMPTY_PAGE,
+        }
+
+        /// <summary>
+        /// Keys of PROGRAMMER_GENERAL_SETTINGS_INI (values read from
+        /// IniSection.PROGRAMMER_GENERAL_SETTINGS); HEADMAX is the HEAD_USED_COUNTS_MAX key.
+        /// </summary>
+        public enum PROGRAMMER_GENERAL_SETTINGS_INI_Function_Setting_Arr
+        {
+            HEADMAX = IniKey_GeneralSetting.HEAD_USED_COUNTS_MAX,
+        }
+
+        /// <summary>
+        /// Further switches of PROGRAMMER_GENERAL_SETTINGS_INI_ON_OFF (the function buttons of the
+        /// production window). They follow the IniKey_GeneralSetting_ON_OFF values so the two
+        /// never share a key; the descriptions are the INI key names.
+        /// </summary>
+        [System.ComponentModel.TypeConverter(typeof(EnumDescriptionTypeConverter<SETTING_INI_INDEX>))]
+        public enum SETTING_INI_INDEX
+        {
+            [System.ComponentModel.Description("AUTO_Button")]
+            AUTO_Button = 17,
+            [System.ComponentModel.Description("PROGRAM_Button")]
+            PROGRAM_Button = 18,
+            [System.ComponentModel.Description("VERIFY_Button")]
+            VERIFY_Button = 19,
+            [System.ComponentModel.Description("READ_Button")]
+            READ_Button = 20,
+            [System.ComponentModel.Description("BLANK_Button")]
+            BLANK_Button = 21,
+            [System.ComponentModel.Description("ERASE_Button")]
+            ERASE_Button = 22,
+            [System.ComponentModel.Description("SetAuto_ON")]
+            SetAuto_ON = 23,
+            [System.ComponentModel.Description("Engineer_Control")]
+            Engineer_Control = 24,
+        }
+
+        /// <summary>
+        /// Keys of PROGRAMMER_GENERAL_SETTINGS_REG_ON_OFF beside the bits of
+        /// REG_ProgrammerFunctionSetting_ON_OFF; Enable_Program takes the bit that enum leaves free.
+        /// </summary>
+        public enum REG_SETTING_PROGRAMMER : long
+        {
+            Enable_Program = 32,
+        }
+
         public static class CONDITION_FLAGS
         {
             public static bool HEAD_PWROFF_DIRECTLY_IF_ERROR = false;

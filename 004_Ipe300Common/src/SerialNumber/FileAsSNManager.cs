@@ -6,9 +6,9 @@ namespace Ipe300Common.SerialNumber
     using Ipe300Common;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using Ipe300Common.RDWR;
     using System.ComponentModel;
     using System.Runtime.InteropServices;
+    using DorreVex;
 
     public class FileAsSNManager : SNManager
     {
@@ -230,11 +230,11 @@ namespace Ipe300Common.SerialNumber
                 // insufficient instead of indexing out of range.
                 if (snset.Index > (_filenamesLists[i].Count - 1)) //report sn is longer than sn set
                 {
-                    SerialLog.WriteLine("REPORT:Bank[{0}], DUT[{1}], Index=[{2}], Addr={3}, Length={4}, SN=[ {5} ], {6}{7}", bank, dut, snset.Index, _addresslist[i], _lengthlist[i], "(SN insufficient/Unavailable)", status ? "[PASS]." : "[FAIL]: ", snset.SWBin == 0 ? "" : EnumDescriptionTypeConverter<Ipe300Common.MyTypeConvert.BuiltInBinItem>.GetDescription((Ipe300Common.MyTypeConvert.BuiltInBinItem)snset.SWBin));
+                    SerialLog.WriteLine("REPORT:Bank[{0}], DUT[{1}], Index=[{2}], Addr={3}, Length={4}, SN=[ {5} ], {6}{7}", bank, dut, snset.Index, _addresslist[i], _lengthlist[i], "(SN insufficient/Unavailable)", status ? "[PASS]." : "[FAIL]: ", snset.SWBin == 0 ? "" : EnumDescriptionTypeConverter<Ipe300Common.BuiltInBinItem>.GetDescription((Ipe300Common.BuiltInBinItem)snset.SWBin));
                 }
                 else
                 {
-                    SerialLog.WriteLine("REPORT:Bank[{0}], DUT[{1}], Index=[{2}], Addr={3}, Length={4}, SN=[ {5} ], {6}{7}", bank, dut, snset.Index, _addresslist[i], _lengthlist[i], _filenamesLists[i][snset.Index], status ? "[PASS]." : "[FAIL]: ", snset.SWBin == 0 ? "" : EnumDescriptionTypeConverter<Ipe300Common.MyTypeConvert.BuiltInBinItem>.GetDescription((Ipe300Common.MyTypeConvert.BuiltInBinItem)snset.SWBin));
+                    SerialLog.WriteLine("REPORT:Bank[{0}], DUT[{1}], Index=[{2}], Addr={3}, Length={4}, SN=[ {5} ], {6}{7}", bank, dut, snset.Index, _addresslist[i], _lengthlist[i], _filenamesLists[i][snset.Index], status ? "[PASS]." : "[FAIL]: ", snset.SWBin == 0 ? "" : EnumDescriptionTypeConverter<Ipe300Common.BuiltInBinItem>.GetDescription((Ipe300Common.BuiltInBinItem)snset.SWBin));
                 }
                 // Used files are moved or deleted per folder only on pass, so a failed device's
                 // files stay available for the retry.
