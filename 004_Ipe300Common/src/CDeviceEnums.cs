@@ -63,6 +63,10 @@ namespace Ipe300Common
         Verify,
         [Description("Auto")]
         Auto,
+        [Description("Auto Boundary")]
+        AutoBoundary,
+        [Description("FM PGM")]
+        FM_PGM,
         [Description("No_Correspond")]
         No_Correspond = 9999,
     }

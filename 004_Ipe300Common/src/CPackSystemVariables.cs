@@ -56,6 +56,19 @@ namespace Ipe300Common
         SingleSocket = 110,
         [Description("SingleSocketUFS_PACK")]
         SingleSocketUFS = 111,
+        /// <summary>
+        /// A pack ID the rail reports when no good pack is seated; never taken as the pack.
+        /// </summary>
+        [Description("NG_RAIL")]
+        Pack_NgRail = 255,
+        /// <summary>
+        /// The program generations the launcher lists a device under: 300G1 (an exe of the exe
+        /// database) and 300G2 (a program driver).
+        /// </summary>
+        [Description("300G1")]
+        _300G1 = 1,
+        [Description("300G2")]
+        _300G2 = 2,
     }
 
     /// <summary>

@@ -49,6 +49,9 @@ namespace Ipe300Common
 
         [Description("0xFF")]
         FF,
+
+        [Description("Use in checksum and CRC")]
+        UseInChecksumAndCRC,
     }
 
     /// <summary>

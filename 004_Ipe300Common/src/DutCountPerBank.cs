@@ -9,6 +9,8 @@ namespace Ipe300Common
     [TypeConverter(typeof(EnumDescriptionTypeConverter<DutCountPerBank>))]
     public enum DutCountPerBank
     {
+        [Description("2")]
+        TwoDUT = 2,
         [Description("4")]
         DUT4 = 4,
 

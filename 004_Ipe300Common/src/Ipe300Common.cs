@@ -197,6 +197,10 @@ namespace Ipe300Common
         public static bool DriverSymbolDebug   = false;
 
         public static bool CheckFlashOnly   = false;
+        /// <summary>
+        /// Name of the ID device of the loaded driver; empty when the driver has none.
+        /// </summary>
+        public static string IDDeviceName = string.Empty;
         public static bool TESTVERSION = false;
 
         public static bool ManualMode = false;
@@ -230,7 +234,7 @@ namespace Ipe300Common
         /// marker, always disables that control. Other controls are enabled only if named in
         /// enableControls or if "***ForceEnableALL***" is present.
         /// </summary>
-        public static void setControlLock(Control controls, List<string> enableControls, List<string> disableControls, List<string> grayImageContorls)
+        public static void setControlLock(Control controls, List<string> enableControls, List<string> disableControls = null, List<string> grayImageContorls = null)
         {
             // A null list is treated as empty, so with all lists null every control that is not a
             // container, label or grid ends up disabled.

@@ -34,5 +34,9 @@ namespace Ipe300Common
         BLACK_LIST = 10,
         [Description("Driver database error")]
         DATABASE_ERROR = 11,
+        [Description("System files missing (security file, project folder or job setting)")]
+        FAIL_SYSTEM = 12,
+        [Description("Load driver file fail")]
+        FAIL_LOAD_IPE = 13,
     }
 }

@@ -454,7 +454,7 @@ namespace Ipe300DriverLibrary
 
         /// <summary>
         /// Order matters if one communication type derives from another. The first matching check
-        /// wins, and anything unrecognised falls back to Way1.
+        /// wins, and anything unrecognised falls back to None.
         /// </summary>
         public BankInterface BankInterface
         {

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 
+using DorreVex;
 using Ipe300Common;
 
 namespace Ipe300ProgrammerSystem

@@ -790,7 +790,7 @@ namespace Ipe300ProgrammerSystem
                     selectHeadList.Add(i + 1);
                 else if (dutEnable == DutEnable.Even && (i + 1) % 2 == 1)
                     selectHeadList.Add(i + 1);
-                else if (dutEnable == DutEnable.BothDUT)
+                else if (dutEnable == DutEnable.All)
                     selectHeadList.Add(i + 1);
             }
             checkHeadID(selectHeadList, compareHeadID, lcuID);
@@ -842,7 +842,7 @@ namespace Ipe300ProgrammerSystem
                     // is added to the limit table, as is a head under its expected count. That
                     // table later drives the LED colour and the heads added to the head-count
                     // read.
-                    if (_headManager.errorCodeTable[pair.Key] == (int)SystemErrorCode.HeadCountExceedLimitation)
+                    if (_headManager.errorCodeTable[pair.Key] == (int)SystemErrorCode.HeadCountOverUpperLimit)
                     {
                         _headManager.errorCodeTable[pair.Key] = (int)SystemErrorCode.HeadCountNotMatchExpectWithLCUID;
                         _headCountLimitTable.Add(pair.Key);
@@ -889,7 +889,7 @@ namespace Ipe300ProgrammerSystem
                     selectHeadList.Add(i + 1);
                 else if (dutEnable == DutEnable.Even && (i + 1) % 2 == 1)
                     selectHeadList.Add(i + 1);
-                else if (dutEnable == DutEnable.BothDUT)
+                else if (dutEnable == DutEnable.All)
                     selectHeadList.Add(i + 1);
             }
             checkHeadID_forTopStatus(selectHeadList, compareHeadID, lcuID);
@@ -1037,7 +1037,7 @@ namespace Ipe300ProgrammerSystem
                     selectHeadList.Add(i + 1);
                 else if (dutEnable == DutEnable.Even && (i + 1) % 2 == 1)
                     selectHeadList.Add(i + 1);
-                else if (dutEnable == DutEnable.BothDUT)
+                else if (dutEnable == DutEnable.All)
                     selectHeadList.Add(i + 1);
             }
             checkHeadID(selectHeadList, compareHeadID,compareSubID, lcuID);
@@ -1406,7 +1406,7 @@ namespace Ipe300ProgrammerSystem
                         temp = 2;
                         step = 2;
                         break;
-                    case DutEnable.BothDUT:
+                    case DutEnable.All:
                     default:
                         temp = 1;
                         step = 1;
@@ -1473,7 +1473,7 @@ namespace Ipe300ProgrammerSystem
                     returnDutList.Add(programDutList[i]);
                 else if (dutEnable == DutEnable.Even && programDutList[i] % 2 == 1)
                     returnDutList.Add(programDutList[i]);
-                else if (dutEnable == DutEnable.BothDUT)
+                else if (dutEnable == DutEnable.All)
                     returnDutList.Add(programDutList[i]);
             }
 
@@ -1684,14 +1684,14 @@ namespace Ipe300ProgrammerSystem
             // throws.
             switch (_workflowManager.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {
-                case BufferGroup.Spi_Nor:
+                case BufferGroup.General:
                     _workflowManager.ProjectManager.CurrentProject.BufferSetting = (BufferSetting)((GeneralUserDataManager)userDataManager).BufferSetting;
                     break;
-                case BufferGroup.Nand:
-                case BufferGroup.Sram:
+                case BufferGroup.NANDFLASH:
+                case BufferGroup.GenericNAND:
                     _workflowManager.ProjectManager.CurrentProject.BufferSetting = (BufferSetting)((NANDUserDataManager)userDataManager).BufferSetting;
                     break;
-                case BufferGroup.EMCP_NAND:
+                case BufferGroup.eMMC:
                     _workflowManager.ProjectManager.CurrentProject.BufferSetting = (BufferSetting)((eMMCUserDataManager)userDataManager).BufferSetting;
                     break;
                 case BufferGroup.Module:
@@ -1720,14 +1720,14 @@ namespace Ipe300ProgrammerSystem
             BufferSetting bufferSetting = null;
             switch (_workflowManager.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {
-                case BufferGroup.Spi_Nor:
+                case BufferGroup.General:
                     bufferSetting = ((GeneralUserDataManager)userDataManager).BufferSetting;
                     break;
-                case BufferGroup.Nand:
-                case BufferGroup.Sram:
+                case BufferGroup.NANDFLASH:
+                case BufferGroup.GenericNAND:
                     bufferSetting = ((NANDUserDataManager)userDataManager).BufferSetting;
                     break;
-                case BufferGroup.EMCP_NAND:
+                case BufferGroup.eMMC:
                     bufferSetting = ((eMMCUserDataManager)userDataManager).BufferSetting;
                     break;
                 case BufferGroup.Module:

@@ -103,7 +103,7 @@ namespace Ipe300ProgrammerSystem
             bool isIdle = true;
             foreach (FunctionModeWorkflowController controller in _workflowControllerTable.Values)
             {
-                if (controller.State != BankState.Idle)
+                if (controller.State != BankState.Ready)
                     isIdle = false;
             }
             // With an empty controller table every bank is vacuously Idle, so the system reports

@@ -189,14 +189,14 @@ namespace Ipe300ProgrammerSystem
                 // stops at the first item that fails.
                 checkResult = false;
 
-                if (pi.BufferType == UsedBufferType.Single)
+                if (pi.BufferType == UsedBufferType.AnyOne)
                 {
                     // A single-buffer item only needs the master bank to hold at least one buffer,
                     // whatever its name.
                     if (0 != bufferNameList.Count)
                         checkResult = true;
                 }
-                else if (pi.BufferType == UsedBufferType.Multi)
+                else if (pi.BufferType == UsedBufferType.Specific)
                 {
                     // The names are compared exactly as split, so a space after a comma makes the
                     // name fail to match.

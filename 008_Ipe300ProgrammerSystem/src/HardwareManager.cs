@@ -670,7 +670,7 @@ namespace Ipe300ProgrammerSystem
 
             LogManager.write(logMessage);
 
-            LogManager.setHeader(HeaderType.HardwareDetectResult, logMessage);
+            LogManager.setHeader(HeaderType.HardwareInfo, logMessage);
         }
 
         /// <summary>
@@ -924,10 +924,10 @@ namespace Ipe300ProgrammerSystem
                     // persist across later detections.
                     switch (_packID)
                     {
-                        case Pack.HI_GANG_P2:
+                        case Pack.SingleSocket:
                             RunTimeInfo.CONDITION_FLAGS.UsingSingleSocketPack = true;
                             break;
-                        case Pack.HI_GANG_UFS:
+                        case Pack.SingleSocketUFS:
                             RunTimeInfo.CONDITION_FLAGS.UsingSingleSocketPack = true;
                             RunTimeInfo.CONDITION_FLAGS.UsingSingleSocketUFSPack = true;
                             break;

@@ -83,14 +83,14 @@ namespace Ipe300ProgrammerSystem
                 case BufferGroup.eMMC:
                     internalDataManager = new eMMCInternalDataManager();
                     break;
-                case BufferGroup.SPINAND:
-                case BufferGroup.PERIPHERAL_NAND:
+                case BufferGroup.NANDFLASH:
+                case BufferGroup.GenericNAND:
                     internalDataManager = new NANDInternalDataManager();
                     break;
-                case BufferGroup.MODULE:
+                case BufferGroup.Module:
                     internalDataManager = new ModuleInternalDataManager();
                     break;
-                case BufferGroup.MULTIPLE_SUB_BUFFER: // define in Project delivery file
+                case BufferGroup.MultiSubBuffer: // define in Project delivery file
                     internalDataManager = new MultiSubBufferInternalDataManager();
                     break;
                 case BufferGroup.PLD:
@@ -145,7 +145,7 @@ namespace Ipe300ProgrammerSystem
             LoadProjectResult loadDriverResult = _projectManager.loadDriver(driverPath);
             // The driver must be loaded before the job settings are applied, because the steps
             // below write into _projectManager.CurrentProject.
-            if (loadDriverResult != LoadProjectResult.SUCCESS) return loadDriverResult;
+            if (loadDriverResult != LoadProjectResult.Successful) return loadDriverResult;
             JobSetting jobSetting = JobSetting.load(JobSettingFilePath);
             if (jobSetting == null)
             {
@@ -165,7 +165,7 @@ namespace Ipe300ProgrammerSystem
             _projectManager.CurrentProject.ConfigSetting.VariableSettingTable = variableSettingTable;
             // Set only after every step above has succeeded.
             _driverLoaded = true;
-            return LoadProjectResult.SUCCESS;
+            return LoadProjectResult.Successful;
         }
 
         /// <summary>

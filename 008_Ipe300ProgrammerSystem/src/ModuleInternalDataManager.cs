@@ -171,12 +171,12 @@ namespace Ipe300ProgrammerSystem
                 ProgramItem pi = ProjectManager.getProgramItem(itemName);
                 checkResult = false;
 
-                if (pi.BufferType == UsedBufferType.Single)
+                if (pi.BufferType == UsedBufferType.AnyOne)
                 {
                     if (0 != bufferNameList.Count)
                         checkResult = true;
                 }
-                else if (pi.BufferType == UsedBufferType.Multi)
+                else if (pi.BufferType == UsedBufferType.Specific)
                 {
                     // The names are compared exactly after the comma split.
                     String[] usedBufferList = pi.UsedBufferName.Split(new Char[] { ',' });

@@ -186,13 +186,13 @@ namespace Ipe300ProgrammerSystem
                 ProgramItem pi = ProjectManager.getProgramItem(itemName);
                 checkResult = false;
 
-                if (pi.BufferType == UsedBufferType.Single)
+                if (pi.BufferType == UsedBufferType.AnyOne)
                 {
                     // Any buffer at all satisfies a single-buffer item.
                     if (0 != bufferNameList.Count)
                         checkResult = true;
                 }
-                else if (pi.BufferType == UsedBufferType.Multi)
+                else if (pi.BufferType == UsedBufferType.Specific)
                 {
                     // The names are compared exactly after the comma split.
                     String[] usedBufferList = pi.UsedBufferName.Split(new Char[] { ',' });

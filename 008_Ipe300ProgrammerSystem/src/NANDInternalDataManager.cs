@@ -173,12 +173,12 @@ namespace Ipe300ProgrammerSystem
                 ProgramItem pi = ProjectManager.getProgramItem(itemName);
                 checkResult = false;
 
-                if (pi.BufferType == UsedBufferType.Single)
+                if (pi.BufferType == UsedBufferType.AnyOne)
                 {
                     if (0 != bufferNameList.Count)
                         checkResult = true;
                 }
-                else if (pi.BufferType == UsedBufferType.Multi)
+                else if (pi.BufferType == UsedBufferType.Specific)
                 {
                     // The buffer names are matched exactly after the comma split.
                     String[] usedBufferList = pi.UsedBufferName.Split(new Char[] { ',' });
@@ -227,7 +227,7 @@ namespace Ipe300ProgrammerSystem
         /// </summary>
         public List<Int32> scanBlock(String AnalisysFilter, BackgroundWorker worker)
         {
-            UserDataManager udManager = getMasterUserDataManager();
+            NANDUserDataManager udManager = (NANDUserDataManager)getMasterUserDataManager();
 
             BufferSetting bufferSetting = udManager.BufferSetting;
             // The cast throws unless the master manager holds NAND buffer settings.

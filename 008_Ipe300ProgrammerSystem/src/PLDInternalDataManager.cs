@@ -140,12 +140,12 @@ namespace Ipe300ProgrammerSystem
                     ProgramItem activeItem = ProjectManager.getProgramItem(itemName);
                     result = false;
                     // Auto accepts any buffer at all, so one loaded buffer is enough.
-                    if (activeItem.BufferType == UsedBufferType.Auto)
+                    if (activeItem.BufferType == UsedBufferType.AnyOne)
                     {
                         if (bufferNameList.Count != 0)
                             result = true;
                     }
-                    else if (activeItem.BufferType == UsedBufferType.Fixed)
+                    else if (activeItem.BufferType == UsedBufferType.Specific)
                     {
                         // Fixed items list buffer names separated by commas, and each one must
                         // match exactly; "A, B" would look for " B" with the space.

@@ -81,7 +81,7 @@ namespace Ipe300ProgrammerSystem
                 // neither 4 nor 8; otherwise exactly one DUT (the first candidate) is read. If
                 // DutRead exceeds the candidate count, dutList[i] throws.
                 int dutReadCnt = _projectManager.CurrentProject.ProjectTable.DutRead;
-                if (!(curDutEnable == DutEnable.All && _projectManager.CurrentProject.ProjectTable.DutCount != DutCountPerBank.DutCount4) || _projectManager.CurrentProject.ProjectTable.DutCount == DutCountPerBank.DutCount8)
+                if (!(curDutEnable == DutEnable.All && _projectManager.CurrentProject.ProjectTable.DutCount != DutCountPerBank.DUT4) || _projectManager.CurrentProject.ProjectTable.DutCount == DutCountPerBank.DUT8)
                     dutReadCnt = 1;
                 for (int i = 0; i < dutReadCnt; i++)
                 {
@@ -129,7 +129,7 @@ namespace Ipe300ProgrammerSystem
             // In MultiOneBank mode a worker is registered under each buffer name and, unless the
             // buffer uses CRC16OrLarger, also under each sub-buffer name, so data raised under
             // either name is picked up. Duplicate names across buffers make Dictionary.Add throw.
-            if (_projectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiOneBank)
+            if (_projectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiSubBuffer)
             {
                 // BufferName별 SubWorker 정보 등록. SubBufferName으로도 찾을 수 있도록 서브 버퍼도 등록.
                 List<string> bufferNameList = currentBufferSetting.getBufferNameList();
@@ -228,7 +228,7 @@ namespace Ipe300ProgrammerSystem
             // Builds one UserDataSetting per saved buffer and hands the full list to
             // modifyUserDataSetting once at the end.
             List<UserDataSetting> userDataSettingList = new List<UserDataSetting>();
-            if (_projectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiOneBank)
+            if (_projectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiSubBuffer)
             {
                 MultiSubBufferSetting multiBufferSetting = (MultiSubBufferSetting)_projectManager.CurrentProject.BufferSetting;
                 List<string> bufferNameList = multiBufferSetting.getBufferNameList();
@@ -341,9 +341,9 @@ namespace Ipe300ProgrammerSystem
 
                 switch (_projectManager.CurrentProject.ProjectTable.BufferGroup)
                 {
-                    case BufferGroup.QspiSpiLo:
+                    case BufferGroup.General:
                         break;
-                    case BufferGroup.eMMCBasic:
+                    case BufferGroup.eMMC:
                         {
                             // BufferSetting must be an eMMCBufferSetting in this group, or the
                             // cast throws.
@@ -373,13 +373,9 @@ namespace Ipe300ProgrammerSystem
                             }
                         }
                         break;
-                    case BufferGroup.NANDBasic_RAW:
+                    case BufferGroup.NANDFLASH:
                         break;
-                    case BufferGroup.NANDRaw:
-                        break;
-                    case BufferGroup.COP_Hyper2:
-                        break;
-                    case BufferGroup.NORBasic:
+                    case BufferGroup.GenericNAND:
                         break;
                     default:
                         break;
@@ -403,7 +399,7 @@ namespace Ipe300ProgrammerSystem
                     continue;
 
                 subWorker.Checksum = customCheckCode.Checksum;
-                subWorker.CRC16 = customCheckCode.CRC16;
+                subWorker.CRC16 = (ushort)customCheckCode.CRC16;
                 subWorker.CRC32 = customCheckCode.CRC32;
             }
         }

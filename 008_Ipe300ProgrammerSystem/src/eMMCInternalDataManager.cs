@@ -175,13 +175,13 @@ namespace Ipe300ProgrammerSystem
                 ProgramItem pi = ProjectManager.getProgramItem(itemName);
                 checkResult = false;
 
-                if (pi.BufferType == UsedBufferType.Single)
+                if (pi.BufferType == UsedBufferType.AnyOne)
                 {
                     // Any buffer at all satisfies a single-buffer item.
                     if (0 != bufferNameList.Count)
                         checkResult = true;
                 }
-                else if (pi.BufferType == UsedBufferType.Multi)
+                else if (pi.BufferType == UsedBufferType.Specific)
                 {
                     // The names must match exactly, with no trimming of spaces around the commas.
                     String[] usedBufferList = pi.UsedBufferName.Split(new Char[] { ',' });

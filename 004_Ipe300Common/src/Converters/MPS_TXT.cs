@@ -209,7 +209,7 @@ namespace Ipe300Common
 
                     fileStream.Position = offs;
                     address_toWrite_list.Add(Convert.ToInt32(offs));
-                    fileStream.Write(Enumerable.Reverse(wordnow).ToArray(), 0, wordnow.Length);
+                    fileStream.Write(wordnow.Reverse().ToArray(), 0, wordnow.Length);
                 }
                 address_toWrite_list.Sort();
                 Address_toWrite_list = address_toWrite_list;

@@ -74,6 +74,12 @@ namespace Ipe300Common
                 write("ASSERT : " + message + Environment.NewLine + Environment.StackTrace);
         }
 
+        public static void assert(bool condition, string format, params object[] args)
+        {
+            if (!condition)
+                assert(false, string.Format(format, args));
+        }
+
         public static void fail(string message)
         {
             write("FAIL : " + message);

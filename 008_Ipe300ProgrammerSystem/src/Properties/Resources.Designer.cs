@@ -48,6 +48,69 @@ namespace Ipe300ProgrammerSystem.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Buffer Binding Source.
+        /// </summary>
+        internal static string BufferBindingSource {
+            get {
+                return ResourceManager.GetString("BufferBindingSource", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calculate Checksum.
+        /// </summary>
+        internal static string CalculateChecksum {
+            get {
+                return ResourceManager.GetString("CalculateChecksum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check Head ID.
+        /// </summary>
+        internal static string CheckHeadID {
+            get {
+                return ResourceManager.GetString("CheckHeadID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Contact Test.
+        /// </summary>
+        internal static string ContactTest {
+            get {
+                return ResourceManager.GetString("ContactTest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Finish.
+        /// </summary>
+        internal static string Finish {
+            get {
+                return ResourceManager.GetString("Finish", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ready.
+        /// </summary>
+        internal static string Ready {
+            get {
+                return ResourceManager.GetString("Ready", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Script Binding Source.
+        /// </summary>
+        internal static string ScriptBindingSource {
+            get {
+                return ResourceManager.GetString("ScriptBindingSource", resourceCulture);
+            }
+        }
     }
 }
 #pragma warning restore 1591

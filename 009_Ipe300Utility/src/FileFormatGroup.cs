@@ -1,7 +1,8 @@
 using System.ComponentModel;
+using Ipe300Common;
 using DorreVex;
 
-namespace Ipe300Common
+namespace Ipe300Utility
 {
     /// <summary>
     /// The text formats the HEX-to-binary utility converts, in the order of its format list (the
