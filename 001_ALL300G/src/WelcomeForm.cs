@@ -470,7 +470,7 @@ namespace ALL300G
             string manufacturer = this.cbbMfr.SelectedItem.ToString();
             // The group combo holds DeviceGroup objects, so the cast recovers the object and the
             // combo shows its ToString text.
-            DeviceGroup deviceGroup = this.cbbGroup.SelectedItem as DeviceGroup;
+            DeviceGroup deviceGroup = (DeviceGroup)this.cbbGroup.SelectedItem;
             List<PartNumberInfo> partNumberInfoList = this._controller.getDriverList( manufacturer, deviceGroup );
             this.updatePartNumberComboBox( partNumberInfoList );
             this.cbbPartNo.SelectedIndex = 0;
@@ -479,7 +479,7 @@ namespace ALL300G
         private void cbbPartNo_SelectedIndexChanged( object sender, EventArgs e )
         {
             string manufacturer = this.cbbMfr.SelectedItem.ToString();
-            DeviceGroup deviceGroup = this.cbbGroup.SelectedItem as DeviceGroup;
+            DeviceGroup deviceGroup = (DeviceGroup)this.cbbGroup.SelectedItem;
             List<PartNumberInfo> partNumberInfoList = this._controller.getDriverList( manufacturer, deviceGroup );
             this.updateHeadPackComboBox( partNumberInfoList, this.cbbPartNo.SelectedItem.ToString() );
             this.cbbHead.SelectedIndex = 0;

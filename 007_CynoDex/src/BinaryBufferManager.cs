@@ -143,8 +143,8 @@ namespace CynoDex
             // set to the same figure, since no skip-zone calculation runs here.
             _generalCheckCode.Checksum = customCheckCode.Checksum;
             _generalCheckCode.ChecksumOfSkip = customCheckCode.Checksum;
-            _generalCheckCode.CRC16 = customCheckCode.CRC16;
-            _generalCheckCode.CRC16OfSkip = customCheckCode.CRC16;
+            _generalCheckCode.CRC16 = (ushort)customCheckCode.CRC16;
+            _generalCheckCode.CRC16OfSkip = (ushort)customCheckCode.CRC16;
             _generalCheckCode.CRC32 = customCheckCode.CRC32;
             _generalCheckCode.CRC32OfSkip = customCheckCode.CRC32;
             _generalCheckCode.CalculatedResult = result;

@@ -76,22 +76,22 @@ namespace CynoDex
             BufferManagerCollection bufferManagerCollection = null;
             switch (bufferGroup)
             {
-                case BufferGroup.Binary:
+                case BufferGroup.General:
                     bufferManagerCollection = new BinaryBufferManagerCollection();
                     break;
-                case BufferGroup.EMMC:
+                case BufferGroup.eMMC:
                     bufferManagerCollection = new eMMCBufferManagerCollection();
                     break;
                 case BufferGroup.GenericNAND:
                     bufferManagerCollection = new GenericNANDBufferManagerCollection();
                     break;
-                case BufferGroup.NAND:
+                case BufferGroup.NANDFLASH:
                     bufferManagerCollection = new NANDBufferManagerCollection();
                     break;
                 case BufferGroup.Module:
                     bufferManagerCollection = new ModuleBufferManagerCollection();
                     break;
-                case BufferGroup.MultiSub:
+                case BufferGroup.MultiSubBuffer:
                     bufferManagerCollection = new MultiSubBufferManagerCollection();
                     break;
                 case BufferGroup.PLD:

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Ipe300Common;
+using DorreVex;
 using Ipe300Common.Properties;
 
 namespace CynoDex

@@ -2,6 +2,7 @@ namespace CynoDex {
     using Ipe300Common;
     using Ipe300ProgrammerSystem;
     using System.ComponentModel;
+    using DorreVex;
     using System.IO;
     using System.Windows.Forms;
     

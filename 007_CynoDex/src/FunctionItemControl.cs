@@ -45,15 +45,15 @@ namespace CynoDex
             // Any type outside these six throws, so a new ItemType must be added here.
             switch (programItem.Type)
             {
-                case ItemType.idv:
-                case ItemType.nodef:
+                case ItemType.None:
+                case ItemType.Buffer:
                     btnScript.Visible = false;
                     break;
 
-                case ItemType.file:
-                case ItemType.cmd:
-                case ItemType.multicmd:
-                case ItemType.callfunc:
+                case ItemType.Config:
+                case ItemType.BlockGrid:
+                case ItemType.Custom:
+                case ItemType.SN:
                     btnScript.BackgroundImage = CynoDex.Properties.Resources.ItemIcon_Script;
                     break;
 

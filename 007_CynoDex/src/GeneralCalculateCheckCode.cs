@@ -255,7 +255,7 @@ namespace CynoDex
                 /* End
                     * */
 
-                if (convertInfo.SwapStatus != DataSwapStatus.NotChange)
+                if (convertInfo.SwapStatus != SwapType.None)
                     srcFileStream = new FileStream(destinationPath, FileMode.Open, FileAccess.ReadWrite);
                 else
                     srcFileStream = new FileStream(destinationPath, FileMode.Open, FileAccess.Read);
@@ -297,7 +297,7 @@ namespace CynoDex
                     
                     readLength = srcFileStream.Read(readBuffer, 0, readBuffer.Length);
 
-                    if(convertInfo.SwapStatus != DataSwapStatus.NotChange)
+                    if(convertInfo.SwapStatus != SwapType.None)
                     {
                         foreach (ChecksumZone checksumZone in convertInfo.SwapZoneList) 
                             DataSwap.convert(readBuffer, readByteTotalLength, convertInfo.SwapStatus, checksumZone);

@@ -128,7 +128,7 @@ namespace CynoDex
                 this._convertInfo.SourcePath = this._userDataFilePath;
                 this._convertInfo.DestinationPath = this._userDataFilePath;
                 this._convertInfo.BufferInfo = this._bufferInfo;
-                this._convertInfo.SwapStatus = SwapType.NoSwap;
+                this._convertInfo.SwapStatus = SwapType.None;
             }
             // With fill-to-buffer-size on, the check code covers the whole buffer; a non-empty
             // multi-file table takes precedence over the single buffer layout.
@@ -164,8 +164,8 @@ namespace CynoDex
         {
             this._moduleCheckCode.Checksum = customCheckCode.Checksum;
             this._moduleCheckCode.ChecksumOfSkip = customCheckCode.Checksum;
-            this._moduleCheckCode.CRC16 = customCheckCode.CRC16;
-            this._moduleCheckCode.CRC16OfSkip = customCheckCode.CRC16;
+            this._moduleCheckCode.CRC16 = (ushort)customCheckCode.CRC16;
+            this._moduleCheckCode.CRC16OfSkip = (ushort)customCheckCode.CRC16;
             this._moduleCheckCode.CRC32 = customCheckCode.CRC32;
             this._moduleCheckCode.CRC32OfSkip = customCheckCode.CRC32;
             this._moduleCheckCode.CalculatedResult = result;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DorreVex;
+using Ipe300Common;
 using Ipe300ProgrammerSystem;
 using System.IO;
 

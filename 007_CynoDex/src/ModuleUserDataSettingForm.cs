@@ -288,9 +288,9 @@ namespace CynoDex
         private void rbnUnuse_CheckedChanged(object sender, EventArgs e)
         {
             if (rbnUnuse00.Checked)
-                _bufferManager.ConvertInfo.UnusedByte = FileUnusedByte.Value00;
+                _bufferManager.ConvertInfo.UnusedByte = FileUnusedByte.Zero;
             else
-                _bufferManager.ConvertInfo.UnusedByte = FileUnusedByte.ValueFF;
+                _bufferManager.ConvertInfo.UnusedByte = FileUnusedByte.FF;
         }
 
         #region designer

@@ -35,7 +35,7 @@ namespace CynoDex
             resetCalculator();
             // The notice is shown on the calling thread before the worker starts, so the
             // calculation waits until the user dismisses it.
-            if (convertInfo.SwapStatus != SwapType.NONE && GConstants.PROGRAMMER_GENERAL_SETTINGS_INI_ON_OFF[2])
+            if (convertInfo.SwapStatus != SwapType.None && GConstants.PROGRAMMER_GENERAL_SETTINGS_INI_ON_OFF[2])
             {
                 MessageBox.Show("This Driver need to do SWAP. feature of ini setting do checksum for SOURCEFILE_ONLY not supported.", "Notice", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -54,7 +54,7 @@ namespace CynoDex
             initialize();
             resetCalculator();
             bool doswap = false;
-            if (convertInfo.SwapStatus != SwapType.NONE && doSwap)
+            if (convertInfo.SwapStatus != SwapType.None && doSwap)
             {
                 doswap = true;
                 if (GConstants.PROGRAMMER_GENERAL_SETTINGS_INI_ON_OFF[2])
@@ -413,7 +413,7 @@ namespace CynoDex
 
             string finalFilePath;
 
-            if ((convertInfo.SwapStatus != SwapType.NONE) && _checkChecksumSkip) { doSwap = true; }
+            if ((convertInfo.SwapStatus != SwapType.None) && _checkChecksumSkip) { doSwap = true; }
             else { doSwap = false; }
 
             finalFilePath = convertInfo.DestinationPath;

@@ -282,7 +282,7 @@ namespace CynoDex
         private void do_checksum(string bufferName, bool doSwap)
         {
             CalculateCheckCodeForm formCalculateCheckCodeForm;
-            if (_bufferManager.BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.CUSTOM)
+            if (_bufferManager.BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.Customized)
             {
                 // Step1: general Ipe300 IC Checksum
                 formCalculateCheckCodeForm = new CalculateCheckCodeForm(_productionController, bufferName, false);
@@ -338,9 +338,9 @@ namespace CynoDex
             {
                 _programmerController.bufferBindingSource(bufferName, _bufferManager.ConvertInfo.DestinationPath);
                 int masterBankIndex = _programmerController.HardwareManager.MasterBankIndex;
-                // This spins until the master bank reports Yield, so the total checksum below is
+                // This spins until the master bank reports Ready, so the total checksum below is
                 // read only after binding has finished.
-                while (_programmerController.WorkflowManager.getBankState(masterBankIndex) != BankState.Yield) { }
+                while (_programmerController.WorkflowManager.getBankState(masterBankIndex) != BankState.Ready) { }
             }
             // The total checksum is refreshed after every recalculation from this panel.
             OnTotalChecksumChanged();

@@ -311,10 +311,10 @@ namespace CynoDex
             if (setting.ScriptDataBinding)
             {
                 _programmerController.bufferBindingSource(bufferName, bufferManager.ConvertInfo.DestinationPath);
-                // Blocks here until the master bank reports EndSuccess, so the total checksum
+                // Blocks here until the master bank reports Ready, so the total checksum
                 // below is refreshed only after the binding finishes.
                 int bankIndex = _programmerController.HardwareManager.MasterBankIndex;
-                while (_programmerController.WorkflowManager.getBankState(bankIndex) != BankState.EndSuccess) ;
+                while (_programmerController.WorkflowManager.getBankState(bankIndex) != BankState.Ready) ;
             }
 
             OnTotalChecksumChanged();

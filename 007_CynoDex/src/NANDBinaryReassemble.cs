@@ -97,11 +97,11 @@ namespace CynoDex
             bool includeSpareArea = reassembleInfo.IncludeSpareArea;
             string reassembleFilePath = IpeInfo.CurrentProjectFolderPath + bufferName + ".bin";
 
-            long binSize = _bufferSetting.SettingInfo.DeviceLengthInByte;
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long binSize = (long)_bufferSetting.SettingInfo.DeviceLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
             long totalBlockCount = blockPages * deviceBlocks;
@@ -243,11 +243,11 @@ namespace CynoDex
 
             string reassembleFilePath = IpeInfo.CurrentProjectFolderPath + bufferName + ".bin";
 
-            long binSize = _bufferSetting.SettingInfo.DeviceLengthInByte;
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long binSize = (long)_bufferSetting.SettingInfo.DeviceLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
             long spareRange = _bufferSetting.SpareSizeOfSource;
@@ -280,9 +280,9 @@ namespace CynoDex
                     return;
                 }
 
-                // Only the AmbaFormat images need the .spr companion, and a missing one ends the
-                // run as a lost user data file.
-                if (fileList[i].Format == NANDFileFormat.AmbaFormat)
+                // Only the image-plus-spare (HiLoImageSpare) images need the .spr companion, and a
+                // missing one ends the run as a lost user data file.
+                if (fileList[i].Format == NANDFileFormat.HiLoImageSpare)
                 {
                     if (!File.Exists(sprList[i]))
                     {
@@ -358,7 +358,7 @@ namespace CynoDex
                 #endregion
                 FileStream fileStream = new FileStream(fileList[i].FullPath, FileMode.Open, FileAccess.Read);
                 FileStream spareFileStream = null;
-                if (fileList[i].Format == NANDFileFormat.AmbaFormat) spareFileStream = new FileStream(sprList[i], FileMode.Open);
+                if (fileList[i].Format == NANDFileFormat.HiLoImageSpare) spareFileStream = new FileStream(sprList[i], FileMode.Open);
 
                 // Ceiling division, so a trailing partial frame still makes one full page. For
                 // example, 5000 bytes at 2048 per frame gives 3 frames.
@@ -396,7 +396,7 @@ namespace CynoDex
                         fileStream.Read(buffer, 0, (int)(completedByteCount));
                     }
 
-                    if (fileList[i].Format == NANDFileFormat.AmbaFormat)
+                    if (fileList[i].Format == NANDFileFormat.HiLoImageSpare)
                     {
                         long frameLength_spareFile;
                         // With no separate spare width set, each page takes the full device spare
@@ -514,9 +514,9 @@ namespace CynoDex
 
             // Swapping happens before ECC generation, so the codes are computed over the swapped
             // page bytes.
-            if (reassembleInfo.SwapType != SwapType.None)
+            if (reassembleInfo.SwapType != NANDSwapType.None)
             {
-                SwapConverter(_bufferSetting.SettingInfo, destFileStream, reassembleInfo.SwapType);
+                SwapConverter(_bufferSetting.SettingInfo, destFileStream, (SwapType)reassembleInfo.SwapType);
             }
             #endregion
 
@@ -525,16 +525,16 @@ namespace CynoDex
             // areas in place.
             switch (reassembleInfo.EccBuilder)
             {
-                case NANDEccBuilder.LinuxMdt:
+                case NANDEccBuilder.LinuxMDT:
                     linuxMDTEccBuilder(reassembleFilePath, reassembleInfo.EccFrameItemList);
                     break;
                 case NANDEccBuilder.HammingSamsung:
                     hammingSamsungEccBuilder(reassembleFilePath, reassembleInfo.EccFrameItemList);
                     break;
-                case NANDEccBuilder.BCH6:
+                case NANDEccBuilder.DJ_BCH6:
                     dj_BCH6(reassembleFilePath);
                     break;
-                case NANDEccBuilder.BCH8:
+                case NANDEccBuilder.DJ_BCH8:
                     dj_BCH8(reassembleFilePath);
                     break;
                 default:
@@ -559,10 +559,10 @@ namespace CynoDex
         {
             int dataBlockLength = 256;
             FileStream destFileStream = new FileStream(targetFilePath, FileMode.Open, FileAccess.ReadWrite);
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
 
@@ -619,10 +619,10 @@ namespace CynoDex
         {
             int dataBlockLength = 512;
             FileStream destFileStream = new FileStream(targetFilePath, FileMode.Open, FileAccess.ReadWrite);
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
 
@@ -674,10 +674,10 @@ namespace CynoDex
             int ecc_length = 6;
 
             FileStream destFileStream = new FileStream(targetFilePath, FileMode.Open, FileAccess.ReadWrite);
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
 
@@ -766,10 +766,10 @@ namespace CynoDex
             int ecc_length = 19;
 
             FileStream destFileStream = new FileStream(targetFilePath, FileMode.Open, FileAccess.ReadWrite);
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
 
@@ -856,9 +856,9 @@ namespace CynoDex
             bool includeSpareArea = reassembleInfo.IncludeSpareArea;
             string reassembleFilePath = IpeInfo.CurrentProjectFolderPath + bufferName + ".bin";
 
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
             // A source that already holds spare data is used directly with no copy, and no start
@@ -955,10 +955,10 @@ namespace CynoDex
             bool includeSpareArea = reassembleInfo.IncludeSpareArea;
             string reassembleFilePath = IpeInfo.CurrentProjectFolderPath + bufferName + ".bin";
 
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
             long totalUsedBlockCount = _bufferSetting.getTotalUsedBlockCount(bufferName);
@@ -1085,10 +1085,10 @@ namespace CynoDex
 
             string reassembleFilePath = IpeInfo.CurrentProjectFolderPath + bufferName + ".bin";
 
-            long mainSize = _bufferSetting.SettingInfo.MainSizeInByte;
-            long spareSize = _bufferSetting.SettingInfo.SpareSizeInByte;
-            long pageSize = _bufferSetting.SettingInfo.PageSizeInByte;
-            long blockSize = _bufferSetting.SettingInfo.BlockLengthInByte;
+            long mainSize = (long)_bufferSetting.SettingInfo.MainSizeInByte;
+            long spareSize = (long)_bufferSetting.SettingInfo.SpareSizeInByte;
+            long pageSize = (long)_bufferSetting.SettingInfo.PageSizeInByte;
+            long blockSize = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
             int blockPages = _bufferSetting.SettingInfo.BlockPages;
             int deviceBlocks = _bufferSetting.SettingInfo.DeviceBlocks;
             long totalUsedBlockCount = _bufferSetting.getTotalUsedBlockCount(bufferName);

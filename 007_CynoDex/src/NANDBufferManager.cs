@@ -71,8 +71,8 @@ namespace CynoDex
             // set to the same number.
             _nandCheckCode.Checksum = customCheckCode.Checksum;
             _nandCheckCode.ChecksumOfSkip = customCheckCode.Checksum;
-            _nandCheckCode.CRC16 = customCheckCode.CRC16;
-            _nandCheckCode.CRC16OfSkip = customCheckCode.CRC16;
+            _nandCheckCode.CRC16 = (ushort)customCheckCode.CRC16;
+            _nandCheckCode.CRC16OfSkip = (ushort)customCheckCode.CRC16;
             _nandCheckCode.CRC32 = customCheckCode.CRC32;
             _nandCheckCode.CRC32OfSkip = customCheckCode.CRC32;
             _nandCheckCode.CalculatedResult = result;

@@ -100,6 +100,14 @@ namespace CynoDex
                 _bufferManagerTable[bufferName].calculateChecksum();
         }
 
+        public override void setUserData(string bufferName, string userDataFilePath, bool enableCalculateChecksum, bool doSwap)
+        {
+            if (!doSwap)
+            {
+                setUserData(bufferName, userDataFilePath, enableCalculateChecksum);
+            }
+        }
+
         public override void cancelImportUserData(string bufferName)
         {
             _bufferManagerTable[bufferName].cancelImportUserData();

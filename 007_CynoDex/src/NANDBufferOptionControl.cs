@@ -115,7 +115,7 @@ namespace CynoDex
 
             FormatReassembleResult _checkResult = _reassemble.checkFormatSetting(bufferName, reassembleInfo);
 
-            if (_checkResult != FormatReassembleResult.Allow)
+            if (_checkResult != FormatReassembleResult.Successful)
             {
                 // Here the partitions are still applied, but the result is not OverBufferSize, so
                 // the else branch below warns and returns without reassembling.

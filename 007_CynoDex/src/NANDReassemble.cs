@@ -93,12 +93,12 @@ namespace CynoDex
             NANDReassemble formatManager = null;
             switch (format)
             {
-                case NANDFormat.BIN:
+                case NANDFormat.SkipBadBlock:
                 // Both formats use the plain binary handler.
-                case NANDFormat.RD888B:
+                case NANDFormat.HardCopy:
                     formatManager = new NANDBinaryReassemble();
                     break;
-                case NANDFormat.UPGRADE_BIN_FILE:
+                case NANDFormat.CustomReAssemble:
                     // The custom converter is created once and cached in static fields; later
                     // calls return the same instance, so its fields and state are shared across
                     // uses.

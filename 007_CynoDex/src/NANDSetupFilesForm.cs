@@ -222,7 +222,7 @@ namespace CynoDex
             if (bufferSetting.ReassembleInfo.IncludeSpareArea == true)
             {
                 if (bufferSetting.SpareSizeOfSource == 0)
-                    _blockLength = _bufferSetting.SettingInfo.BlockLengthInByte;
+                    _blockLength = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
                 else
                     _blockLength = ((long)(_bufferSetting.SettingInfo.MainSizeInByte) + _bufferSetting.SpareSizeOfSource) * _bufferSetting.SettingInfo.BlockPages;
             }
@@ -258,7 +258,7 @@ namespace CynoDex
             // Setting Value fires nbxPartitionCount_ValueChanged. It returns at once because the
             // list was filled with the same count above.
             nbxPartitionCount.Value = bufferSetting.ReassembleInfo.PartitionSettingList.Count;
-            if ((NANDEccBuilder)cmbEccBuilder.SelectedItem == NANDEccBuilder.NANDEccBuilder_OFF)
+            if ((NANDEccBuilder)cmbEccBuilder.SelectedItem == NANDEccBuilder.None)
                 btnEccSetting.Enabled = false;
             else
                 btnEccSetting.Enabled = true;
@@ -276,7 +276,7 @@ namespace CynoDex
 
             if (RunTimeInfo.CONDITION_FLAGS.LockUI == true)
             {
-                if ((NANDEccBuilder)cmbEccBuilder.SelectedItem == NANDEccBuilder.NANDEccBuilder_OFF)
+                if ((NANDEccBuilder)cmbEccBuilder.SelectedItem == NANDEccBuilder.None)
                     RunTimeInfo.setControlLock(this, null, new List<string>() { "setupFileMenuStrip", "nbxPartitionCount" }, null);
                 else
                     RunTimeInfo.setControlLock(this, new List<string>() { "btnEccSetting" }, new List<string>() { "setupFileMenuStrip", "nbxPartitionCount" }, null);
@@ -307,18 +307,18 @@ namespace CynoDex
             int subPageCount = _bufferSetting.SettingInfo.MainSize / 256;
 
             List<NANDEccBuilder> result = new List<NANDEccBuilder>();
-            result.Add(NANDEccBuilder.NANDEccBuilder_OFF);
+            result.Add(NANDEccBuilder.None);
 
             if (_bufferSetting.SettingInfo.MainSize % 256 == 0 &&
                 _bufferSetting.SettingInfo.SpareSize % 16 == 0)
             {
-                result.Add(NANDEccBuilder.NANDEccBuilder_LinuxMDT);
+                result.Add(NANDEccBuilder.LinuxMDT);
             }
             if (_bufferSetting.SettingInfo.MainSize % 512 == 0 &&
                 _bufferSetting.SettingInfo.SpareSize % 16 == 0 &&
                 _bufferSetting.SettingInfo.MainSize <= 2048)
             {
-                result.Add(NANDEccBuilder.NANDEccBuilder_Samsung);
+                result.Add(NANDEccBuilder.HammingSamsung);
             }
             foreach (NANDEccBuilder item in Enum.GetValues(typeof(NANDEccBuilder)))
             {
@@ -341,14 +341,14 @@ namespace CynoDex
             {
                 // New images invalidate earlier checksum results.
                 _FileChecksumTreated = false;
-                NANDFileFormat fileFormat = NANDFileFormat.NANDFileFormat_IMG;
+                NANDFileFormat fileFormat = NANDFileFormat.Binary;
                 bool alreadyAdd = false;
 
                 // FilterIndex is 1-based, and 4 is the image-plus-spare filter. Every .img needs a
                 // matching .spr beside it, or nothing is loaded.
                 if (openFileDialog.FilterIndex == 4)
                 {
-                    fileFormat = NANDFileFormat.NANDFileFormat_IMG_And_SPR;
+                    fileFormat = NANDFileFormat.HiLoImageSpare;
                     for (int i = 0; i < openFileDialog.FileNames.Length; i++)
                     {
                         string textFilepath = openFileDialog.FileNames[i].Replace(".img", ".spr");
@@ -404,12 +404,12 @@ namespace CynoDex
                         // Once a converter has run, a zero used-block count is no longer reported
                         // for the rest of this dialog's life.
                         _CheckUsedBlockCannotBeZero = false;
-                        fileFormat = NANDFileFormat.NANDFileFormat_Custom;
+                        fileFormat = NANDFileFormat.CustomNand;
                     }
 
                 }
 
-                if (!(alreadyAdd || (fileFormat == NANDFileFormat.NANDFileFormat_Custom)))
+                if (!(alreadyAdd || (fileFormat == NANDFileFormat.CustomNand)))
                 {
                     addImageFile(openFileDialog.FileNames, fileFormat);
                     relayout(0);
@@ -864,7 +864,7 @@ namespace CynoDex
             else
             {
                 if (_bufferSetting.SpareSizeOfSource == 0)
-                    _blockLength = _bufferSetting.SettingInfo.BlockLengthInByte;
+                    _blockLength = (long)_bufferSetting.SettingInfo.BlockLengthInByte;
                 else
                     _blockLength = ((long)(_bufferSetting.SettingInfo.MainSizeInByte) + _bufferSetting.SpareSizeOfSource) * _bufferSetting.SettingInfo.BlockPages;
             }
@@ -891,14 +891,14 @@ namespace CynoDex
             // dialog. The settings button is enabled only if frames were built.
             switch ((NANDEccBuilder)cmbEccBuilder.SelectedItem)
             {
-                case NANDEccBuilder.NANDEccBuilder_OFF:
+                case NANDEccBuilder.None:
                     btnEccSetting.Enabled = false;
                     break;
-                case NANDEccBuilder.NANDEccBuilder_LinuxMDT:
+                case NANDEccBuilder.LinuxMDT:
                     if (createLinuxMDTEccFraem())
                         btnEccSetting.Enabled = true;
                     break;
-                case NANDEccBuilder.NANDEccBuilder_Samsung:
+                case NANDEccBuilder.HammingSamsung:
                     if (createSamsungEccFrame())
                         btnEccSetting.Enabled = true;
                     break;

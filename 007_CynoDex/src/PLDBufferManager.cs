@@ -317,8 +317,8 @@ namespace CynoDex
         {
             this._pldCheckCode.Checksum = customCheckCode.Checksum;
             this._pldCheckCode.ChecksumOfSkip = customCheckCode.Checksum;
-            this._pldCheckCode.CRC16 = customCheckCode.CRC16;
-            this._pldCheckCode.CRC16OfSkip = customCheckCode.CRC16;
+            this._pldCheckCode.CRC16 = (ushort)customCheckCode.CRC16;
+            this._pldCheckCode.CRC16OfSkip = (ushort)customCheckCode.CRC16;
             this._pldCheckCode.CRC32 = customCheckCode.CRC32;
             this._pldCheckCode.CRC32OfSkip = customCheckCode.CRC32;
             this._pldCheckCode.CalculatedResult = result;

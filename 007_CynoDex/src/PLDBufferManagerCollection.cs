@@ -96,6 +96,14 @@ namespace CynoDex
                 this._bufferManagerTable[bufferName].calculateChecksum();
         }
 
+        public override void setUserData(string bufferName, string userDataFilePath, bool enableCalculateChecksum, bool doSwap)
+        {
+            if (!doSwap)
+            {
+                this.setUserData(bufferName, userDataFilePath, enableCalculateChecksum);
+            }
+        }
+
         public override void cancelImportUserData(string bufferName)
         {
             this._bufferManagerTable[bufferName].cancelImportUserData();

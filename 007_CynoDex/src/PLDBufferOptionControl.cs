@@ -154,7 +154,7 @@ namespace CynoDex
                 _programmerController.saveUserDataConvertInfo(bufferConvertDic);
             }
 
-            if (bufferManager.BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.Custom)
+            if (bufferManager.BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.Customized)
             {
                 // checksum
                 var calculateNmodeForm = new CalculateCheckCodeForm(_productionController, bufferName, false);
@@ -199,10 +199,10 @@ namespace CynoDex
             if (_bufferSetting.ScriptDataBinding == true)
             {
                 _programmerController.bufferBindingSource(bufferName, bufferManager.ConvertInfo.DestinationPath);
-                // Spins on the UI thread until the master bank reports Idle, so the total below is
+                // Spins on the UI thread until the master bank reports Ready, so the total below is
                 // read after binding ends.
                 var masterBankIndex = _programmerController.HardwareManager.MasterBankIndex;
-                while (_programmerController.WorkflowManager.getBankState(masterBankIndex) != BankState.Idle) ;
+                while (_programmerController.WorkflowManager.getBankState(masterBankIndex) != BankState.Ready) ;
             }
 
             //setting total checksum

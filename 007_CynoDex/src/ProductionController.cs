@@ -99,7 +99,7 @@ namespace CynoDex
             RunTimeInfo.CONDITION_FLAGS.IsLoadJobFile = _isLoadJobFile;
 
             LoadProjectResult _loadProjectResult = _projectManager.loadDriver(driverFullPath);
-            if (_loadProjectResult == LoadProjectResult.SUCCESS)
+            if (_loadProjectResult == LoadProjectResult.Successful)
             {
                 initializeModel();
                 // The build result is returned as BUILD_SCRIPT_ERROR, but ProgrammerSetting is
@@ -147,7 +147,7 @@ namespace CynoDex
                 // check reads CurrentProject.
                 LoadProjectResult _loadProjectResult = _projectManager.loadDriver(driverPath, false);
 
-                if (_loadProjectResult != LoadProjectResult.SUCCESS)
+                if (_loadProjectResult != LoadProjectResult.Successful)
                     return false;
                 else
                 {
@@ -297,7 +297,7 @@ namespace CynoDex
             string _blackListName = "300G2DriverDatabase.dat";
             string _filePath = _jobManager.DriverManager.DriverFolderPath + _blackListName;
             string query = "SELECT TA002, TA003, TA005 FROM HLDVTA";
-            LoadProjectResult _result = LoadProjectResult.SUCCESS;
+            LoadProjectResult _result = LoadProjectResult.Successful;
             // A missing database file returns OTHER_ERROR before any connection is opened, so
             // callers can tell it apart from a query failure.
             if (!File.Exists(_filePath))
@@ -354,7 +354,7 @@ namespace CynoDex
             // read-only only when the item is not checked in its function.
             bool disableItem = RunTimeInfo.CONDITION_FLAGS.LockUI;
             if (!disableItem) disableItem = !activeItemNameList.Contains(itemName);
-            if (itemType == ItemType.CONFIG_ITEM)
+            if (itemType == ItemType.Config)
             {
                 // A config item's script names a form that must already exist in the script
                 // manager, and buildScript must have run first.
@@ -368,7 +368,7 @@ namespace CynoDex
                 configform.StartPosition = FormStartPosition.CenterScreen;
                 configform.ShowDialog();
             }
-            else if (itemType == ItemType.SECTOR_ITEM)
+            else if (itemType == ItemType.BlockGrid)
             {
                 ErrorManager.assert(ProjectManager.CurrentProject.BlockGridCollectionSetting.contains(script), "Block grid not found");
                 BlockGridSetting bgconfig = ProjectManager.CurrentProject.BlockGridCollectionSetting[script];
@@ -384,13 +384,13 @@ namespace CynoDex
                 bgform.ShowDialog();
                 bgform.Close();
             }
-            else if (itemType == ItemType.CUSTOM_ITEM)
+            else if (itemType == ItemType.Custom)
             {
                 // For custom items the lock state is passed on, and the called method decides how
                 // to apply it.
                 _programmerController.getCustomFormMethod(itemName, "", disableItem);
             }
-            else if (itemType == ItemType.STORAGE_INFO && RunTimeInfo.CONDITION_FLAGS.SerialNumber_TreatingV2_1)
+            else if (itemType == ItemType.SN && RunTimeInfo.CONDITION_FLAGS.SerialNumber_TreatingV2_1)
             {
             }
         }

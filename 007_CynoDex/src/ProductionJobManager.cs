@@ -231,13 +231,13 @@ namespace CynoDex
 				// buffers with the same BufferInfo.Name.
 				switch (_projectManager.CurrentProject.ProjectTable.BufferGroup)
 				{					
-					case BufferGroup.Binary:
+					case BufferGroup.General:
 						BinaryBufferManager binaryBufferManager = (BinaryBufferManager) bufferManager;
 						tempUserDataConvertTable.Add (bufferManager.BufferInfo.Name, 
 							                          binaryBufferManager.ConvertInfo);
 						break;	
 
-					case BufferGroup.MultiSpare:
+					case BufferGroup.MultiSubBuffer:
                         MultiSubBufferManager multiSubBufferManager = (MultiSubBufferManager)bufferManager;
 						tempUserDataConvertTable.Add (bufferManager.BufferInfo.Name, 
 							                          multiSubBufferManager.ConvertInfo);
@@ -670,7 +670,7 @@ namespace CynoDex
 
             jobFileList.Add(_projectManager.CurrentProject.DriverFilePath);
 
-            List<string> tmpUserDataPathList = _bufferManagerCollection.getUserDataPath();
+            List<string> tmpUserDataPathList = new List<string>(_bufferManagerCollection.getUserDataPath());
 
             foreach (string userDataPath in tmpUserDataPathList)
             {

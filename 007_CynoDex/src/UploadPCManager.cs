@@ -47,12 +47,12 @@ namespace CynoDex
             UploadPCManager manager = null;
             switch (bufferGroup)
             {
-                case BufferGroup.Flash:
-                case BufferGroup.MCP:
-                case BufferGroup.MDOC:
-                case BufferGroup.NandFlash:
-                case BufferGroup.EEP_I2C:
-                case BufferGroup.EEP_SPI:
+                case BufferGroup.General:
+                case BufferGroup.NANDFLASH:
+                case BufferGroup.Module:
+                case BufferGroup.GenericNAND:
+                case BufferGroup.MultiSubBuffer:
+                case BufferGroup.PLD:
                     manager = new UploadPCManager();
                     break;
                 case BufferGroup.eMMC:

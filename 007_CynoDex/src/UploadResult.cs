@@ -1,5 +1,6 @@
 namespace CynoDex {
     using System.ComponentModel;
+    using DorreVex;
     using System.Windows.Forms;
 
     using Ipe300Common;

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Ralvaza300Common;
-using Ralvaza300ProgrammerSystem;
+using Ipe300Common;
+using Ipe300ProgrammerSystem;
 using DorreVex;
 
 namespace CynoDex
@@ -142,19 +142,19 @@ namespace CynoDex
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(Ralvaza300Common.Properties.Resources.NotFound, bufferManager.UserDataFilePath), Ralvaza300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format(Ipe300Common.Properties.Resources.NotFound, bufferManager.UserDataFilePath), Ipe300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else
             {
-                MessageBox.Show(Ralvaza300Common.Properties.Resources.NoUserData, Ralvaza300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Ipe300Common.Properties.Resources.NoUserData, Ipe300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         private void bufferControl_OnBufferOpenFileClick_UDA(string bufferName)
         {
             eMMCUserCodeManager _emmcUserData = (eMMCUserCodeManager)this._bufferManagerCollection.BufferManagerTable[bufferName];
-            string newWorkDir = string.Format("{0}userdata_dir", RalvazaInfo.CurrentProjectFolderPath);
+            string newWorkDir = string.Format("{0}userdata_dir", IpeInfo.CurrentProjectFolderPath);
             string compressFilePath = string.Format(newWorkDir + @"\userdata_buff.bin");
             
             // Buffer number 0 goes to both the convert info and SetupFilesForm, and they must
@@ -183,7 +183,7 @@ namespace CynoDex
                 // data and checksum are then left unchanged.
                 if (this._productionController.checkUserDataSize(bufferName, compressFilePath))
                 {
-                    MessageBox.Show(Ralvaza300Common.Properties.Resources.FileSizeLargerBufferSize, Ralvaza300Common.Properties.Resources.BufferSetting, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Ipe300Common.Properties.Resources.FileSizeLargerBufferSize, Ipe300Common.Properties.Resources.BufferSetting, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else {
                     // The old scan table is cleared before the new data is set. It is rebuilt only
@@ -231,7 +231,7 @@ namespace CynoDex
                 string filePath = this.openUserDataDialog.FileName;
                 if (this._productionController.checkUserDataSize(bufferName, filePath))
                 {
-                    MessageBox.Show(Ralvaza300Common.Properties.Resources.FileSizeLargerBufferSize, Ralvaza300Common.Properties.Resources.BufferSetting, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Ipe300Common.Properties.Resources.FileSizeLargerBufferSize, Ipe300Common.Properties.Resources.BufferSetting, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
@@ -339,12 +339,12 @@ namespace CynoDex
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(Ralvaza300Common.Properties.Resources.NotFound, bufferManager.UserDataFilePath), Ralvaza300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format(Ipe300Common.Properties.Resources.NotFound, bufferManager.UserDataFilePath), Ipe300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else
             {
-                MessageBox.Show(Ralvaza300Common.Properties.Resources.NoUserData, Ralvaza300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Ipe300Common.Properties.Resources.NoUserData, Ipe300Common.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DorreVex;
-using Ralvaza300Common;
+using Ipe300Common;
 
 namespace CynoDex
 {

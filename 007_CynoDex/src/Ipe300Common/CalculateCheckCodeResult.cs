@@ -1,5 +1,6 @@
 namespace Ipe300Common {
     using System.ComponentModel;
+    using DorreVex;
     using System.Windows.Forms;
     
     
