@@ -7,7 +7,7 @@ using Ipe300Common;
 namespace ALL300G
 {
     /// <summary>
-    /// The product name and the versions of the launcher and the programmer system.
+    /// The product name and the version of the launcher.
     /// </summary>
     public class AboutForm : Form
     {

@@ -754,10 +754,10 @@ namespace ALL300G
                 try
                 {
                     if (_controller.ProgrammerSystemProcess != null && !_controller.ProgrammerSystemProcess.HasExited) { MessageBox.Show(Ipe300Common.Properties.Resources.AnotherDeviceRunning, "", MessageBoxButtons.OK, MessageBoxIcon.Warning); return; }
-                    string _MANUFACTURER = IniFileHandler.read("Basic", "MfrName", @"C:\Program Files\ExampleVendor\ProgData.ini");
-                    string _DEVICE_NAME = IniFileHandler.read("Basic", "PartNumber", @"C:\Program Files\ExampleVendor\ProgData.ini");
-                    string _HEAD_NAME = IniFileHandler.read("Basic", "HeadName", @"C:\Program Files\ExampleVendor\ProgData.ini");
-                    string _DriverName = IniFileHandler.read("Basic", "DriverName", @"C:\Program Files\ExampleVendor\ProgData.ini");
+                    string _MANUFACTURER = IniFileHandler.read("Basic", "MfrName", GConstants.INI_ProgDataSettingPath);
+                    string _DEVICE_NAME = IniFileHandler.read("Basic", "PartNumber", GConstants.INI_ProgDataSettingPath);
+                    string _HEAD_NAME = IniFileHandler.read("Basic", "HeadName", GConstants.INI_ProgDataSettingPath);
+                    string _DriverName = IniFileHandler.read("Basic", "DriverName", GConstants.INI_ProgDataSettingPath);
                     PartNumberInfo pi = this._controller.DriverManager.getPartNumberInfo(_MANUFACTURER, _DEVICE_NAME, _HEAD_NAME, _DriverName);
                     this._controller.enterDriverDeviceName(pi);
                     this.updateRecentPartNumberList();

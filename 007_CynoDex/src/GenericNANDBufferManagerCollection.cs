@@ -6,7 +6,7 @@ using Ipe300Common;
 
 namespace CynoDex
 {
-    public class GenericNANDBufferManagerCollection : BufferManagerCollection
+    public class GenericNANDBufferManagerCollection : BufferManagerCollection, INANDBufferManagerCollection
     {
         private NANDBufferSetting _bufferSetting;
         private Dictionary<string, BufferManager> _bufferManagerTable = new Dictionary<string, BufferManager>();

@@ -10,7 +10,7 @@ namespace CynoDex
     /// Holds one NANDBufferManager per buffer of the current project, keyed by buffer name; lookups
     /// by an unknown name throw KeyNotFoundException from the dictionary.
     /// </summary>
-    public class NANDBufferManagerCollection : BufferManagerCollection
+    public class NANDBufferManagerCollection : BufferManagerCollection, INANDBufferManagerCollection
     {
         NANDBufferSetting _bufferSetting;
         Dictionary<string, BufferManager> _bufferManagerTable = new Dictionary<string, BufferManager>();

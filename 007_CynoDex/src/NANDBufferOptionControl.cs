@@ -18,13 +18,19 @@ namespace CynoDex
         private ProgrammerController _programmerController;
 
         private NANDBufferSetting _bufferSetting;
-        private NANDBufferManagerCollection _bufferManagerCollection;
+        private INANDBufferManagerCollection _bufferManagerCollection;
         private NANDReassemble _reassemble;
         private TotalChecksumControl _totalChecksumControl;
 
         private Dictionary<string, UserControl> _bufferItemControlTable = new Dictionary<string, UserControl>();
 
         public NANDBufferOptionControl(ProductionController productionController, ProgrammerController programmerController)
+            : this(productionController, programmerController, (NANDBufferManagerCollection)productionController.BufferManagerCollection)
+        {
+        }
+
+        // GenericNANDBufferOptionControl comes in here with its GenericNANDBufferManagerCollection.
+        protected NANDBufferOptionControl(ProductionController productionController, ProgrammerController programmerController, INANDBufferManagerCollection bufferManagerCollection)
         {
             InitializeComponent();
 
@@ -32,7 +38,7 @@ namespace CynoDex
             _programmerController = programmerController;
 
             _bufferSetting = (NANDBufferSetting)_productionController.ProjectManager.CurrentProject.BufferSetting;
-            _bufferManagerCollection = (NANDBufferManagerCollection)_productionController.BufferManagerCollection;
+            _bufferManagerCollection = bufferManagerCollection;
             // The reassembler is picked once, from the format stored when this control is built;
             // formatControl_OnFormatChanged only writes the setting and does not pick it again.
             _reassemble = NANDReassemble.getFormatManager(_bufferSetting.Format);

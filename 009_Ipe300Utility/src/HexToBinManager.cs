@@ -66,7 +66,7 @@ namespace Ipe300Utility
             {
                 this._bufferLines++;
             }
-            this._bufferName = filePath.Substring(filePath.LastIndexOf(@"\") + 1);
+            this._bufferName = Path.GetFileName(filePath);
             this._bufferPath = filePath;
             switch (((FileFormatGroup) this._bufferFormat))
             {
@@ -861,7 +861,7 @@ namespace Ipe300Utility
             try
             {
                 string path = filePath.Substring(0, filePath.LastIndexOf(".") + 1) + "bin";
-                this._bufferName = path.Substring(path.LastIndexOf(@"\") + 1);
+                this._bufferName = Path.GetFileName(path);
                 FileStream output = new FileStream(path, FileMode.Create);
                 BinaryWriter writer = new BinaryWriter(output, Encoding.ASCII);
                 writer.Write(buffer, 0, buffer.Length);

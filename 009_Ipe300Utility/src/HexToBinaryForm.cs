@@ -445,12 +445,11 @@ namespace Ipe300Utility
 
             //输出目标路径不存在则自动生成路径
             string filePath = txtSaveFile.Text;
-            // txtSaveFile holds a file path, so this is normally false and the folder before the
-            // last backslash is created; CreateDirectory does nothing if that folder already
-            // exists.
+            // txtSaveFile holds a file path, so this is normally false and the folder holding the
+            // file is created; CreateDirectory does nothing if that folder already exists.
             if (!Directory.Exists(filePath))
             {
-                filePath = filePath.Remove(filePath.LastIndexOf("\\"));
+                filePath = Path.GetDirectoryName(Path.GetFullPath(filePath));
                 Directory.CreateDirectory(filePath);
             }
             
@@ -681,7 +680,7 @@ namespace Ipe300Utility
                     string filePath = txtSaveFile.Text;
                     if (!Directory.Exists(filePath))
                     {
-                        filePath = filePath.Remove(filePath.LastIndexOf("\\"));
+                        filePath = Path.GetDirectoryName(Path.GetFullPath(filePath));
                         Directory.CreateDirectory(filePath);
                     }
                     FileStream fs = new FileStream(txtSaveFile.Text, FileMode.Create, FileAccess.Write);

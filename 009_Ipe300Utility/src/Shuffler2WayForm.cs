@@ -44,7 +44,7 @@ namespace Ipe300Utility
                 txtInFile2.Text != "" &&
                 txtSaveFile.Text != "")
             {
-                Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text }, txtSaveFile.Text, shuffleForm, showProgress);
+                Shuffler2();
                 MessageBox.Show(Resources.TwoWayShufflerSuccessful);
             }
 
@@ -67,6 +67,14 @@ namespace Ipe300Utility
         {
             OpenFileDialog openFile = new OpenFileDialog();
             if (openFile.ShowDialog() == DialogResult.OK) txtInFile2.Text = openFile.FileName;
+        }
+
+        /// <summary>
+        /// 「2WAY結合」: merges the input files into the output file.
+        /// </summary>
+        private void Shuffler2()
+        {
+            Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text }, txtSaveFile.Text, shuffleForm, showProgress);
         }
 
         private void showProgress(int percent)

@@ -51,7 +51,7 @@ namespace Ipe300Utility
                 txtInFile4.Text != "" &&
                 txtSaveFile.Text != "")
             {
-                Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text, txtInFile3.Text, txtInFile4.Text }, txtSaveFile.Text, shuffleForm, showProgress);
+                Shuffler4();
                 MessageBox.Show(Resources.FourWayShufflerSuccessful);
             }
 
@@ -91,6 +91,14 @@ namespace Ipe300Utility
         {
             OpenFileDialog openFile = new OpenFileDialog();
             if (openFile.ShowDialog() == DialogResult.OK) txtInFile4.Text = openFile.FileName;
+        }
+
+        /// <summary>
+        /// 「4WAY結合」: merges the input files into the output file.
+        /// </summary>
+        private void Shuffler4()
+        {
+            Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text, txtInFile3.Text, txtInFile4.Text }, txtSaveFile.Text, shuffleForm, showProgress);
         }
 
         private void showProgress(int percent)

@@ -162,7 +162,7 @@ namespace Ipe300Utility
             // created, and CreateDirectory does nothing if the folder already exists.
             if (!Directory.Exists(tmpString))
             {
-                tmpString = tmpString.Remove(tmpString.LastIndexOf("\\"));
+                tmpString = Path.GetDirectoryName(Path.GetFullPath(tmpString));
                 Directory.CreateDirectory(tmpString);
             }
 
@@ -174,7 +174,7 @@ namespace Ipe300Utility
             tmpString = txtOutFile2.Text;
             if (!Directory.Exists(tmpString))
             {
-                tmpString = tmpString.Remove(tmpString.LastIndexOf("\\"));
+                tmpString = Path.GetDirectoryName(Path.GetFullPath(tmpString));
                 Directory.CreateDirectory(tmpString);
             }
 
@@ -185,7 +185,7 @@ namespace Ipe300Utility
             tmpString = txtOutFile3.Text;
             if (!Directory.Exists(tmpString))
             {
-                tmpString = tmpString.Remove(tmpString.LastIndexOf("\\"));
+                tmpString = Path.GetDirectoryName(Path.GetFullPath(tmpString));
                 Directory.CreateDirectory(tmpString);
             }
 
@@ -196,7 +196,7 @@ namespace Ipe300Utility
             tmpString = txtOutFile4.Text;
             if (!Directory.Exists(tmpString))
             {
-                tmpString = tmpString.Remove(tmpString.LastIndexOf("\\"));
+                tmpString = Path.GetDirectoryName(Path.GetFullPath(tmpString));
                 Directory.CreateDirectory(tmpString);
             }
 

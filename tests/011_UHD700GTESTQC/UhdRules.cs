@@ -83,13 +83,13 @@ namespace Suite.Tests.UhdTool
         }
 
         /// <summary>
-        /// A bank whose F endpoints (0x02/0x82) reach unit 7 and whose C/R endpoints (0x01/0x81)
-        /// reach unit 6, which takes frames but never answers.
+        /// A bank whose F endpoints (0x02/0x82) reach unit 13 and whose C/R endpoints (0x01/0x81)
+        /// reach unit 12, which takes frames but never answers.
         /// </summary>
         private static Form1 SplitBank()
         {
             string before = Environment.GetEnvironmentVariable("CYUSB_UNITS");
-            Environment.SetEnvironmentVariable("CYUSB_UNITS", "6:hung,7");
+            Environment.SetEnvironmentVariable("CYUSB_UNITS", "12:hung,13");
             USBDeviceList list = new USBDeviceList(CyConst.DEVICES_CYUSB);
             Environment.SetEnvironmentVariable("CYUSB_UNITS", before);
             CyUSBDevice quiet = (CyUSBDevice)list[0];
@@ -124,14 +124,14 @@ namespace Suite.Tests.UhdTool
             Form1 form = SplitBank();
             Type[] plain = { typeof(int), typeof(byte[]), typeof(byte[]).MakeByRefType() };
 
-            // 0xFB (FX3): GetSiteNumber is answered by unit 7
+            // 0xFB (FX3): GetSiteNumber is answered by unit 13
             object[] args = { 0, Frame(0x80, 0xFB), new byte[12] };
             Assert.Equal(0, Call(form, "USB_Transfer", plain, args));
-            Assert.Equal(7, ((byte[])args[2])[1]);
-            // 0xFA (FX3 to the system FPGA) also reaches unit 7
+            Assert.Equal(13, ((byte[])args[2])[1]);
+            // 0xFA (FX3 to the system FPGA) also reaches unit 13
             args = new object[] { 0, Frame(0xFF, 0xFA), new byte[12] };
             Assert.Equal(0, Call(form, "USB_Transfer", plain, args));
-            // 0xFE (system) goes to unit 6, whose reply never comes: read failure
+            // 0xFE (system) goes to unit 12, whose reply never comes: read failure
             args = new object[] { 0, Frame(0xFE, 0xFE), new byte[12] };
             Assert.Equal(2, Call(form, "USB_Transfer", plain, args));
             form.Dispose();
@@ -147,12 +147,12 @@ namespace Suite.Tests.UhdTool
             // 0xCA (DMA write): header then payload on the command pipe, no read
             object[] args = { 0, Frame(0x00, 0xCA), new byte[64], new byte[12], 64 };
             Assert.Equal(0, Call(form, "USB_Transfer", withData, args));
-            // any other group reads Size bytes back on 0x81: unit 6 never answers
+            // any other group reads Size bytes back on 0x81: unit 12 never answers
             args = new object[] { 0, Frame(0x00, 0xC9), new byte[64], new byte[64], 64 };
             Assert.Equal(2, Call(form, "USB_Transfer", withData, args));
 
             // 0xDA (FX3 SPI data): the 12 header bytes and the payload go out as one frame to
-            // unit 7, and no reply is read; a 0xD9 read of the same address gives it back
+            // unit 13, and no reply is read; a 0xD9 read of the same address gives it back
             byte[] write = Frame(0x02, 0xDA, 12 + 4);
             write[1] = 0x34; write[2] = 0x12;
             write[12] = 0xA5; write[13] = 0x5A; write[14] = 0x01; write[15] = 0x02;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
-using System.Text;
 using System.Xml.Serialization;
 
 namespace DorreVex
@@ -30,60 +28,19 @@ namespace DorreVex
             set { _copyMasterCalculateChecksum = value; }
         }
 
-        public override bool save()
-        {
-            try
-            {
-                System.Diagnostics.Debug.WriteLine(String.Format("Begin save BinaryBufferSetting : {0}", _filePath));
-
-                XmlSerializer mySerializer = new XmlSerializer(typeof(BinaryBufferSetting));
-                using (StreamWriter myStreamWriter = new StreamWriter(new FileStream(_filePath, FileMode.Create, FileAccess.Write), Encoding.UTF8))
-                    mySerializer.Serialize(myStreamWriter, this);
-
-                System.Diagnostics.Debug.WriteLine("End save BinaryBufferSetting");
-                return true;
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine(ex.Message);
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// A missing file leaves the current settings unchanged and still returns true.
-        /// </summary>
         public override bool load()
         {
-            try
+            return loadXml<BinaryBufferSetting>(qv =>
             {
-                System.Diagnostics.Debug.WriteLine(String.Format("Begin load BinaryBufferSetting : {0}", _filePath));
-
-                if (File.Exists(_filePath))
-                {
-                    XmlSerializer mySerializer = new XmlSerializer(typeof(BinaryBufferSetting));
-                    BinaryBufferSetting qv;
-                    using (StreamReader myStreamReader = new StreamReader(new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.UTF8))
-                        qv = (BinaryBufferSetting)mySerializer.Deserialize(myStreamReader);
-
-                    _bufferInfoList = qv.BufferInfoList;
-                    _copyMasterCalculateChecksum = qv.CopyMasterCalculateChecksum;
-                }
-
-                System.Diagnostics.Debug.WriteLine("End load BinaryBufferSetting");
-                return true;
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine(ex.Message);
-                return false;
-            }
+                _bufferInfoList = qv.BufferInfoList;
+                _copyMasterCalculateChecksum = qv.CopyMasterCalculateChecksum;
+            });
         }
 
         public override List<String> getLogMessage()
         {
             List<String> messageList = new List<string>();
-            messageList.Add("BinaryBufferSetting");
+            messageList.Add(GetType().Name);
 
             foreach (BinaryBufferInfo bi in _bufferInfoList)
                 messageList.AddRange(bi.getLogMessage());

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using System.Xml.Serialization;
 
 namespace DorreVex
@@ -35,9 +37,61 @@ namespace DorreVex
         /// </summary>
         public abstract bool CopyMasterCalculateChecksum { get; set; }
 
-        public abstract bool save();
+        /// <summary>
+        /// Writes this setting as UTF-8 XML of its own type to FilePath; false when that fails.
+        /// </summary>
+        public virtual bool save()
+        {
+            try
+            {
+                System.Diagnostics.Debug.WriteLine(String.Format("Begin save {0} : {1}", GetType().Name, _filePath));
+
+                XmlSerializer mySerializer = new XmlSerializer(GetType());
+                using (StreamWriter myStreamWriter = new StreamWriter(new FileStream(_filePath, FileMode.Create, FileAccess.Write), Encoding.UTF8))
+                    mySerializer.Serialize(myStreamWriter, this);
+
+                System.Diagnostics.Debug.WriteLine("End save " + GetType().Name);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex.Message);
+                return false;
+            }
+        }
 
         public abstract bool load();
+
+        /// <summary>
+        /// Reads FilePath as XML of this setting's own type and hands the read setting to take,
+        /// which copies its values into this one. A missing file leaves the current settings
+        /// unchanged and still returns true.
+        /// </summary>
+        protected bool loadXml<T>(Action<T> take) where T : BufferSetting
+        {
+            try
+            {
+                System.Diagnostics.Debug.WriteLine(String.Format("Begin load {0} : {1}", GetType().Name, _filePath));
+
+                if (File.Exists(_filePath))
+                {
+                    XmlSerializer mySerializer = new XmlSerializer(GetType());
+                    T qv;
+                    using (StreamReader myStreamReader = new StreamReader(new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.UTF8))
+                        qv = (T)mySerializer.Deserialize(myStreamReader);
+
+                    take(qv);
+                }
+
+                System.Diagnostics.Debug.WriteLine("End load " + GetType().Name);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex.Message);
+                return false;
+            }
+        }
 
         public abstract List<String> getLogMessage();
 

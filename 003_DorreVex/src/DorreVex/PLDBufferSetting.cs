@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
-using System.Text;
 using System.Xml.Serialization;
 
 namespace DorreVex
@@ -55,57 +53,16 @@ namespace DorreVex
             set { _copyMasterCalculateChecksum = value; }
         }
 
-        public override bool save()
-        {
-            try
-            {
-                System.Diagnostics.Debug.WriteLine(String.Format("Begin save PLDBufferSetting : {0}", _filePath));
-
-                XmlSerializer mySerializer = new XmlSerializer(typeof(PLDBufferSetting));
-                using (StreamWriter myStreamWriter = new StreamWriter(new FileStream(_filePath, FileMode.Create, FileAccess.Write), Encoding.UTF8))
-                    mySerializer.Serialize(myStreamWriter, this);
-
-                System.Diagnostics.Debug.WriteLine("End save PLDBufferSetting");
-                return true;
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine(ex.Message);
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// A missing file leaves the current settings unchanged and still returns true.
-        /// </summary>
         public override bool load()
         {
-            try
+            return loadXml<PLDBufferSetting>(qv =>
             {
-                System.Diagnostics.Debug.WriteLine(String.Format("Begin load PLDBufferSetting : {0}", _filePath));
-
-                if (File.Exists(_filePath))
-                {
-                    XmlSerializer mySerializer = new XmlSerializer(typeof(PLDBufferSetting));
-                    PLDBufferSetting qv;
-                    using (StreamReader myStreamReader = new StreamReader(new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.UTF8))
-                        qv = (PLDBufferSetting)mySerializer.Deserialize(myStreamReader);
-
-                    _bufferInfoList = qv.BufferInfoList;
-                    _copyMasterCalculateChecksum = qv.CopyMasterCalculateChecksum;
-                    _scriptDataBinding = qv.ScriptDataBinding;
-                    _dumpFormat = qv.DumpFormat;
-                    _columnCount = qv.ColumnCount;
-                }
-
-                System.Diagnostics.Debug.WriteLine("End load PLDBufferSetting");
-                return true;
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine(ex.Message);
-                return false;
-            }
+                _bufferInfoList = qv.BufferInfoList;
+                _copyMasterCalculateChecksum = qv.CopyMasterCalculateChecksum;
+                _scriptDataBinding = qv.ScriptDataBinding;
+                _dumpFormat = qv.DumpFormat;
+                _columnCount = qv.ColumnCount;
+            });
         }
 
         public override List<String> getLogMessage()
