@@ -3,7 +3,8 @@
 // the command code, R2..R5 parameters, R7 the command group) the way the code expects: the reply
 // echoes R1, identity/version/mode/site reads give the values the detection and self-test check,
 // what is written (registers, SDRAM, each DUT's memory through the DMA frames) is kept and read
-// back. Heads never answer (head authentication is not simulated).
+// back. Heads never answer (head authentication is not simulated); the UHD tool's test boards,
+// which sit on the head sockets, do when CYUSB_UHD names them.
 //
 // Setting, environment variable CYUSB_UNITS: a comma list of the attached units' site numbers.
 //   unset      one unit, site 0
@@ -12,6 +13,8 @@
 //   "0:hung"   a unit that takes frames but answers none (its reads time out)
 //   "" / none  no unit attached
 // CYUSB_LCU_VERSION (hex, default 0): the version the units' LCUs report.
+// CYUSB_UHD (hex socket mask, default none): the sockets where UHD test boards are fitted; they
+// answer the PIC's presence requests and measure 0 V.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -65,6 +68,10 @@ namespace CyUSB
         private bool _nConfigHi = true;
         private uint _programMode;
         private byte _uart8;
+        // The heads' PIC: the last request (R2) to the heads, and the TMP175 byte read next
+        private byte _picRequest;
+        private byte _tmp175Data;
+        private int _tmp175Reads;
         private bool _lcuUpdated;
 
         // DMA: SDRAM fill, FIFO, the LCU command running, DUT memories and the read-back queue
@@ -247,6 +254,8 @@ namespace CyUSB
             }
             if (group == GroupFx3Config)
                 return null;
+            if (group == GroupFx3GetData && frame[0] == 0x9F)
+                return new byte[] { 0x1C, 0x70, 0x15, 0x00 };   // JEDEC ID of the SPI flashes
             if (group == GroupFx3GetData)
             {
                 byte[] data = new byte[frameLength(frame)];
@@ -324,11 +333,21 @@ namespace CyUSB
                         else if (frame[1] == 0x07) _uart8 = PackMemory;
                         else _uart8 = 0;
                     }
+                    else
+                        _picRequest = frame[1];
                     return keep(GroupSystem, code, frame);
+                case 16:    // TMP175Action: R3 0x08 start, 0x04 read a byte (25 C: 0x19, 0x00)
+                    if ((frame[2] & 0x08) != 0) _tmp175Reads = 0;
+                    if ((frame[2] & 0x04) != 0) _tmp175Data = (_tmp175Reads++ == 0) ? (byte)0x19 : (byte)0x00;
+                    return keep(GroupSystem, code, frame);
+                case 132:   // GetSystemFPGAStatus: R3 bit 3, the I2C transfer is done
+                    return new byte[] { 0, 0x08, 0, 0 };
+                case 139:   // GetTmp175Data
+                    return new byte[] { _tmp175Data, 0, 0, 0 };
                 case 128:   // GetResultAfterUpdatedLcu: status, conf done, nSTATUS
                     return new byte[] { _lcuUpdated ? LcuUpdateSuccessful : (byte)0, 1, 1, 0 };
                 case 135: case 136: case 137: case 138:
-                    return new byte[4];     // head UARTs: no head answers
+                    return uhdAnswer(code - 135);
                 case 140:   // GetUart8Data: the pack's PIC
                     return new byte[] { _uart8, 0, 0, 0 };
                 case 245:
@@ -427,8 +446,8 @@ namespace CyUSB
                         if (frame[2] != 0) _bufferReadyReported = _writeActive;
                         return new byte[] { (byte)(lcuReady ? 1 : 0), 1, (byte)(_readSource != null ? 1 : 0), 0 };
                     }
-                case 132:   // nSTATUS of the FPGA
-                    return new byte[] { 1, 0, 0, 0 };
+                case 132:   // nSTATUS of the FPGA: low while nCONFIG is held low
+                    return new byte[] { (byte)(_nConfigHi ? 1 : 0), 0, 0, 0 };
                 case 254:
                     return bytesOf(Fx3Version);
                 case 255:
@@ -446,6 +465,27 @@ namespace CyUSB
                 _monitorOutput = System.Text.Encoding.ASCII.GetBytes(MonitorHeader);
             else
                 _monitorOutput = new byte[0];
+        }
+
+        /// <summary>
+        /// The head UART of a socket pair. UHD test boards (CYUSB_UHD, a hex mask of sockets)
+        /// answer 'U' (85) to the PIC's announce requests (65, 84, 170), and a measurement of 0 V
+        /// to any other request; other sockets give no answer.
+        /// </summary>
+        private byte[] uhdAnswer(int pair)
+        {
+            int fitted;
+            string setting = Environment.GetEnvironmentVariable("CYUSB_UHD");
+            if (setting == null || !int.TryParse(setting.Trim(), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out fitted))
+                fitted = 0;
+            byte[] value = new byte[4];
+            bool announce = _picRequest == 65 || _picRequest == 84 || _picRequest == 170;
+            for (int side = 0; side < 2; side++)
+            {
+                if ((fitted & (1 << (2 * pair + side))) != 0 && announce)
+                    value[2 * side] = 85;
+            }
+            return value;
         }
 
         private void configureSystemFpga()

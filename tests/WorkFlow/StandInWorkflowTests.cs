@@ -104,7 +104,8 @@ namespace Suite.Tests.WorkFlow
         {
             Controller.InternalDataManager.closeBuffer();
             Directory.Delete(DataFolder, true);
-            Directory.Delete(IpeInfo.CurrentProjectFolderPath, true);
+            if (Directory.Exists(IpeInfo.CurrentProjectFolderPath))
+                Directory.Delete(IpeInfo.CurrentProjectFolderPath, true);
         }
     }
 
