@@ -152,7 +152,7 @@ namespace DraviTia
                 //Some of function may use handler signal to run specific task. so keep flow manager.
                 if((_currentForm == FunctionSet.AutoBoundary && 
                    ((RequestProgramTask)command).FunctionAction == FunctionAction.SocketLock_Test)||
-                   ((RequestProgramTask)command).FunctionAction == FunctionAction.IDLE)
+                   ((RequestProgramTask)command).FunctionAction != FunctionAction.SocketLock_Test)
                 {
                     _currentState.programTask((RequestProgramTask)command);
                 }
@@ -173,7 +173,7 @@ namespace DraviTia
             {
                 int requestFunctionForm = ((RequestFunctionFormStatus)command).Requested_FunctionForm;
                 // Compares the numeric value of the current function with the requested one;
-                // Unknown or None simply do not match.
+                // No_Correspond or None simply do not match.
                 bool form = ((int)_currentForm == requestFunctionForm) ? true : false; ;
                 _currentState.requestFunctionFormStatus(form,requestFunctionForm);
             }
@@ -221,19 +221,19 @@ namespace DraviTia
                 _currentForm = (FunctionSet)Enum.Parse(typeof(FunctionSet), FunctionName);
 
                 // A value that is neither a named member nor a flag combination, such as an
-                // arbitrary number, falls back to Unknown.
+                // arbitrary number, falls back to No_Correspond.
                 if (Enum.IsDefined(typeof(FunctionSet), _currentForm) | _currentForm.ToString().Contains(","))
                 {
                 }
                 else
                 {
-                    _currentForm = FunctionSet.Unknown;
+                    _currentForm = FunctionSet.No_Correspond;
                 }
 
             }
             catch (ArgumentException)
             {
-                _currentForm = FunctionSet.Unknown;
+                _currentForm = FunctionSet.No_Correspond;
             }
         }
 

@@ -182,7 +182,7 @@ namespace DraviTia
                         if ((e.NewEvent.ClassPath.ClassName == "__InstanceCreationEvent") || (e.NewEvent.ClassPath.ClassName == "__InstanceDeletionEvent"))
                         {
                             SortedDictionary<int, USBCommunication> bankTable;
-                            HardwareManager.detectOnly_UsbBank(BankType.RED, out bankTable);
+                            HardwareManager.detectOnly_UsbBank(BankType.Normal, out bankTable);
 
                             string message = "Site Now Connecting:";
 
@@ -362,7 +362,7 @@ namespace DraviTia
             Log_REG_ON_OFF_Enabled();
 
             // Write file header
-            LogManager.setHeader(HeaderType.INFO, content);
+            LogManager.setHeader(HeaderType.SoftwareInfo, content);
 
 
             RunTimeInfo.CONDITION_FLAGS.IsLoadJobFile = _currentDriverManager.IsLoadJobFile;  //+ v1.0.11 (For Interface DLL judge input paths !!!!)
@@ -379,7 +379,7 @@ namespace DraviTia
             string driverFilePath = string.Format(@"{0}\{1}", _driverManager.DriverFolderPath, currentDriverSetting.DriverFileName);
             LoadProjectResult loadProjectResult = _productionController.enter(driverFilePath);
 
-            if (loadProjectResult == LoadProjectResult.SUCCESSFUL)
+            if (loadProjectResult == LoadProjectResult.Successful)
             {
                 getIniDriverSymbolDebug();
 
@@ -400,7 +400,7 @@ namespace DraviTia
                 {
                     LoadProjectResult errorResult = _productionController.checkBlackList();
 
-                    if (errorResult != LoadProjectResult.SUCCESSFUL)
+                    if (errorResult != LoadProjectResult.Successful)
                     {
                         if (Owner != null && WindowFormInterface.IsWindowValid(MainFormHandle))
                         {
@@ -418,7 +418,7 @@ namespace DraviTia
                                             MessageBoxIcon.Error);
                         }
 
-                        if (_programmerController.HardwareManager.DetectResult != HardwareDetectResult.USBINVALID)
+                        if (_programmerController.HardwareManager.DetectResult != HardwareDetectResult.BankUnableToDetect)
                             successful = false;
                     }
                 }
@@ -454,7 +454,7 @@ namespace DraviTia
                 {
                     LoadProjectResult errorResult = _productionController.checkBlackList();
 
-                    if (errorResult != LoadProjectResult.SUCCESSFUL)
+                    if (errorResult != LoadProjectResult.Successful)
                     {
                         if (Owner != null && WindowFormInterface.IsWindowValid(MainFormHandle))
                         {
@@ -465,7 +465,7 @@ namespace DraviTia
                             MessageBox.Show(EnumDescriptionTypeConverter<LoadProjectResult>.GetDescription(errorResult), Ipe300Common.Properties.Resources.JobFile, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
 
-                        if (_programmerController.HardwareManager.DetectResult != HardwareDetectResult.USBINVALID)
+                        if (_programmerController.HardwareManager.DetectResult != HardwareDetectResult.BankUnableToDetect)
                             successful = false;
                     }
                 }
@@ -515,23 +515,23 @@ namespace DraviTia
 
         private void getIniDriverSymbolDebug()
         {
-            string sectionName = EnumDescriptionTypeConverter<IniSection>.GetDescription(IniSection.OTHER);
-            string iniKey = EnumDescriptionTypeConverter<IniKey>.GetDescription(IniKey.CustomerFileName);
+            string sectionName = EnumDescriptionTypeConverter<IniSection>.GetDescription(IniSection.Debug);
+            string iniKey = EnumDescriptionTypeConverter<IniKey>.GetDescription(IniKey.DriverSymbolDebug);
             string iniValue = new IniFile().Read(iniKey, sectionName).ToUpper();
 
             string driverDlLPath = string.Format(@"{0}\{1}.dll", IpeInfo.ExePath, _projectManager.CurrentProject.ProjectName);
 
-            if (File.Exists(driverDlLPath) && iniValue == EnumDescriptionTypeConverter<IniValue>.GetDescription(IniValue.DebugSymbol))
+            if (File.Exists(driverDlLPath) && iniValue == EnumDescriptionTypeConverter<IniValue>.GetDescription(IniValue.Enable))
             {
                 RunTimeInfo.DriverSymbolDebug = true;
             }
 
             // Flash Only mode
-            sectionName = EnumDescriptionTypeConverter<IniSection>.GetDescription(IniSection.MODEL_TYPE);
-            iniKey = EnumDescriptionTypeConverter<IniKey>.GetDescription(IniKey.ModelType);
+            sectionName = EnumDescriptionTypeConverter<IniSection>.GetDescription(IniSection.Checksum);
+            iniKey = EnumDescriptionTypeConverter<IniKey>.GetDescription(IniKey.FlashOtp);
             iniValue = new IniFile().Read(iniKey, sectionName).ToUpper();
 
-            if (iniValue == EnumDescriptionTypeConverter<IniValue>.GetDescription(IniValue.FLASH_ONLY))
+            if (iniValue == EnumDescriptionTypeConverter<IniValue>.GetDescription(IniValue.FlashOnly))
                 RunTimeInfo.CheckFlashOnly = true;
         }
 
@@ -572,7 +572,7 @@ namespace DraviTia
 
             HardwareDetectResult detectResult = _programmerController.initialize();
 
-            if (detectResult == HardwareDetectResult.SUCCESSFUL)
+            if (detectResult == HardwareDetectResult.Successful)
             {
                 if (_programmerController.HardwareManager.BankInterface == BankInterface.USB)
                 {
@@ -581,7 +581,7 @@ namespace DraviTia
                     foreach (BankCommunication bankCommunication in _programmerController.HardwareManager.BankTable.Values)
                     {
                         USBCommunication usbCommunication = (USBCommunication)bankCommunication;
-                        if (usbCommunication.UsbSpeed == UsbSpeed.FULLSPEED)
+                        if (usbCommunication.UsbSpeed == UsbSpeed.USB1)
                             siteNumberList.Add(usbCommunication.BankNumber);
                     }
 
@@ -620,10 +620,10 @@ namespace DraviTia
                     LoadUserDataResult loadUserDataResult = _programmerController.loadUserData(!_productionController.IsLoadJobFile);
 
 
-                    if (loadUserDataResult == LoadUserDataResult.SUCCESSFUL)
+                    if (loadUserDataResult == LoadUserDataResult.Successful)
                     {
                         LoadDriverResult loadDriverResult = _programmerController.loadProgramDriver();
-                        bLoadProgramDriver = (loadDriverResult == LoadDriverResult.SUCCESSFUL);
+                        bLoadProgramDriver = (loadDriverResult == LoadDriverResult.Successful);
 
                         if (!bLoadProgramDriver)
                         {
@@ -638,7 +638,7 @@ namespace DraviTia
                         }
                     }
 
-                    if (loadUserDataResult == LoadUserDataResult.JOBFILE_MISSING_ERROR)
+                    if (loadUserDataResult == LoadUserDataResult.FileMissing)
                     {
                         MessageBox.Show(Ipe300Common.Properties.Resources.JobFileLostData,
                                         Ipe300Common.Properties.Resources.Initialization,
@@ -651,7 +651,7 @@ namespace DraviTia
                 }
 
             }
-            else if (detectResult == HardwareDetectResult.USBINVALID)
+            else if (detectResult == HardwareDetectResult.BankUnableToDetect)
             {
                 string message = Ipe300Common.Properties.Resources.UnableToDetectProgrammer;
                 DialogResult dialogResult = DialogResult.Yes;
@@ -666,10 +666,10 @@ namespace DraviTia
 
                 LoadUserDataResult loadUserDataResult = _programmerController.loadUserData(!_productionController.IsLoadJobFile);
 
-                if (loadUserDataResult == LoadUserDataResult.SUCCESSFUL)
+                if (loadUserDataResult == LoadUserDataResult.Successful)
                 {
                     LoadDriverResult loadDriverResult = _programmerController.loadProgramDriver();
-                    bLoadProgramDriver = (loadDriverResult == LoadDriverResult.SUCCESSFUL);
+                    bLoadProgramDriver = (loadDriverResult == LoadDriverResult.Successful);
 
                     if (!bLoadProgramDriver)
                     {
@@ -684,7 +684,7 @@ namespace DraviTia
                     }
                 }
 
-                if (loadUserDataResult == LoadUserDataResult.JOBFILE_MISSING_ERROR)
+                if (loadUserDataResult == LoadUserDataResult.FileMissing)
                 {
                     MessageBox.Show(Ipe300Common.Properties.Resources.JobFileLostData,
                                     Ipe300Common.Properties.Resources.Initialization,
@@ -699,15 +699,15 @@ namespace DraviTia
             {
                 string message = "";
 
-                if (detectResult == HardwareDetectResult.SITENOTUNIQUE)
+                if (detectResult == HardwareDetectResult.BankNumberDuplicate)
                 {
                     message = Ipe300Common.Properties.Resources.SiteNumberDuplicates;
                 }
-                else if (detectResult == HardwareDetectResult.REALPACKIDERROR)
+                else if (detectResult == HardwareDetectResult.PackIDError)
                 {
                     message = Ipe300Common.Properties.Resources.PackIDError;
                 }
-                else if (detectResult == HardwareDetectResult.SWITCH_LCU_REVISION_FAILED)
+                else if (detectResult == HardwareDetectResult.SwitchFPGAFailed)
                 {
                     message = Ipe300Common.Properties.Resources.SwitchFPGAFailed;
                 }
@@ -789,14 +789,14 @@ namespace DraviTia
 
                 switch (BufferGroup)
                 {
-                    case BufferGroup.MULTI_SUB_BUFFER:
+                    case BufferGroup.MultiSubBuffer:
                         foreach (MultiSubBufferManager mBufferManagerItem in _productionController.BufferManagerCollection.BufferManagerTable.Values)
                         {
                             if (mBufferManagerItem.BufferInfo.Name == jobSetting.UserDataConvertInfoList[i].BufferInfo.Name)
                                 mBufferManagerItem.ConvertInfo = jobSetting.UserDataConvertInfoList[i];
                         }
                         break;
-                    case BufferGroup.BINARY:
+                    case BufferGroup.General:
                         foreach (BinaryBufferManager bBufferManagerItem in _productionController.BufferManagerCollection.BufferManagerTable.Values)
                         {
                             if (bBufferManagerItem.BufferInfo.Name == jobSetting.UserDataConvertInfoList[i].BufferInfo.Name)
@@ -810,7 +810,7 @@ namespace DraviTia
                                 pldBufferManagerItem.ConvertInfo = jobSetting.UserDataConvertInfoList[i];
                         }
                         break;
-                    case BufferGroup.EMMC:
+                    case BufferGroup.eMMC:
                         foreach (BufferManager bufferManagerItem in _productionController.BufferManagerCollection.BufferManagerTable.Values)
                         {
                             if (bufferManagerItem is eMMCUserCodeManager)

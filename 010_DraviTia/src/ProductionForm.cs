@@ -308,7 +308,8 @@ namespace DraviTia
             if (sender is ToolStripButton)
             {
                 functionName = ((ToolStripButton)sender).Name;
-                functionShowText = ((ToolStripButton)sender).Text;
+                // A bare button's unset text is empty (Mono gives null for it).
+                functionShowText = ((ToolStripButton)sender).Text ?? string.Empty;
 
                 // Mnemonic function name remove (e)
                 // ex: Read(R) >> Read
@@ -325,7 +326,7 @@ namespace DraviTia
             }
 
             // With no programmer detected, the user may still go on by answering Yes.
-            if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.NoDeviceConnected)
+            if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.BankUnableToDetect)
             {
                 DialogResult result = DialogResult.Yes;
                 string message = Ipe300Common.Properties.Resources.UnableToDetectProgrammer;
@@ -374,7 +375,7 @@ namespace DraviTia
             {
                 // SP-7292 NAND Original Data path is xxx1\nFfff2\nxxx3
                 // Other Original Data path is Path1\Path2\Path3
-                if (RunTimeInfo.BufferGroup != BufferGroup.NAND)
+                if (RunTimeInfo.BufferGroup != BufferGroup.NANDFLASH)
                 {
                     // For non-NAND groups, the first entry holds the original paths separated by
                     // '\n', and the third of them is recorded. NAND records the first reassembled
@@ -397,7 +398,7 @@ namespace DraviTia
                 _productionController.saveConfigSetting(jobSettingPath);  //AST-SP8745
                 // The result is preset to Passed. A ReadForm that never sets it leaves the run
                 // counted as passed.
-                _controller.ProgrammerController.ReadManager.ReadMasterResult = ReadResult.Passed;
+                _controller.ProgrammerController.ReadManager.ReadMasterResult = ReadResult.CopySuccessful;
                 ReadForm form = new ReadForm(_controller, _headControl); //AST-SP8826-A3
                 form.ShowDialog();
 
@@ -408,9 +409,9 @@ namespace DraviTia
                 _productionController.saveBufferSetting(jobSettingPath);
 
                 // None means nothing was read, so buffers and imports are left untouched.
-                if (form.ReadResult != DialogResult.None)
+                if (form.ReadResult != ReadResult.None)
                 {
-                    if (_controller.ProgrammerController.ReadManager.ReadMasterResult == ReadResult.Passed)
+                    if (_controller.ProgrammerController.ReadManager.ReadMasterResult == ReadResult.CopySuccessful)
                     {
                         // On a pass, the settings written by the read are reloaded and buffers
                         // that have a user-data file are marked processed before the controls are
@@ -537,7 +538,7 @@ namespace DraviTia
             // Exactly one option control per buffer group fills the panel. Any other group throws.
             switch (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {
-                case BufferGroup.Binary:
+                case BufferGroup.General:
                     BinaryBufferOptionControl binaryControl = new BinaryBufferOptionControl(_productionController, _programmerController);
                     binaryControl.Parent = pnlBufferControl;
                     binaryControl.Dock = DockStyle.Fill;
@@ -555,7 +556,7 @@ namespace DraviTia
                     NANDControl.Dock = DockStyle.Fill;
                     break;
 
-                case BufferGroup.NAND:
+                case BufferGroup.NANDFLASH:
                     NANDBufferOptionControl nandControl = new NANDBufferOptionControl(_productionController, _programmerController);
                     nandControl.Parent = pnlBufferControl;
                     nandControl.Dock = DockStyle.Fill;
@@ -567,7 +568,7 @@ namespace DraviTia
                     moduleControl.Dock = DockStyle.Fill;
                     break;
 
-                case BufferGroup.MultiSUB:
+                case BufferGroup.MultiSubBuffer:
                     MultiSubBufferOptionControl multiSubControl = new MultiSubBufferOptionControl(_productionController, _programmerController);
                     multiSubControl.Parent = pnlBufferControl;
                     multiSubControl.Dock = DockStyle.Fill;
@@ -629,12 +630,12 @@ namespace DraviTia
             switch (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {
 
-                case BufferGroup.Binary:
-                case BufferGroup.MultiSUB:
+                case BufferGroup.General:
+                case BufferGroup.MultiSubBuffer:
                     break;
 
                 case BufferGroup.eMMC:
-                case BufferGroup.NAND:
+                case BufferGroup.NANDFLASH:
                 case BufferGroup.Module:
                 case BufferGroup.GenericNAND:
                 case BufferGroup.PLD:
@@ -680,7 +681,7 @@ namespace DraviTia
             {
                 // F6 is for NAND projects only. It loads the user data the same way a function run
                 // does, then analyses the buffers.
-                if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup != BufferGroup.NAND) return;
+                if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup != BufferGroup.NANDFLASH) return;
                 string jobSettingPath = IpeInfo.CurrentProjectFolderPath + Ipe300Common.Properties.Settings.Default.JobSettingFileName;
                 _productionController.saveBufferSetting(jobSettingPath);
                 _productionController.UserDataProcessor = UserDataProcessor.getUserDataProcessor(_productionController);
@@ -867,7 +868,7 @@ namespace DraviTia
             create_file.WriteLine((int)_programmerController.ProjectManager.CurrentProject.ProjectTable.DutCount);
 
             // SUB32 USB2 Bank No. (for DRV.ExecuteInstruction cmd=0x43 arg = "DisableUSB2BankNumber bank")
-            if (_programmerController.HardwareManager.BankInterface == BankInterface.Port620XUSB20)
+            if (_programmerController.HardwareManager.BankInterface == BankInterface.USB)
             {
                 string bankNumberList = string.Empty;
 
@@ -930,7 +931,7 @@ namespace DraviTia
             IniFileHandler.write("BasicInfo", "EnableSocket", Convert.ToString((int)_programmerController.ProjectManager.CurrentProject.ProjectTable.DutCount), programItemFilePath);
 
             // SUB32 USB2 Bank No. (for DRV.ExecuteInstruction cmd=0x43 arg = "DisableUSB2BankNumber bank")
-            if (_programmerController.HardwareManager.BankInterface == BankInterface.Port620XUSB20)
+            if (_programmerController.HardwareManager.BankInterface == BankInterface.USB)
             {
                 string bankNumberList = string.Empty;
 
@@ -992,7 +993,7 @@ namespace DraviTia
             //IC
             CRC16Checksum = RunTimeInfo.ChecksumResults.IC.CRC16;
             CRC32Checksum = RunTimeInfo.ChecksumResults.IC.CRC32;
-            if (RunTimeInfo.BufferGroup == BufferGroup.NAND)
+            if (RunTimeInfo.BufferGroup == BufferGroup.NANDFLASH)
             {
                 //main
                 CRC16Checksum = RunTimeInfo.ChecksumResults.IC.Main_CRC16;
@@ -1015,7 +1016,7 @@ namespace DraviTia
             IniFileHandler.write("BasicInfo", "CRC16Checksum", CRC16Checksum, programItemFilePath);
             IniFileHandler.write("BasicInfo", "CRC32Checksum", CRC32Checksum, programItemFilePath);
             //if NAND Device put Spare checksum
-            if (RunTimeInfo.BufferGroup == BufferGroup.NAND)
+            if (RunTimeInfo.BufferGroup == BufferGroup.NANDFLASH)
             {
                 // The spare keys are written only for NAND.
                 IniFileHandler.write("BasicInfo", "SpareCRC16Checksum", spareCRC16Checksum, programItemFilePath);

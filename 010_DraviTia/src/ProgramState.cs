@@ -175,11 +175,12 @@ namespace DraviTia
         private void startProgram(object arg)
         {
             RequestProgramTask requestCommand = (RequestProgramTask)arg;
-            // Every action except Contact needs stored user data named after the action; without
-            // it the bank is refused with AckState.No and nothing starts.
+            // Every action except Contact needs the user data of the function it runs (Verify for
+            // RunVerify, Auto otherwise); without it the bank is refused with AckState.No and
+            // nothing starts.
             if (requestCommand.FunctionAction != FunctionAction.Contact)
             {
-                if (!(_controller.InternalDataManager.checkUserDataExist(requestCommand.FunctionAction.ToString())))
+                if (!(_controller.InternalDataManager.checkUserDataExist(EnumDescriptionTypeConverter<FunctionSet>.GetDescription(requestCommand.FunctionAction == FunctionAction.RunVerify ? FunctionSet.Verify : FunctionSet.Auto))))
                 {
                     AckProgramTask ackCommand = new AckProgramTask();
                     ackCommand.BankNumber = requestCommand.BankNumber;
@@ -207,7 +208,7 @@ namespace DraviTia
                     // An enabled serial number item in the Auto function needs the SN manager set
                     // up first, otherwise the task is refused.
                     if (fi.Name.ToLower() == "serialno" || 
-                        _controller.ProjectManager.getProgramItem(fi.Name).Type == ItemType.SerialNo)
+                        _controller.ProjectManager.getProgramItem(fi.Name).Type == ItemType.SN)
                     {
                         if ((fi.Enable) && !(_controller.SNManager.snSetuped()))
                         {
@@ -237,15 +238,15 @@ namespace DraviTia
                 {
                     // DutEnable filters the requested DUTs: Right keeps even numbers, Left keeps
                     // odd numbers, All keeps every DUT, and any other setting keeps none.
-                    if (dutEnableSetting == DutEnable.Right && dp.DutNumber % 2 == 0) { programDutList.Add(dp.DutNumber); }
-                    else if (dutEnableSetting == DutEnable.Left && dp.DutNumber % 2 == 1) { programDutList.Add(dp.DutNumber); }
+                    if (dutEnableSetting == DutEnable.Even && dp.DutNumber % 2 == 0) { programDutList.Add(dp.DutNumber); }
+                    else if (dutEnableSetting == DutEnable.Odd && dp.DutNumber % 2 == 1) { programDutList.Add(dp.DutNumber); }
                     else if (dutEnableSetting == DutEnable.All) { programDutList.Add(dp.DutNumber); }
                 }
 
                 // Auto execution is stopped and the loop busy-waits, without sleeping, until the
                 // bank leaves Busy, so two workflows never run on one bank.
                 _controller.AutoExecuteManager.stop(requestCommand.BankNumber);
-                while (_controller.WorkflowManager.getBankState(requestCommand.BankNumber) == BankState.Busy)
+                while (_controller.WorkflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
                 { }
 
                 if (requestCommand.FunctionAction == FunctionAction.Contact)
@@ -338,7 +339,7 @@ namespace DraviTia
                         }
                         // Busy-waits for the head check to finish and keeps pushing the current
                         // item name as progress.
-                        while (_controller.WorkflowManager.getBankState(requestCommand.BankNumber) == BankState.Busy)
+                        while (_controller.WorkflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
                         {
                             BankObserver observer = _controller.WorkflowManager.getBankObserver(requestCommand.BankNumber);
                             string remainTime = string.Format("{0}   {1}%", observer.CurrentItemName, observer.Progress);
@@ -381,7 +382,7 @@ namespace DraviTia
             RequestProgramTask requestCommand = (RequestProgramTask)arg;
 
             // Busy-waits until the contact test leaves Busy.
-            while (_workflowManager.getBankState(requestCommand.BankNumber) == BankState.Busy)
+            while (_workflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
             { }
 
             List<DUTResult> taskResultList = new List<DUTResult>();
@@ -413,20 +414,20 @@ namespace DraviTia
             BankObserver observer;
             RequestProgramTask requestCommand = (RequestProgramTask)arg;
             int bankNumber = requestCommand.BankNumber;
-            // Polls every _updateInterval ms until the bank is Idle. A Stoping state calls
-            // startFunction again, and an unknown state throws.
-            while (_workflowManager.getBankState(bankNumber) != BankState.Idle)
+            // Polls every _updateInterval ms until the bank's workflow has finished. A bank reset
+            // to Ready calls startFunction again, and an unknown state throws.
+            while (_workflowManager.getBankState(bankNumber) != BankState.Finish)
             {
                 observer = _workflowManager.getBankObserver(bankNumber);
                 switch (observer.State)
                 {
-                    case BankState.Idle:
+                    case BankState.Finish:
                         break;
-                    case BankState.Busy:
+                    case BankState.Running:
                         string remainTime = string.Format("{0}   {1}%", observer.CurrentItemName, observer.Progress);
                         _handlerModeStateManager.changeProgress(bankNumber, remainTime);
                         break;
-                    case BankState.Stoping:
+                    case BankState.Ready:
                         _handlerModeStateManager.startFunction(bankNumber);
                         break;
                     default:
@@ -448,7 +449,7 @@ namespace DraviTia
                 // Head counts are read only for DUTs that passed the head ID check.
                 _controller.startGetHeadCount(bankNumber, headOkDUT);
 
-                while (_workflowManager.getBankState(requestCommand.BankNumber) == BankState.Busy)
+                while (_workflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
                 {}
             }
 
@@ -526,7 +527,7 @@ namespace DraviTia
             foreach (int BankNum in _bankNumberList)
             {
                 BankState bankState = _workflowManager.getBankState(BankNum);
-                if (bankState == BankState.Busy)
+                if (bankState == BankState.Running)
                 {
                     return;
                 } 

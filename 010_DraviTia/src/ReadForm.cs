@@ -70,7 +70,7 @@ namespace DraviTia {
 			// DataBufferMultiSub.
 			chbCalculateChecksum.Checked = _productionController.ProjectManager.CurrentProject.BufferSetting.CopyMasterCalculateChecksum;
 			BufferGroup bufferGroup = _productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup;
-			if (bufferGroup == BufferGroup.DataBufferMultiSub || bufferGroup == BufferGroup.DataBuffer) {
+			if (bufferGroup == BufferGroup.MultiSubBuffer || bufferGroup == BufferGroup.General) {
 				chbCalculateChecksum.Visible = true;
 			}
 			else chbCalculateChecksum.Visible = false;
@@ -184,7 +184,7 @@ namespace DraviTia {
 				}
                 // Spins on the calling thread until the head ID check leaves Busy. The results in
                 // CheckHeadIDResultTable are read only after that.
-                while(_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Busy) { }
+                while(_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Running) { }
 				BankObserver programmerObserver = _programmerController.WorkflowManager.getBankObserver(_copyMasterBankNumber);
 				// Only an explicit false fails the check. A device missing from the table, or an
 				// empty device list, leaves headIDCheck true.
@@ -222,7 +222,7 @@ namespace DraviTia {
 		private bool contactTest() {
 			List<int> deviceList = _programmerController.ReadManager.ReadDutList;
 			_programmerController.startContact(_copyMasterBankNumber, deviceList);
-            while (_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Busy) { }
+            while (_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Running) { }
 			bool isOk = true;
 			BankObserver programmerObserver = _programmerController.WorkflowManager.getBankObserver(_copyMasterBankNumber);
 			for (int i = 0; i < deviceList.Count; i++) {
@@ -242,9 +242,9 @@ namespace DraviTia {
 			_readFinished = true;
 			_updateThread.Join();
 			string result;
-			if (_readResult == ReadResult.OK) {
+			if (_readResult == ReadResult.CopySuccessful) {
 				#region calculate buffer manager checksum
-                if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.DataBufferSplitContact) {
+                if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiSubBuffer) {
                     List<string> nameList = _programmerController.ProjectManager.CurrentProject.BufferSetting.getBufferNameList();
                     foreach (string name in nameList) {
                         // Each buffer is a <name>.bin in the project folder, e.g. "Main" becomes
@@ -268,11 +268,11 @@ namespace DraviTia {
                             _programmerController.bufferBindingSource(name, filePath);
                             // Waits until the master bank is Idle again before the next buffer is
                             // bound.
-                            while (_programmerController.WorkflowManager.getBankState(_programmerController.HardwareManager.MasterBankIndex) != BankState.Idle) { }
+                            while (_programmerController.WorkflowManager.getBankState(_programmerController.HardwareManager.MasterBankIndex) != BankState.Ready) { }
                         }
                     }
                 }
-                else if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.DataBufferSplitPLD) {
+                else if (_productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.PLD) {
                     List<string> nameList = _programmerController.ProjectManager.CurrentProject.BufferSetting.getBufferNameList();
                     foreach (string name in nameList) {
                         string filePath = string.Format(@"{0}\{1}.bin", IpeInfo.CurrentProjectFolderPath, name);
@@ -288,7 +288,7 @@ namespace DraviTia {
                         PLDBufferSetting bufferSetting = (PLDBufferSetting)_productionController.ProjectManager.CurrentProject.BufferSetting;
                         if (bufferSetting.ScriptDataBinding) {
                             _programmerController.bufferBindingSource(name, filePath);
-                            while (_programmerController.WorkflowManager.getBankState(_programmerController.HardwareManager.MasterBankIndex) != BankState.Idle) { }
+                            while (_programmerController.WorkflowManager.getBankState(_programmerController.HardwareManager.MasterBankIndex) != BankState.Ready) { }
                         }
                     }
                 }
@@ -312,10 +312,10 @@ namespace DraviTia {
 				}
 				if (headList.Count != 0) {
 					_programmerController.startGetHeadCount(_copyMasterBankNumber, headList);
-                    while (_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Busy) {}
+                    while (_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Running) {}
 				}
 			}
-			result = _readResult == ReadResult.OK ? Ipe300Common.Properties.Resources.Finish : Ipe300Common.Properties.Resources.Fail;
+			result = _readResult == ReadResult.CopySuccessful ? Ipe300Common.Properties.Resources.Finish : Ipe300Common.Properties.Resources.Fail;
 			_bankStatusControl.OnProgressChanged(string.Format("{0} {1}", Ipe300Common.Properties.Resources.Read, result));
 			// save job setting
             _programmerController.logJobSetting();
@@ -374,10 +374,10 @@ namespace DraviTia {
 			_productionController.ScriptButtonClick(itemName, itemType, script, _functionName, _programmerController);
 			// The script has already run before an unknown item type throws.
 			switch (itemType) {
-				case ItemType.Data:
-				case ItemType.Program:
+				case ItemType.Config:
+				case ItemType.Buffer:
 				case ItemType.Custom:
-				case ItemType.IDC:
+				case ItemType.SN:
 					break;
 				default:
 					throw new Exception("ItemType not defined !");

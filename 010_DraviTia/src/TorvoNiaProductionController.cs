@@ -78,10 +78,10 @@ namespace DraviTia
 
                         calculateForm.ShowDialog();
                         calculateForm.Close();
-                        if (this.BufferManagerCollection.BufferManagerTable[uds.BufferName].BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.User)
+                        if (this.BufferManagerCollection.BufferManagerTable[uds.BufferName].BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.Customized)
                         {
                             CustomCheckCode customCheckCode = this.ProgrammerController.WorkflowManager.getCustomCheckCode(uds.BufferName);
-                            this.setCustomCheckCode(uds.BufferName, customCheckCode, CalculateCheckCodeResult.SUCCESS);
+                            this.setCustomCheckCode(uds.BufferName, customCheckCode, CalculateCheckCodeResult.Successful);
                         }
                     }
                     else
@@ -90,7 +90,7 @@ namespace DraviTia
                         // check code is recorded as SKIPPED.
                         this.setUserDataOnly(uds.BufferName, uds.UserDataFilePath);
                         CustomCheckCode customCheckCode = new CustomCheckCode();
-                        this.setCustomCheckCode(uds.BufferName, customCheckCode, CalculateCheckCodeResult.SKIPPED);
+                        this.setCustomCheckCode(uds.BufferName, customCheckCode, CalculateCheckCodeResult.CopyOnly);
                     }
                 }
             }
@@ -153,7 +153,7 @@ namespace DraviTia
                     // User checksum buffers are recalculated with the custom algorithm, and the IC
                     // checksum results are overwritten with that result before the CRC32
                     // comparison below.
-                    if (this.BufferManagerCollection.BufferManagerTable[uds.BufferName].BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.User)
+                    if (this.BufferManagerCollection.BufferManagerTable[uds.BufferName].BufferInfo.ChecksumAlgoType == ChecksumAlgorithm.Customized)
                     {
                         foreach (UserDataConvertInfo udcci in setting.UserDataConvertInfoList)
                         {
@@ -166,9 +166,9 @@ namespace DraviTia
                         CalculateCustomCheckCodeForm calculateForm1 = new CalculateCustomCheckCodeForm(this.ProgrammerController, uds.BufferName);
                         this.ProgrammerController.calulateCustomCheckCode(uds.BufferName, userDataFilePath);
                         // The result stays USER_CANCELED unless the custom form closes with OK.
-                        Ipe300Common.CalculateCheckCodeResult result = Ipe300Common.CalculateCheckCodeResult.USER_CANCELED;
+                        Ipe300Common.CalculateCheckCodeResult result = Ipe300Common.CalculateCheckCodeResult.Cancel;
                         if (calculateForm1.ShowDialog() == DialogResult.OK)
-                            result = Ipe300Common.CalculateCheckCodeResult.SUCCESS;
+                            result = Ipe300Common.CalculateCheckCodeResult.Successful;
 
                         calculateForm1.Close();
                         DorreVex.CustomCheckCode customCheckCode = this.ProgrammerController.WorkflowManager.getCustomCheckCode(uds.BufferName);
@@ -252,9 +252,9 @@ namespace DraviTia
         {
             base.scriptButtonClick(itemName, itemType, script, _functionName, _programmerController);
             string jobSettingFilePath = Ipe300Common.IpeInfo.CurrentProjectFolderPath + Ipe300Common.Properties.Settings.Default.JobSettingFileName;
-            if (itemType == ItemType.DATA)
+            if (itemType == ItemType.Config)
                 saveConfigSetting(jobSettingFilePath);
-            else if (itemType == ItemType.SECTOR)
+            else if (itemType == ItemType.BlockGrid)
                 saveBlockGridSetting(jobSettingFilePath);
         }
     }

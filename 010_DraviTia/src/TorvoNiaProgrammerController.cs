@@ -112,7 +112,7 @@ namespace DraviTia
             // The YesKey table and the bank interfaces are set up only after a successful
             // detection; on failure initial never runs, so later LED and scan calls fail the
             // bank-number assert.
-            if (result == HardwareDetectResult.OK)
+            if (result == HardwareDetectResult.Successful)
             {                              
                 _yeskeyManager.initial();
 
@@ -134,13 +134,13 @@ namespace DraviTia
             
             LoadDriverResult result = WorkflowManager.initialize();
             
-            if ( result != LoadDriverResult.OK)
+            if ( result != LoadDriverResult.Successful)
                 return result;
 
             if( WorkflowManager.createWorkflowControllerTable() == false )
-                return LoadDriverResult.Else;
+                return LoadDriverResult.CreateWorkflowControllerTableFail;
 
-            return LoadDriverResult.OK;
+            return LoadDriverResult.Successful;
 
         }
 

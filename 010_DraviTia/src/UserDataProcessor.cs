@@ -93,16 +93,14 @@ namespace DraviTia
             switch (controller.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {
                 case Ipe300Common.BufferGroup.General:
-                case Ipe300Common.BufferGroup.CING:
+                case Ipe300Common.BufferGroup.MultiSubBuffer:
                     userDataProcessor = new GeneralUserDataProcessor(controller);
                     break;
-                case Ipe300Common.BufferGroup.TOSHIBA:
-                case Ipe300Common.BufferGroup.SAMSUNG:
-                case Ipe300Common.BufferGroup.HYNIX:
-                case Ipe300Common.BufferGroup.MICRON:
+                case Ipe300Common.BufferGroup.NANDFLASH:
+                case Ipe300Common.BufferGroup.GenericNAND:
                     userDataProcessor = new NANDUserDataProcessor(controller);
                     break;
-                case Ipe300Common.BufferGroup.EMMC:
+                case Ipe300Common.BufferGroup.eMMC:
                     userDataProcessor = new eMMCUserDataProcessor(controller);
                     break;
                 default:

@@ -6,8 +6,10 @@
  *   the same name in every process (as Windows does within a session);
  * - SendMessage and SendNotifyMessage are delivered to no window: SendMessage returns 0,
  *   SendNotifyMessage reports success;
- * - IsWindow takes any handle other than 0 as a window; ShowWindow, SetForegroundWindow and
- *   SystemParametersInfo (screen saver on/off) have no window system to act on and report success;
+ * - IsWindow takes no handle for a window: a window of another program (the launcher's, given on
+ *   DraviTia's command line) cannot be looked up here, nor own a WinForms dialog under Mono;
+ *   ShowWindow, SetForegroundWindow and SystemParametersInfo (screen saver on/off) have no window
+ *   system to act on and report success;
  * - SetThreadExecutionState keeps the requested state and returns the previous one, as Windows does. */
 #include <stdint.h>
 
@@ -36,7 +38,7 @@ int SendNotifyMessage(intptr_t hWnd, int msg, intptr_t wParam, intptr_t lParam)
 
 int IsWindow(intptr_t hWnd)
 {
-    return hWnd != 0;
+    return 0;
 }
 
 int ShowWindow(intptr_t hWnd, int nCmdShow)
