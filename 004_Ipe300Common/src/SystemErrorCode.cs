@@ -91,23 +91,30 @@ namespace Ipe300Common
         [Description("Head Exceed Customer MaxCount")]
         HeadExceedCustomerMaxCount = 35,
 
+        [Description("Head count not match expect with LCU ID")]
+        HeadCountNotMatchExpectWithLCUID = 36,
+
+        [Description("Head count less than expect")]
+        HeadCountLessThanExpect = 37,
+
+        [Description("LCU ID not match with machine")]
+        LcuIDNotMatchWithMachine = 38,
+
+        [Description("LCU ID not match with machine")]
+        LcuIDNotMatchWithMachine2 = 39,
+
+        [Description("Driver error")]
+        DriverError = 40,
+
+        [Description("Copy timeout")]
+        CopyTimeout = 41,
+
+        [Description("Machine stop")]
+        MachineStop = 42,
+
         /// <summary>
         /// Used when a code outside the listed range has no meaning assigned.
         /// </summary>
-        [Description("Head count not match expect with LCU ID")]
-        HeadCountNotMatchExpectWithLCUID = 36,
-        [Description("Head count less than expect")]
-        HeadCountLessThanExpect = 37,
-        [Description("LCU ID not match with machine")]
-        LcuIDNotMatchWithMachine = 38,
-        [Description("LCU ID not match with machine")]
-        LcuIDNotMatchWithMachine2 = 39,
-        [Description("Driver error")]
-        DriverError = 40,
-        [Description("Copy timeout")]
-        CopyTimeout = 41,
-        [Description("Machine stop")]
-        MachineStop = 42,
         [Description("Unknow error code")]
         UnknowErrorCode = 999,
     }

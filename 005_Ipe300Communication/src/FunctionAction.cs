@@ -1,7 +1,7 @@
 namespace Ipe300Communication
 {
         /// <summary>
-        /// The values follow each other from 0x00 through 0x0B.
+        /// The values follow each other from 0x00 through 0x0A.
         /// </summary>
         public enum FunctionAction : int
         {
@@ -15,8 +15,7 @@ namespace Ipe300Communication
             Run = 0x06,
             RunVerify = 0x07,
             PsnVersionCheck = 0x08,
-            IDLE = 0x09,
-            SocketLock_Test = 0x0A,
-            TryLockSocket = 0x0B
+            SocketLock_Test = 0x09,
+            TryLockSocket = 0x0A
         };
 }

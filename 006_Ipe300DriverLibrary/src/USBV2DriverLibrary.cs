@@ -4758,7 +4758,8 @@ namespace Ipe300DriverLibrary
             {
                 var logFile = new StreamWriter(@".\Site" + BankNumber + ".txt", true);
 
-                // Bytes 0-6 and 8-11 of the frame; an 8-byte frame has only 0-6.
+                // Bytes 0-6 and 8-11 of the command (byte 7 is left out); an 8-byte command
+                // logs bytes 0-6 only.
                 logFile.WriteLine(string.Format("{0}   {1} ----- {2}", category,
                         string.Join(",", register.Take(7).Concat(register.Skip(8).Take(4)).Select(b => b.ToString("X2"))),
                         DateTime.Now.ToString(@"mm\:ss\.ffff")));

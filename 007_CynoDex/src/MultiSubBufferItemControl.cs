@@ -276,7 +276,7 @@ namespace CynoDex
         }
 
         /// <summary>
-        /// A CUSTOM algorithm runs the general IC checksum first and then the custom one. Both
+        /// A Customized algorithm runs the general IC checksum first and then the custom one. Both
         /// paths register the user data, process flag and origin path before showing the dialog.
         /// </summary>
         private void do_checksum(string bufferName, bool doSwap)
@@ -288,7 +288,7 @@ namespace CynoDex
                 formCalculateCheckCodeForm = new CalculateCheckCodeForm(_productionController, bufferName, false);
                 _productionController.setUserData(bufferName, _bufferManager.ConvertInfo.DestinationPath, doSwap); 
                 _productionController.setUserDataProcess(bufferName, false);
-                // The CUSTOM path takes the origin from ConvertInfo.SourcePath, while the other
+                // The Customized path takes the origin from ConvertInfo.SourcePath, while the other
                 // path uses UserDataOriginPath.
                 _productionController.setUserDataOriginPath(bufferName, _bufferManager.ConvertInfo.SourcePath);
                 formCalculateCheckCodeForm.ShowDialog();

@@ -3,8 +3,8 @@ using System;
 namespace CynoDex
 {
     /// <summary>
-    /// Reassembler of eMMC image files, as far as its progress dialog (eMMCReassembleForm) uses
-    /// it: the start, progress and end events, and a cancel that the running work polls.
+    /// Reassembler of eMMC image files, with only what its progress dialog (eMMCReassembleForm,
+    /// which nothing opens) uses: the start, progress and end events, and the cancel flag.
     /// </summary>
     public class eMMCFormatManager
     {

@@ -64,13 +64,7 @@ namespace Ipe300Common
         /// </summary>
         public static string getChecksumStr(ulong checksum, int checksumLength)
         {
-            if (checksumLength <= 0)
-                return string.Empty;
-            if (checksumLength < 8)
-                checksum &= (1UL << (checksumLength * 8)) - 1;
-            else
-                checksumLength = 8;
-            return checksum.ToString("X" + (checksumLength * 2));
+            return Utility.getChecksumStringbyLength(checksum, checksumLength * 2);
         }
     }
 

@@ -1394,7 +1394,7 @@ namespace Ipe300ProgrammerSystem
                 int count = 0;
                 int step = 1;
                 int temp = 1;
-                // With Even, DUTs 1, 3, 5, … are counted, and with Odd, DUTs 2, 4, 6, …. BothDUT
+                // With Even, DUTs 1, 3, 5, … are counted, and with Odd, DUTs 2, 4, 6, …. All
                 // counts every DUT. This matches the parity kept by refreshProgramDutList.
                 switch (_workflowManager.ProjectManager.CurrentProject.ProjectTable.DutEnable)
                 {
@@ -1680,7 +1680,7 @@ namespace Ipe300ProgrammerSystem
             JobSetting jobSetting = JobSetting.load(_workflowManager.InternalDataManager.JobSettingFilePath);
             object userDataManager = _userDataManager;
             // The cast follows the buffer group, so _userDataManager must be the matching manager
-            // type, or the cast throws. Nand and Sram share one manager type, and any other group
+            // type, or the cast throws. NANDFLASH and GenericNAND share one manager type, and any other group
             // throws.
             switch (_workflowManager.ProjectManager.CurrentProject.ProjectTable.BufferGroup)
             {

@@ -88,7 +88,7 @@ namespace Ipe300ProgrammerSystem
 
         /// <summary>
         /// Folds the per-bank states into one state, checked in priority order: any Running bank
-        /// makes the whole system Busy, even if other banks are Idle or Finish.
+        /// makes the whole system Busy, even if other banks are Ready or Finish.
         /// </summary>
         public override WorkflowState getState()
         {
@@ -98,7 +98,7 @@ namespace Ipe300ProgrammerSystem
                     return WorkflowState.Busy;
             }
 
-            // Every controller is checked, so a single bank that is not Idle stops the system from
+            // Every controller is checked, so a single bank that is not Ready stops the system from
             // being reported as Ready.
             bool isIdle = true;
             foreach (FunctionModeWorkflowController controller in _workflowControllerTable.Values)
@@ -106,7 +106,7 @@ namespace Ipe300ProgrammerSystem
                 if (controller.State != BankState.Ready)
                     isIdle = false;
             }
-            // With an empty controller table every bank is vacuously Idle, so the system reports
+            // With an empty controller table every bank is vacuously Ready, so the system reports
             // Ready before the Finish check is reached.
             if (isIdle)
                 return WorkflowState.Ready;
@@ -120,8 +120,8 @@ namespace Ipe300ProgrammerSystem
             if (isFinish)
                 return WorkflowState.Finish;
 
-            // Reached when banks are in a mix of states with none Running, for example one Idle
-            // and one Finish; only all-Idle or all-Finish are reported.
+            // Reached when banks are in a mix of states with none Running, for example one Ready
+            // and one Finish; only all-Ready or all-Finish are reported.
             throw new Exception("WorkflowState in conflict state");
         }
 

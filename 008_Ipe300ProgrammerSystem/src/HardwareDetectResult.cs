@@ -12,10 +12,5 @@ namespace Ipe300ProgrammerSystem
         PackIDError,
         Successful,
         SwitchFPGAFailed,
-        /// <summary>
-        /// Read master modes the read form asks for; detection does not report them.
-        /// </summary>
-        DividedMaster,
-        ParityMerge,
     }
 }

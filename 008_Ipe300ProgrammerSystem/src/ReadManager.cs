@@ -67,7 +67,7 @@ namespace Ipe300ProgrammerSystem
                 List<int> dutList = new List<int>();
                 for (int i = 0; i < (int)_projectManager.CurrentProject.ProjectTable.DutCount; i++)
                 {
-                    // DUT numbers are 1-based: with DutCount4 and Even enabled the candidates are
+                    // DUT numbers are 1-based: with DUT4 and Even enabled the candidates are
                     // 2 and 4; with Odd they are 1 and 3.
                     if (curDutEnable == DutEnable.Even && (i + 1) % 2 == 0)
                         dutList.Add(i + 1);
@@ -126,7 +126,7 @@ namespace Ipe300ProgrammerSystem
             // Buffer 세팅 정보를 읽어옴
             BufferSetting currentBufferSetting = _projectManager.CurrentProject.BufferSetting;
             UserDataManager userDataManager = _internalDataManager.getMasterUserDataManager();
-            // In MultiOneBank mode a worker is registered under each buffer name and, unless the
+            // In MultiSubBuffer mode a worker is registered under each buffer name and, unless the
             // buffer uses CRC16OrLarger, also under each sub-buffer name, so data raised under
             // either name is picked up. Duplicate names across buffers make Dictionary.Add throw.
             if (_projectManager.CurrentProject.ProjectTable.BufferGroup == BufferGroup.MultiSubBuffer)
@@ -323,7 +323,7 @@ namespace Ipe300ProgrammerSystem
         /// </summary>
         public void revertChecksum()
         {
-            // Recomputes checksum and CRC32 from the saved files, and only for eMMCBasic buffers;
+            // Recomputes checksum and CRC32 from the saved files, and only for eMMC buffers;
             // every other group keeps the values accumulated during the read. Totals and CRC16
             // always keep the read-time values.
             List<UserDataSetting> userDataSettingList = new List<UserDataSetting>();
@@ -405,7 +405,7 @@ namespace Ipe300ProgrammerSystem
         }
 
         /// <summary>
-        /// Sums every worker, including sub-buffer workers in MultiOneBank mode, so a parent and
+        /// Sums every worker, including sub-buffer workers in MultiSubBuffer mode, so a parent and
         /// its sub-buffers can both contribute to the total.
         /// </summary>
         public ulong getTotalChecksum()

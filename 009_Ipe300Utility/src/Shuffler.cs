@@ -1,5 +1,5 @@
-using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace Ipe300Utility
 {
@@ -11,9 +11,10 @@ namespace Ipe300Utility
         /// <summary>
         /// Writes blockSize bytes from each input in turn to the output until every input is used
         /// up; an input that has run out is passed over. Files split by the splitters come back as
-        /// they were, a short last block included. progress gets 0 to 100.
+        /// they were, a short last block included. The form's progress bar and label show 0 to
+        /// 100 %.
         /// </summary>
-        public static void shuffle(string[] inputPaths, string outputPath, int blockSize, Action<int> progress)
+        public static void shuffle(string[] inputPaths, string outputPath, int blockSize, ToolStripProgressBar progressBar, ToolStripStatusLabel percentLabel)
         {
             FileStream[] inputs = new FileStream[inputPaths.Length];
             long total = 0;
@@ -29,7 +30,7 @@ namespace Ipe300Utility
                 byte[] block = new byte[blockSize];
                 long done = 0;
                 int lastPercent = -1;
-                progress(0);
+                showProgress(progressBar, percentLabel, 0);
                 while (done < total)
                 {
                     foreach (FileStream input in inputs)
@@ -42,16 +43,23 @@ namespace Ipe300Utility
                     if (percent != lastPercent)
                     {
                         lastPercent = percent;
-                        progress(percent);
+                        showProgress(progressBar, percentLabel, percent);
                     }
                 }
-                progress(100);
+                showProgress(progressBar, percentLabel, 100);
             }
             finally
             {
                 output.Close();
                 foreach (FileStream input in inputs) input.Close();
             }
+        }
+
+        private static void showProgress(ToolStripProgressBar progressBar, ToolStripStatusLabel percentLabel, int percent)
+        {
+            progressBar.Value = percent;
+            percentLabel.Text = progressBar.Value.ToString() + "%";
+            Application.DoEvents();
         }
     }
 }

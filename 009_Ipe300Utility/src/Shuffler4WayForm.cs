@@ -98,14 +98,7 @@ namespace Ipe300Utility
         /// </summary>
         private void Shuffler4()
         {
-            Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text, txtInFile3.Text, txtInFile4.Text }, txtSaveFile.Text, shuffleForm, showProgress);
-        }
-
-        private void showProgress(int percent)
-        {
-            stripProgressBar.Value = percent;
-            stripStatusLabPercent.Text = stripProgressBar.Value.ToString() + "%";
-            Application.DoEvents();
+            Shuffler.shuffle(new string[] { txtInFile1.Text, txtInFile2.Text, txtInFile3.Text, txtInFile4.Text }, txtSaveFile.Text, shuffleForm, stripProgressBar, stripStatusLabPercent);
         }
 
         private void btnClose_Click(object sender, EventArgs e)

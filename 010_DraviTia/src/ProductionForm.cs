@@ -396,7 +396,7 @@ namespace DraviTia
             if (functionName == "Read")
             {
                 _productionController.saveConfigSetting(jobSettingPath);  //AST-SP8745
-                // The result is preset to Passed. A ReadForm that never sets it leaves the run
+                // The result is preset to CopySuccessful. A ReadForm that never sets it leaves the run
                 // counted as passed.
                 _controller.ProgrammerController.ReadManager.ReadMasterResult = ReadResult.CopySuccessful;
                 ReadForm form = new ReadForm(_controller, _headControl); //AST-SP8826-A3
@@ -622,7 +622,7 @@ namespace DraviTia
         }
 
         /// <summary>
-        /// Binary and MultiSUB are left as they are. For the other groups, only buffers that have a
+        /// General and MultiSubBuffer are left as they are. For the other groups, only buffers that have a
         /// user-data file are marked processed, and this never sets an entry back to false.
         /// </summary>
         private void setUserDataProcessStatus()

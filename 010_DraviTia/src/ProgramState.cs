@@ -236,7 +236,7 @@ namespace DraviTia
 
                 foreach (DUTParameter dp in requestCommand.ProgramDut)
                 {
-                    // DutEnable filters the requested DUTs: Right keeps even numbers, Left keeps
+                    // DutEnable filters the requested DUTs: Even keeps even numbers, Odd keeps
                     // odd numbers, All keeps every DUT, and any other setting keeps none.
                     if (dutEnableSetting == DutEnable.Even && dp.DutNumber % 2 == 0) { programDutList.Add(dp.DutNumber); }
                     else if (dutEnableSetting == DutEnable.Odd && dp.DutNumber % 2 == 1) { programDutList.Add(dp.DutNumber); }
@@ -244,7 +244,7 @@ namespace DraviTia
                 }
 
                 // Auto execution is stopped and the loop busy-waits, without sleeping, until the
-                // bank leaves Busy, so two workflows never run on one bank.
+                // bank leaves Running, so two workflows never run on one bank.
                 _controller.AutoExecuteManager.stop(requestCommand.BankNumber);
                 while (_controller.WorkflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
                 { }
@@ -381,7 +381,7 @@ namespace DraviTia
         {
             RequestProgramTask requestCommand = (RequestProgramTask)arg;
 
-            // Busy-waits until the contact test leaves Busy.
+            // Busy-waits until the contact test leaves Running.
             while (_workflowManager.getBankState(requestCommand.BankNumber) == BankState.Running)
             { }
 

@@ -50,8 +50,8 @@ namespace DraviTia {
 			_programmerController = controller.ProgrammerController;
 			_headControl = headControl;
 
-			// Outside DividedMaster the bank number stays at its default of 0.
-			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.DividedMaster) _copyMasterBankNumber = _programmerController.HardwareManager.MasterBankIndex;
+			// Unless the units were detected, the bank number stays at its default of 0.
+			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.Successful) _copyMasterBankNumber = _programmerController.HardwareManager.MasterBankIndex;
 			_yeskeyManager = _programmerController.YesKeyManager;
 			_yeskeyManager.OnYeskeyClick += OnYeskeyClick;
 			_functionName = EnumDescriptionTypeConverter<FunctionSet>.GetDescription(FunctionSet.Read);
@@ -62,12 +62,12 @@ namespace DraviTia {
 		}
 
 		private void ReadMasterForm_Load(object sender, EventArgs e) {
-			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.DividedMaster) {
+			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.Successful) {
 				_programmerController.WorkflowManager.createWorkflowControllerTable();
 				_programmerController.resetWorkflow(_copyMasterBankNumber);
 			}
-			// The checkbox starts from the project setting and is shown only for DataBuffer and
-			// DataBufferMultiSub.
+			// The checkbox starts from the project setting and is shown only for MultiSubBuffer and
+			// General.
 			chbCalculateChecksum.Checked = _productionController.ProjectManager.CurrentProject.BufferSetting.CopyMasterCalculateChecksum;
 			BufferGroup bufferGroup = _productionController.ProjectManager.CurrentProject.ProjectTable.BufferGroup;
 			if (bufferGroup == BufferGroup.MultiSubBuffer || bufferGroup == BufferGroup.General) {
@@ -86,22 +86,22 @@ namespace DraviTia {
 			_bankStatusControl = new BankStatusControl(_copyMasterBankNumber);
 			_bankStatusControl.Dock  = DockStyle.Top;
 			_bankStatusControl.Parent = pnlBankStatus;
-			// Under ParityMerge the status control is always disabled. Otherwise it is enabled
+			// With no unit detected the status control is always disabled. Otherwise it is enabled
 			// only if the bank is present in BankTable.
-			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.ParityMerge) _bankStatusControl.Enabled = false;
+			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.BankUnableToDetect) _bankStatusControl.Enabled = false;
 			else _bankStatusControl.Enabled = _programmerController.HardwareManager.BankTable.ContainsKey(_copyMasterBankNumber);
 			_bankStatusControl.OnProgramResultFormClick += bankStatusControl_OnProgramResultFormClick;
 
-			// The yes key is started only for DividedMaster; closing mirrors this.
-			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.DividedMaster) _yeskeyManager.startByFX3(_copyMasterBankNumber, true);
+			// The yes key is started only when the units were detected; closing mirrors this.
+			if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.Successful) _yeskeyManager.startByFX3(_copyMasterBankNumber, true);
 			string headDescription = _productionController.CurrentDriverManager.CurrnetDriver.PartNumberInfo.HeadDescription;
 			if (!string.IsNullOrWhiteSpace(headDescription)) MessageBox.Show(headDescription, Ipe300Common.Properties.Resources.HEADDescription, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			_programmerController.HardwareManager.DriverLibraryTable[_copyMasterBankNumber].ContactManager.ProgramDutList = _programmerController.ReadManager.ReadDutList;
 		}
 
 		private void btnRun_Click(object sender, EventArgs e) {
-            // Under ParityMerge the Run button does nothing.
-            if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.ParityMerge) return;
+            // With no unit detected the Run button does nothing.
+            if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.BankUnableToDetect) return;
 			readMaster();
 		}
 
@@ -182,7 +182,7 @@ namespace DraviTia {
 					byte subID = byte.Parse(_productionController.ProjectManager.CurrentProject.ProjectTable.HeadSubID, System.Globalization.NumberStyles.AllowHexSpecifier);
 					_programmerController.startCheckHeadID(_copyMasterBankNumber, headDeviceList, headID, subID);
 				}
-                // Spins on the calling thread until the head ID check leaves Busy. The results in
+                // Spins on the calling thread until the head ID check leaves Running. The results in
                 // CheckHeadIDResultTable are read only after that.
                 while(_programmerController.WorkflowManager.getBankState(_copyMasterBankNumber) == BankState.Running) { }
 				BankObserver programmerObserver = _programmerController.WorkflowManager.getBankObserver(_copyMasterBankNumber);
@@ -266,7 +266,7 @@ namespace DraviTia {
                         MultiSubBufferSetting bufferSetting = (MultiSubBufferSetting)_productionController.ProjectManager.CurrentProject.BufferSetting;
                         if (bufferSetting.ScriptDataBinding) {
                             _programmerController.bufferBindingSource(name, filePath);
-                            // Waits until the master bank is Idle again before the next buffer is
+                            // Waits until the master bank is Ready again before the next buffer is
                             // bound.
                             while (_programmerController.WorkflowManager.getBankState(_programmerController.HardwareManager.MasterBankIndex) != BankState.Ready) { }
                         }
@@ -396,7 +396,7 @@ namespace DraviTia {
 				e.Cancel = true;
 			}
 			else {
-				if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.DividedMaster) {
+				if (_programmerController.HardwareManager.DetectResult == HardwareDetectResult.Successful) {
 					_yeskeyManager.stop(_copyMasterBankNumber);
 					_programmerController.WorkflowManager.resetLED(_copyMasterBankNumber);
 				}

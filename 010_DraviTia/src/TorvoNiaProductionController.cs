@@ -87,7 +87,7 @@ namespace DraviTia
                     else
                     {
                         // When calculation is off, only the data is loaded, and an empty custom
-                        // check code is recorded as SKIPPED.
+                        // check code is recorded as CopyOnly.
                         this.setUserDataOnly(uds.BufferName, uds.UserDataFilePath);
                         CustomCheckCode customCheckCode = new CustomCheckCode();
                         this.setCustomCheckCode(uds.BufferName, customCheckCode, CalculateCheckCodeResult.CopyOnly);
@@ -165,7 +165,7 @@ namespace DraviTia
                         }
                         CalculateCustomCheckCodeForm calculateForm1 = new CalculateCustomCheckCodeForm(this.ProgrammerController, uds.BufferName);
                         this.ProgrammerController.calulateCustomCheckCode(uds.BufferName, userDataFilePath);
-                        // The result stays USER_CANCELED unless the custom form closes with OK.
+                        // The result stays Cancel unless the custom form closes with OK.
                         Ipe300Common.CalculateCheckCodeResult result = Ipe300Common.CalculateCheckCodeResult.Cancel;
                         if (calculateForm1.ShowDialog() == DialogResult.OK)
                             result = Ipe300Common.CalculateCheckCodeResult.Successful;
@@ -245,7 +245,7 @@ namespace DraviTia
         }
 
         /// <summary>
-        /// After the base script runs, only the setting that a DATA item or a SECTOR item can
+        /// After the base script runs, only the setting that a Config item or a BlockGrid item can
         /// change is written back to the job file. Other item types save nothing.
         /// </summary>
         internal void ScriptButtonClick(string itemName, ItemType itemType, string script, string _functionName, ProgrammerController _programmerController)

@@ -281,38 +281,21 @@ namespace UHD_700G_TEST_QC
             ulong TTCount = Size * 1024 * 128 * 8;
             ulong Blocks = TTCount * 4 / (1024 * 64);
 
-            Func<byte, byte, byte, byte, byte, byte, string, bool> Send = (c0, c1, c2, c3, c4, c6, what) =>
-            {
-                Write[0x00] = c0; Write[0x01] = c1; Write[0x02] = c2; Write[0x03] = c3; Write[0x04] = c4;
-                Write[0x06] = c6; Write[0x08] = 0x00; Write[0x09] = 0x00; Write[L3] = 0x00; Write[L4] = 0x00;
-                Write[0x05] = 0x00; Write[0x07] = 0x00;
-                Status = USB_Transfer(device, Write, ref Read);
-                if (Status != 0)
-                {
-                    if (page == 0)
-                        ShowMsg(device, "SYS CMD Fail - " + what, false);
-                    else
-                        this.Msg.Text = "SYS CMD Fail - " + what;
-                    return false;
-                }
-                return true;
-            };
-
             if (page == 0)
                 ShowMsg(device, "Read Test ...", false);
             else
                 this.Msg.Text = "Read Test ...";
 
-            if (!Send(Reset_System_FPGA, 0, 0, 0, 0, Command_FFh, "Reset System FPGA")) return 1;
-            if (!Send(Reset_LCU, 0, 0, 0, 0, Command_FFh, "Reset LCU")) return 1;
-            if (!Send(Set_DUT_Max, 0x08, 0, 0, 0, Command_System, "Set DUT Max")) return 1;
-            if (!Send(Select_LCU, select, 0, 0, 0, Command_FFh, "Select LCU")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Reset_System_FPGA, 0, 0, 0, 0, Command_FFh, "Reset System FPGA")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Reset_LCU, 0, 0, 0, 0, Command_FFh, "Reset LCU")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Set_DUT_Max, 0x08, 0, 0, 0, Command_System, "Set DUT Max")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Select_LCU, select, 0, 0, 0, Command_FFh, "Select LCU")) return 1;
             // TTCount as three 16-bit registers 0, 1 and 2, as in Verify_SR.
             for (byte r = 0; r < 3; r++)
-                if (!Send(Set_register, (byte)(TTCount >> (16 * r)), (byte)(TTCount >> (16 * r + 8)), r, 0, Command_LCU_Write, "Set regster")) return 1;
+                if (!Send_CMD(device, Write, ref Read, Set_register, (byte)(TTCount >> (16 * r)), (byte)(TTCount >> (16 * r + 8)), r, 0, Command_LCU_Write, "Set regster")) return 1;
             // 0x80 in byte 4 runs the LCU in the read direction (Test_DMA_R_SR); the verify test
             // uses 0xC0.
-            if (!Send(DoCommand, 0, 0, 0, 0x80, Command_LCU_Write, "DoCommand")) return 1;
+            if (!Send_CMD(device, Write, ref Read, DoCommand, 0, 0, 0, 0x80, Command_LCU_Write, "DoCommand")) return 1;
 
             for (ulong b = 0; b < Blocks; b++)
             {
@@ -374,22 +357,6 @@ namespace UHD_700G_TEST_QC
             int Repeat = (int)(TTCount / (1024 * 1024 * 4));
             int j = 0, Cnt = 0;
 
-            Func<byte, byte, byte, byte, byte, byte, string, bool> Send = (c0, c1, c2, c3, c4, c6, what) =>
-            {
-                Write[0x00] = c0; Write[0x01] = c1; Write[0x02] = c2; Write[0x03] = c3; Write[0x04] = c4;
-                Write[0x06] = c6; Write[0x08] = 0x00; Write[0x09] = 0x00; Write[L3] = 0x00; Write[L4] = 0x00;
-                Write[0x05] = 0x00; Write[0x07] = 0x00;
-                Status = USB_Transfer(device, Write, ref Read);
-                if (Status != 0)
-                {
-                    if (page == 0)
-                        ShowMsg(device, "SYS CMD Fail - " + what, false);
-                    else
-                        this.Msg.Text = "SYS CMD Fail - " + what;
-                    return false;
-                }
-                return true;
-            };
             // Sends count 64 KB blocks of the counting pattern, continuing pattern and address.
             Func<int, bool> Fill = (count) =>
             {
@@ -433,17 +400,17 @@ namespace UHD_700G_TEST_QC
             else
                 ShowMsg(device, "Verify Test ...", false);
 
-            if (!Send(Reset_System_FPGA, 0, 0, 0, 0, Command_FFh, "Reset System FPGA")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Reset_System_FPGA, 0, 0, 0, 0, Command_FFh, "Reset System FPGA")) return 1;
             // 8 MB first; the FIFO is switched to the SRAM after the first 4 MB.
             if (!Fill(64)) return 1;
-            if (!Send(SRAM_To_FIFO, 0x01, 0, 0, 0, Command_System, "SRAM To FIFO")) return 1;
+            if (!Send_CMD(device, Write, ref Read, SRAM_To_FIFO, 0x01, 0, 0, 0, Command_System, "SRAM To FIFO")) return 1;
             if (!Fill(64)) return 1;
-            if (!Send(Reset_LCU, 0, 0, 0, 0, Command_FFh, "Reset LCU")) return 1;
-            if (!Send(Set_DUT_Max, 0x08, 0, 0, 0, Command_System, "Set DUT Max")) return 1;
-            if (!Send(Select_LCU, select, 0, 0, 0, Command_FFh, "Select LCU")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Reset_LCU, 0, 0, 0, 0, Command_FFh, "Reset LCU")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Set_DUT_Max, 0x08, 0, 0, 0, Command_System, "Set DUT Max")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Select_LCU, select, 0, 0, 0, Command_FFh, "Select LCU")) return 1;
             for (byte r = 0; r < 3; r++)
-                if (!Send(Set_register, (byte)(TTCount >> (16 * r)), (byte)(TTCount >> (16 * r + 8)), r, 0, Command_LCU_Write, "Set regster")) return 1;
-            if (!Send(DoCommand, 0, 0, 0, 192, Command_LCU_Write, "DoCommand")) return 1;
+                if (!Send_CMD(device, Write, ref Read, Set_register, (byte)(TTCount >> (16 * r)), (byte)(TTCount >> (16 * r + 8)), r, 0, Command_LCU_Write, "Set regster")) return 1;
+            if (!Send_CMD(device, Write, ref Read, DoCommand, 0, 0, 0, 192, Command_LCU_Write, "DoCommand")) return 1;
 
             // Another 4 MB each time the FX3 reports buffer space, until the LCU reports done.
             while (j < Repeat)
@@ -501,13 +468,13 @@ namespace UHD_700G_TEST_QC
                 stopwatch[device].Stop();
 
             // Pass flags (0x04 bank A, 0x40 bank B), then the counts from registers 0..2.
-            if (!Send(Get_LCU_Result, 0, 0, 0, 0, Command_LCU_Read, "DoCommand")) return 1;
+            if (!Send_CMD(device, Write, ref Read, Get_LCU_Result, 0, 0, 0, 0, Command_LCU_Read, "DoCommand")) return 1;
             bool Pass_DRAMA = (Read[0x01] & 0x04) != 0;
             bool Pass_DRAMB = (Read[0x01] & 0x40) != 0;
             ulong TTCountA = 0, TTCountB = 0;
             for (byte r = 0; r < 3; r++)
             {
-                if (!Send(Get_Register, 0, 0, r, 0, Command_LCU_Read, "Get Regster")) return 1;
+                if (!Send_CMD(device, Write, ref Read, Get_Register, 0, 0, r, 0, Command_LCU_Read, "Get Regster")) return 1;
                 TTCountA |= ((ulong)Read[2] << 8 | Read[1]) << (16 * r);
                 TTCountB |= ((ulong)Read[4] << 8 | Read[3]) << (16 * r);
             }
@@ -525,6 +492,26 @@ namespace UHD_700G_TEST_QC
                 return 0;
             }
             return Pass_DRAMA ? 0 : 2;
+        }
+
+        /// <summary>
+        /// Sends one command packet: bytes 0-4 and 6 as given, the rest 0. A failed transfer is
+        /// reported as "SYS CMD Fail - what" and gives false.
+        /// </summary>
+        private bool Send_CMD(int device, byte[] Write, ref byte[] Read, byte c0, byte c1, byte c2, byte c3, byte c4, byte c6, string what)
+        {
+            Write[0x00] = c0; Write[0x01] = c1; Write[0x02] = c2; Write[0x03] = c3; Write[0x04] = c4;
+            Write[0x06] = c6; Write[0x08] = 0x00; Write[0x09] = 0x00; Write[L3] = 0x00; Write[L4] = 0x00;
+            Write[0x05] = 0x00; Write[0x07] = 0x00;
+            if (USB_Transfer(device, Write, ref Read) != 0)
+            {
+                if (page == 0)
+                    ShowMsg(device, "SYS CMD Fail - " + what, false);
+                else
+                    this.Msg.Text = "SYS CMD Fail - " + what;
+                return false;
+            }
+            return true;
         }
     }
 }

@@ -3,8 +3,10 @@
  * NANDBinaryReassemble (007_CynoDex) calls through DllImport. The original is not to be had.
  *
  * Hamming_LinuxMDT and Hamming_Samsung compute real 1-bit-correcting Hamming codes (3 bytes).
- * Ambarella_518_BCH6 and Ambarella_531_BCH8 are plain stand-ins: a BCH encoder would outgrow its
- * callers, so they write the code of an erased page (all 0xFF).
+ * Ambarella_518_BCH6 and Ambarella_531_BCH8 compute plain binary BCH codes over GF(2^13)
+ * (primitive polynomial x^13+x^4+x^3+x+1) correcting 6 and 8 bit errors: the 78 or 104 parity
+ * bits of the data, most significant bit first, in 10 or 13 bytes (the last 2 bits of the 10
+ * bytes are 0). The maker's bit order and any masking for erased pages are not known.
  *
  * Parity names: for a data block, the line parity of index bit k is the XOR of the bytes whose
  * index has bit k clear (even) or set (odd); the column parities are the parities of the XOR of
@@ -102,20 +104,116 @@ EXPORT void Hamming_Samsung(uint8_t *dat, uint8_t *ecc_code)
                             (invparity(odd[8]) << 1) | invparity(even[8]));
 }
 
-/* BCH6 over 512 data + 6 spare bytes: stand-in, 10 code bytes of an erased page. */
-EXPORT void Ambarella_518_BCH6(uint8_t *dat, uint8_t *ecc_code)
+/* GF(2^13) with x^13+x^4+x^3+x+1; a binary BCH code of n = 8191 bits. */
+#define BCH_M 13
+#define BCH_N 8191
+#define BCH_POLY 0x201B
+#define BCH_MAX_PARITY (BCH_M * 8)
+
+static uint16_t gf_exp[2 * BCH_N];
+static uint16_t gf_log[BCH_N + 1];
+
+static void gf_init(void)
 {
-    int i;
-    (void)dat;
-    for (i = 0; i < 10; i++)
-        ecc_code[i] = 0xFF;
+    int i, x = 1;
+    if (gf_exp[0] != 0)
+        return;
+    for (i = 0; i < BCH_N; i++)
+    {
+        gf_exp[i] = gf_exp[i + BCH_N] = (uint16_t)x;
+        gf_log[x] = (uint16_t)i;
+        x <<= 1;
+        if (x & (1 << BCH_M))
+            x ^= BCH_POLY;
+    }
 }
 
-/* BCH8 over 512 data + 19 spare bytes: stand-in, 13 code bytes of an erased page. */
+static uint16_t gf_mul(uint16_t a, uint16_t b)
+{
+    if (a == 0 || b == 0)
+        return 0;
+    return gf_exp[gf_log[a] + gf_log[b]];
+}
+
+/* The generator polynomial of a t-error-correcting code: the product of the minimal polynomials
+ * of alpha^1, alpha^3, .., alpha^(2t-1), each taken once. gen[i] is the coefficient of x^i;
+ * returns the degree. */
+static int bch_generator(int t, uint8_t *gen)
+{
+    uint8_t used[BCH_N];
+    int deg = 0, i, j, k;
+    gf_init();
+    for (i = 0; i < BCH_N; i++)
+        used[i] = 0;
+    gen[0] = 1;
+    for (j = 1; j < 2 * t; j += 2)
+    {
+        uint16_t mp[BCH_M + 1];
+        int mdeg = 0, r = j;
+        if (used[j])
+            continue;
+        /* minimal polynomial over the cyclotomic coset of j */
+        mp[0] = 1;
+        do
+        {
+            uint16_t root = gf_exp[r];
+            used[r] = 1;
+            mp[mdeg + 1] = 0;
+            for (k = mdeg + 1; k > 0; k--)
+                mp[k] = mp[k - 1] ^ gf_mul(mp[k], root);
+            mp[0] = gf_mul(mp[0], root);
+            mdeg++;
+            r = (r * 2) % BCH_N;
+        } while (r != j);
+        /* gen *= mp (its coefficients are 0 or 1) */
+        for (i = deg + mdeg; i >= 0; i--)
+        {
+            uint8_t c = 0;
+            for (k = 0; k <= mdeg; k++)
+                if (i - k >= 0 && i - k <= deg && mp[k])
+                    c ^= gen[i - k];
+            gen[i] = c;
+        }
+        deg += mdeg;
+    }
+    return deg;
+}
+
+/* Parity of len data bytes (most significant bit first): the remainder of data(x) * x^deg
+ * divided by the generator, packed most significant bit first into ecc_code. */
+static void bch_encode(int t, const uint8_t *dat, int len, uint8_t *ecc_code, int ecc_len)
+{
+    uint8_t gen[BCH_MAX_PARITY + 1];
+    uint8_t rem[BCH_MAX_PARITY];
+    int deg = bch_generator(t, gen);
+    int i, b, k;
+    for (k = 0; k < deg; k++)
+        rem[k] = 0;
+    for (i = 0; i < len; i++)
+    {
+        for (b = 7; b >= 0; b--)
+        {
+            uint8_t feedback = (uint8_t)(((dat[i] >> b) & 1) ^ rem[deg - 1]);
+            for (k = deg - 1; k > 0; k--)
+                rem[k] = rem[k - 1] ^ (feedback & gen[k]);
+            rem[0] = feedback & gen[0];
+        }
+    }
+    for (i = 0; i < ecc_len; i++)
+        ecc_code[i] = 0;
+    for (k = 0; k < deg && k / 8 < ecc_len; k++)
+        if (rem[deg - 1 - k])
+            ecc_code[k / 8] |= (uint8_t)(0x80 >> (k % 8));
+}
+
+/* BCH6 over 512 data + 6 spare bytes: 78 parity bits in 10 bytes. */
+EXPORT void Ambarella_518_BCH6(uint8_t *dat, uint8_t *ecc_code)
+{
+    bch_encode(6, dat, 518, ecc_code, 10);
+}
+
+/* BCH8 over 512 data + 19 spare bytes: 104 parity bits in 13 bytes. */
 EXPORT void Ambarella_531_BCH8(uint8_t *dat, uint8_t *ecc_code)
 {
-    int i;
-    (void)dat;
-    for (i = 0; i < 13; i++)
-        ecc_code[i] = 0xFF;
+    bch_encode(8, dat, 531, ecc_code, 13);
 }

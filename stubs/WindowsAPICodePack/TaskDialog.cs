@@ -13,11 +13,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         None = 0x0000,
         Ok = 0x0001,
         Yes = 0x0002,
-        No = 0x0004,
         Cancel = 0x0008,
-        Retry = 0x0010,
-        Close = 0x0020,
-        CustomButtonClicked = 0x0100,
     }
 
     public enum TaskDialogStandardIcon
@@ -26,7 +22,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         Warning = 65535,
         Error = 65534,
         Information = 65533,
-        Shield = 65532,
     }
 
     public abstract class TaskDialogControl
@@ -106,7 +101,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
                 case TaskDialogStandardIcon.Warning: return SystemIcons.Warning;
                 case TaskDialogStandardIcon.Error: return SystemIcons.Error;
                 case TaskDialogStandardIcon.Information: return SystemIcons.Information;
-                case TaskDialogStandardIcon.Shield: return SystemIcons.Shield;
                 default: return null;
             }
         }

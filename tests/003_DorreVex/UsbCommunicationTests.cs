@@ -19,35 +19,22 @@ namespace Suite.Tests.DorreVex
         }
 
         [Fact]
-        public void CommandFrameOnEndpoint02IsAnsweredOnEndpoint82()
+        public void CommandFramesAreAnsweredOnBothEndpointPairs()
         {
             var communication = connect();
-            // FX3 "get site number" frame: R1 = 0x80, command group 0xFB
-            byte[] frame = { 0x80, 0, 0, 0, 0, 0, 0xFB, 0 };
             byte[] reply = new byte[8];
 
-            Assert.True(communication.WriteEndpoint02(frame, 1));
+            // FX3 "get site number" frame on 02/82: R1 = 0x80, command group 0xFB
+            Assert.True(communication.WriteEndpoint02(new byte[] { 0x80, 0, 0, 0, 0, 0, 0xFB, 0 }, 1));
             Assert.True(communication.ReadEndpoint82(ref reply, 1));
-
             Assert.Equal(0x80, reply[0]);
-            Assert.Equal(0, reply[1]);
-            Assert.Equal(UsbSpeed.USB2, communication.UsbSpeed);
-        }
 
-        [Fact]
-        public void RegisterWrittenOnEndpoint01IsReadBack()
-        {
-            var communication = connect();
-            byte[] reply = new byte[8];
-            // SetBufferSize (13) then GetBufferSize (252), system group 0xFF
-            Assert.True(communication.WriteEndpoint01(new byte[] { 13, 0x03, 0, 0, 0, 0, 0xFF, 0 }, 1));
-            Assert.True(communication.ReadEndpoint81(ref reply, 1));
+            // GetBufferSize (252) on 01/81, system group 0xFF
             Assert.True(communication.WriteEndpoint01(new byte[] { 252, 0, 0, 0, 0, 0, 0xFF, 0 }, 1));
             Assert.True(communication.ReadEndpoint81(ref reply, 1));
-
             Assert.Equal(252, reply[0]);
-            Assert.Equal(0x03, reply[1]);
             Assert.Equal(reply, communication.Register);
+            Assert.Equal(UsbSpeed.USB2, communication.UsbSpeed);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace Suite.Tests.Ipe300Common
 
             Assert.Null(zip.zipFiles(archive, new List<string> { first, second }));
             Assert.True(IonicZip.CheckIfFileIsZip(archive));
+            Assert.False(IonicZip.CheckIfFileIsZip(first));
 
             string target = Path.Combine(_folder, "out") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(target);
@@ -58,15 +59,6 @@ namespace Suite.Tests.Ipe300Common
 
             Assert.IsType<ZipException>(error);
             Assert.False(File.Exists(Path.Combine(_folder, "escaped.txt")));
-        }
-
-        [Fact]
-        public void TextFileIsNotAZip()
-        {
-            string path = Path.Combine(_folder, "plain.txt");
-            File.WriteAllText(path, "not a zip");
-
-            Assert.False(IonicZip.CheckIfFileIsZip(path));
         }
     }
 }

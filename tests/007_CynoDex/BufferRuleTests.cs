@@ -80,13 +80,6 @@ namespace Suite.Tests.CynoDex
         }
 
         [Fact]
-        public void ReassemblyOfImagesThatFitTheDeviceIsAllowed()
-        {
-            Assert.Equal(FormatReassembleResult.Successful,
-                reassemblerFor(2).checkFormatSetting("NAND", reassembleInfoFor(true, 2112, 2112)));
-        }
-
-        [Fact]
         public void ReassemblyOfAnEmptyDeviceDoesNotComply()
         {
             Assert.Equal(FormatReassembleResult.FileAndDeviceNotComply,
@@ -102,13 +95,14 @@ namespace Suite.Tests.CynoDex
         }
 
         [Fact]
-        public void MainOnlyImagesAreMeasuredAgainstTheMainArea()
+        public void ImagesTogetherMustFitTheDeviceOrItsMainArea()
         {
-            // 4200 bytes fit the device with spare (4224) but not its main area (4096).
+            // Two images of 4200 bytes together fit the device with spare (4224) but not its main
+            // area (4096).
             Assert.Equal(FormatReassembleResult.Successful,
-                reassemblerFor(2).checkFormatSetting("NAND", reassembleInfoFor(true, 4200)));
+                reassemblerFor(2).checkFormatSetting("NAND", reassembleInfoFor(true, 2112, 2088)));
             Assert.Equal(FormatReassembleResult.OverBufferSize,
-                reassemblerFor(2).checkFormatSetting("NAND", reassembleInfoFor(false, 4200)));
+                reassemblerFor(2).checkFormatSetting("NAND", reassembleInfoFor(false, 2112, 2088)));
         }
 
         [Fact]

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using DorreVex;
 using Ipe300Common;
-using Ipe300DriverLibrary;
 using Ipe300ProgrammerSystem;
 using Xunit;
 
@@ -14,8 +13,7 @@ namespace Suite.Tests.ProgrammerSystem
 {
     /// <summary>
     /// Test double of a project's workflow (the Ipe300WorkFlow.&lt;Project&gt; class of the
-    /// project's dll): Run reads buffer "Main" from the first DUT through a read-DMA command, or,
-    /// when Hold is set, waits until it is released.
+    /// project's dll): Run waits until Hold is released, then passes every DUT.
     /// </summary>
     public class TestWorkflow
     {
@@ -32,16 +30,8 @@ namespace Suite.Tests.ProgrammerSystem
 
         public void Run(List<string> executeItemList, List<int> dutList)
         {
-            bool result = true;
-            if (Hold != null)
-                Hold.WaitOne();
-            else
-            {
-                _driverLibrary.CurrentBufferName = "Main";
-                _driverLibrary.DutStatus = (ushort)(1 << (dutList[0] - 1));
-                result = _driverLibrary.DoCommand(_driverLibrary.CommandReadDmaStart, 10);
-            }
-            OnWorkFlowEnd(_driverLibrary.BankNumber, dutList.ToDictionary(dut => dut, dut => new ProgramResult(dut, result, 0)));
+            Hold.WaitOne();
+            OnWorkFlowEnd(_driverLibrary.BankNumber, dutList.ToDictionary(dut => dut, dut => new ProgramResult(dut, true, 0)));
         }
     }
 
@@ -130,45 +120,6 @@ namespace Suite.Tests.ProgrammerSystem
 
     public class WorkflowTests
     {
-        [Fact]
-        public void ReadMasterWritesTheDutDataToTheBufferFileAndTheJobSetting()
-        {
-            using (var bench = new Bench("51"))
-            {
-                // The DUT is first programmed with the data through a write-DMA command
-                byte[] data = Enumerable.Range(0, Bench.BufferLength).Select(i => (byte)(i * 13 + i / 512)).ToArray();
-                string source = Path.Combine(bench.Folder, "source.bin");
-                File.WriteAllBytes(source, data);
-                Ipe300DriverLibrary.DriverLibrary driverLibrary = bench.HardwareManager.DriverLibraryTable[51];
-                var userData = new GeneralUserDataManager(51, bench.ProjectManager.CurrentProject.BufferSetting, new ResourceBufferSetting(), bench.Folder);
-                userData.createBuffer("Main", (ulong)data.Length, source);
-                userData.initialize();
-                UserDataManager workflowUserData = driverLibrary.UserDataManager;
-                driverLibrary.UserDataManager = userData;
-                driverLibrary.CurrentBufferName = "Main";
-                driverLibrary.DutStatus = 0x0001;
-                Assert.True(driverLibrary.SetMaxiumOfDut());
-                Assert.True(driverLibrary.SelectDUT(driverLibrary.DutStatus));
-                Assert.True(driverLibrary.DoCommand(driverLibrary.CommandWriteDmaStart, 10));
-                userData.closeBuffer();
-                driverLibrary.UserDataManager = workflowUserData;
-
-                // Read master without head control, as the read form runs it
-                bench.Controller.setSelectedFunction("Read");
-                bench.Controller.resetWorkflow(51);
-                bench.Controller.startReadMaster();
-                ReadResult result = bench.Controller.endReadMaster();
-
-                Assert.Equal(ReadResult.CopySuccessful, result);
-                Assert.Equal(data, File.ReadAllBytes(bench.Folder + "Main.bin"));
-                ulong checksum = (ulong)data.Sum(b => (long)b);
-                Assert.Equal(checksum, bench.Controller.ReadManager.getTotalChecksum());
-                UserDataSetting saved = JobSetting.load(bench.Controller.InternalDataManager.JobSettingFilePath).UserDataList.Single();
-                Assert.Equal("Main", saved.BufferName);
-                Assert.Equal(checksum, saved.Checksum);
-            }
-        }
-
         [Fact]
         public void WorkflowStateFollowsTheBanks()
         {

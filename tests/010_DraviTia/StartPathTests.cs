@@ -12,40 +12,16 @@ namespace Suite.Tests.DraviTia
     public class StartPathTests
     {
         [Fact]
-        public void StartOnOneUnitInitializesItsBank()
-        {
-            using (Station station = new Station("51"))
-            {
-                Assert.True(station.Initialized);
-                Assert.Equal(HardwareDetectResult.Successful, station.DetectResult);
-                Assert.Equal(new[] { 51 }, station.Programmer.HardwareManager.getBankNumber());
-
-                Assert.True(station.initializeBanks());
-                Assert.True(station.InitializeFinished);
-                Assert.Equal(new[]
-                {
-                    "start 51",
-                    "state 51 " + global::Ipe300Common.Properties.Resources.SelfTest,
-                    "state 51 " + global::Ipe300Common.Properties.Resources.UpdateProgramDriver,
-                    "end 51 True"
-                }, station.Events);
-
-                // After the banks, the user data and the project's workflow are loaded as
-                // MainController.initializing does.
-                Assert.Equal(LoadUserDataResult.Successful, station.Programmer.loadUserData(true));
-                Assert.Equal(LoadDriverResult.Successful, station.Programmer.loadProgramDriver());
-            }
-        }
-
-        [Fact]
-        public void StartOnTwoUnitsInitializesEachBankOnItsOwn()
+        public void StartInitializesEachBankOnItsOwn()
         {
             using (Station station = new Station("52,53"))
             {
+                Assert.True(station.Initialized);
                 Assert.Equal(HardwareDetectResult.Successful, station.DetectResult);
                 Assert.Equal(new[] { 52, 53 }, station.Programmer.HardwareManager.getBankNumber().OrderBy(b => b));
 
                 Assert.True(station.initializeBanks());
+                Assert.True(station.InitializeFinished);
                 foreach (int bank in new[] { 52, 53 })
                 {
                     // Each bank runs on its own thread, so only the order within a bank is fixed.
@@ -58,6 +34,11 @@ namespace Suite.Tests.DraviTia
                     }, station.Events.Where(e => e.Split(' ')[1] == bank.ToString()));
                 }
                 Assert.Equal(8, station.Events.Count);
+
+                // After the banks, the user data and the project's workflow are loaded as
+                // MainController.initializing does.
+                Assert.Equal(LoadUserDataResult.Successful, station.Programmer.loadUserData(true));
+                Assert.Equal(LoadDriverResult.Successful, station.Programmer.loadProgramDriver());
             }
         }
 

@@ -161,9 +161,12 @@ namespace Suite.Tests.WorkFlow
                 Assert.Equal(ReadResult.CopySuccessful, bench.Controller.endReadMaster());
 
                 Assert.Equal(bench.Data, File.ReadAllBytes(IpeInfo.CurrentProjectFolderPath + "Main.bin"));
+                ulong checksum = (ulong)bench.Data.Sum(b => (long)b);
+                Assert.Equal(checksum, bench.Controller.ReadManager.getTotalChecksum());
                 UserDataSetting saved = JobSetting.load(bench.Controller.InternalDataManager.JobSettingFilePath).UserDataList.Single();
+                Assert.Equal("Main", saved.BufferName);
                 Assert.Equal("Main.bin", saved.UserDataFileName);
-                Assert.Equal((ulong)bench.Data.Sum(b => (long)b), saved.Checksum);
+                Assert.Equal(checksum, saved.Checksum);
             }
         }
 

@@ -57,7 +57,6 @@ namespace DorreVex
             HIDE_FUNCTION_READ = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_READ,
             HIDE_FUNCTION_BLANK = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_BLANK,
             HIDE_FUNCTION_ERASE = IniKey_GeneralSetting_ON_OFF.HIDE_FUNCTION_ERASE,
-            DISPLAY_FUNCTION_ARV_ONLY = IniKey_GeneralSetting_ON_OFF.DISPLAY_FUNCTION_ARV_ONLY,
             PROGRAM_NON_ADMIN = IniKey_GeneralSetting_ON_OFF.PROGRAM_NON_ADMIN,
             LOG_FILENAME_DATE_TIME = IniKey_GeneralSetting_ON_OFF.LOG_FILENAME_DATE_TIME,
             HIDE_JOB_FUNCTION = IniKey_GeneralSetting_ON_OFF.HIDE_JOB_FUNCTION,

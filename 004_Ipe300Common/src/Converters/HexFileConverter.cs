@@ -239,6 +239,24 @@ namespace Ipe300Common
         }
 
         /// <summary>
+        /// Reads hex bytes, high byte first, with an optional "0x" prefix; an odd digit count
+        /// gets a leading 0.
+        /// </summary>
+        protected static bool tryParseHexBytes(string text, out byte[] data)
+        {
+            text = text.Trim();
+            if (text.StartsWith("0x") || text.StartsWith("0X"))
+                text = text.Substring(2);
+            if (text.Length % 2 != 0)
+                text = "0" + text;
+            data = null;
+            if (!StraightLine.isHexText(text))
+                return false;
+            data = text.HexStringToByteArray();
+            return true;
+        }
+
+        /// <summary>
         /// Lowest and highest data byte address of the file as reader reads it; false when the
         /// file has a line that does not read or holds no data.
         /// </summary>

@@ -152,15 +152,7 @@ namespace Ipe300Common
 
             if (fields.Length <= Math.Max(_addressColumn, _dataColumn) || !tryParseHex(fields[_addressColumn], out address))
                 return false;
-            string dataText = fields[_dataColumn].Trim();
-            if (dataText.StartsWith("0x") || dataText.StartsWith("0X"))
-                dataText = dataText.Substring(2);
-            if (dataText.Length % 2 != 0)
-                dataText = "0" + dataText;
-            if (!StraightLine.isHexText(dataText))
-                return false;
-            data = dataText.HexStringToByteArray();
-            return true;
+            return tryParseHexBytes(fields[_dataColumn], out data);
         }
 
         public static bool checkFormat(string filePath)
@@ -200,15 +192,7 @@ namespace Ipe300Common
             string[] fields = trimmed.Split('=');
             if (!_sectionFound || fields.Length != 2 || !tryParseHex(fields[0], out address))
                 return false;
-            string value = fields[1].Trim();
-            if (value.StartsWith("0x") || value.StartsWith("0X"))
-                value = value.Substring(2);
-            if (value.Length % 2 != 0)
-                value = "0" + value;
-            if (!StraightLine.isHexText(value))
-                return false;
-            data = value.HexStringToByteArray();
-            return true;
+            return tryParseHexBytes(fields[1], out data);
         }
 
         public static bool checkFormat(string filePath)

@@ -188,25 +188,6 @@ namespace Ipe300Common
         internal abstract void sequence_serial_setup();
 
         /// <summary>
-        /// Sets up a numbered serial number (incremental or from the MAC database) and starts its
-        /// sequence; true when the manager is then ready.
-        /// </summary>
-        public bool setup_parameters(SN_TYPE serialType, uint address, ushort lengthInBytes, DISPLAY_FORMAT displayFormat, MSB_IN msbIn, BigInteger start, int amount)
-        {
-            Serial_Type = serialType;
-            SerialNumberAddress = address;
-            SerialNUmberLength_bytes = lengthInBytes;
-            Display_Format = displayFormat;
-            MSB_in = msbIn;
-            serial_incremental_start = start;
-            serial_incremental_amount = amount;
-
-            sequence_serial_setup();
-            logSettings();
-            return snSetuped();
-        }
-
-        /// <summary>
         /// Ends the serial-number session; waiting banks are released.
         /// </summary>
         public virtual void close()

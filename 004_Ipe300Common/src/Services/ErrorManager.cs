@@ -31,8 +31,6 @@ namespace Ipe300Common
         private static readonly object _lock = new object();
         private static string _filePath = null;
 
-        public static string FilePath { get { return _filePath; } }
-
         public static void connect(string name)
         {
             string folder = Path.Combine(IpeInfo.ExePath, "ErrorLog");

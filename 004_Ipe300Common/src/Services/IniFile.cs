@@ -12,12 +12,10 @@ namespace Ipe300Common
     {
         private readonly string _path;
 
-        public IniFile(string iniPath = null)
+        public IniFile()
         {
-            _path = iniPath ?? System.IO.Path.Combine(IpeInfo.ExePath, GConstants.INI_IPE300G2_Filename);
+            _path = System.IO.Path.Combine(IpeInfo.ExePath, GConstants.INI_IPE300G2_Filename);
         }
-
-        public string Path { get { return _path; } }
 
         public string Read(string key, string section)
         {

@@ -7,12 +7,10 @@ namespace Ipe300Common
 {
     /// <summary>
     /// The devices last entered in the launcher, newest first, kept in RecentDriverSetting.xml
-    /// beside the exe. A device is listed once (manufacturer, part number and head), and the list
-    /// holds at most MaxCount entries.
+    /// beside the exe. A device is listed once (manufacturer, part number and head).
     /// </summary>
     public class RecentDriverSetting
     {
-        public const int MaxCount = 10;
         private List<PartNumberInfo> _recentDriverList = new List<PartNumberInfo>();
 
         public List<PartNumberInfo> RecentDriverList
@@ -56,8 +54,6 @@ namespace Ipe300Common
                                             && info.PartNumber == partNumberInfo.PartNumber
                                             && info.Head == partNumberInfo.Head);
             _recentDriverList.Insert(0, partNumberInfo);
-            if (_recentDriverList.Count > MaxCount)
-                _recentDriverList.RemoveRange(MaxCount, _recentDriverList.Count - MaxCount);
             save();
         }
 

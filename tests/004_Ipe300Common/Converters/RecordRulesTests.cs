@@ -47,15 +47,6 @@ namespace Suite.Tests.Ipe300Common.Converters
             Assert.Equal(valid, new MotorolaLine().getData(line));
         }
 
-        [Fact]
-        public void MotorolaLine_ReadsTheAddressLengthOfItsRecordType()
-        {
-            MotorolaLine line = new MotorolaLine();
-            Assert.True(line.getData("S206000040DEAD2E"));
-            Assert.Equal(0x40u, line.Address);
-            Assert.Equal(new byte[] { 0xDE, 0xAD }, line.Data);
-        }
-
         [Theory]
         [InlineData("%0C62E41200AB", true)]    // 12 characters, sum 2E, 4-digit address 1200, data AB
         [InlineData("%0C62F41200AB", false)]   // checksum

@@ -1,7 +1,8 @@
 namespace UsbHid.USB.Classes.Messaging
 {
     /// <summary>
-    /// Report sizes of the HID device in use, taken from its HidpCaps when it is opened.
+    /// Report sizes of the HID device in use (HidpCaps.OutputReportByteLength). Nothing in the
+    /// suite opens a HID device, so nothing sets them.
     /// </summary>
     public static class DeviceDiscovery
     {
