@@ -165,7 +165,7 @@ namespace ALL300G
         {
             // The test tool is expected beside the executable. A missing file gives a warning
             // instead of a failed Process.Start.
-            string testPath = Application.StartupPath + @"\UHD_300G2_TEST_QC.exe";
+            string testPath = Path.Combine(Application.StartupPath, "UHD_300G2_TEST_QC.exe");
 
             if (File.Exists(testPath))
                 Process.Start(testPath);
