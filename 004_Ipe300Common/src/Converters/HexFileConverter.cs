@@ -11,7 +11,8 @@ namespace Ipe300Common
     /// Straight HEX, TI TXT): the image is first filled with the unused byte, then every data
     /// record is written at (record address - FileStartAddress + BufferStartAddress). Bytes below
     /// FileStartAddress, above FileEndAddress (when it is set above the start) or outside the
-    /// buffer are not written. A line that does not read is offered for skipping.
+    /// buffer are not written. A line that does not read is offered for skipping. The image is built
+    /// beside the buffer file and takes its place only when the conversion goes on.
     /// </summary>
     public abstract class HexFileConverter : IUserDataConverter
     {
@@ -35,6 +36,8 @@ namespace Ipe300Common
         /// </summary>
         protected abstract bool readLine(string lineData, out long address, out byte[] data, out bool isEnd);
 
+        private string ImagePath { get { return _convertInfo.DestinationPath + ".tmp"; } }
+
         public void convert()
         {
             bool retVal = false;
@@ -42,10 +45,13 @@ namespace Ipe300Common
             {
                 if (startConvert())
                 {
+                    File.Delete(_convertInfo.DestinationPath);
+                    File.Move(ImagePath, _convertInfo.DestinationPath);
                     _convertInfo.SourcePath = _convertInfo.DestinationPath;
                     retVal = true;
                 }
             }
+            File.Delete(ImagePath);
             if (OnConvertEnd != null) OnConvertEnd(retVal);
         }
 
@@ -61,7 +67,7 @@ namespace Ipe300Common
 
         protected virtual bool createDefautBinFile()
         {
-            FileStream fileStream = new FileStream(_convertInfo.DestinationPath, FileMode.Create, FileAccess.Write);
+            FileStream fileStream = new FileStream(ImagePath, FileMode.Create, FileAccess.Write);
             bool retVal = false;
             ulong byteCount = _convertInfo.BufferInfo.LengthInByte;
             try
@@ -103,7 +109,7 @@ namespace Ipe300Common
             try
             {
                 reader = new StreamReader(_convertInfo.SourcePath);
-                fileStream = new FileStream(_convertInfo.DestinationPath, FileMode.Open, FileAccess.ReadWrite);
+                fileStream = new FileStream(ImagePath, FileMode.Open, FileAccess.ReadWrite);
                 long sourceLength = Math.Max(1, reader.BaseStream.Length);
 
                 while (!reader.EndOfStream && !_cancelConverter)

@@ -81,13 +81,16 @@ namespace Suite.Tests.Ipe300Common.Converters
         }
 
         [Fact]
-        public void IntelHexFile_WithABadChecksumLine_FailsWhenTheUserStops()
+        public void IntelHexFile_WithABadChecksumLine_FailsAndLeavesTheBufferFileAsItWasWhenTheUserStops()
         {
             UserDataConvertInfo info = convertInfo(_folder, ":0300040011223393\n:01002000CC14\n:02001000AABB89\n", FileFormat.IntelHex, 48);
             string sourcePath = info.SourcePath;
+            byte[] loaded = Enumerable.Range(0, 48).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(info.DestinationPath, loaded);
 
             Assert.False(run(info, DialogResult.No, new List<string>()));
             Assert.Equal(sourcePath, info.SourcePath);
+            Assert.Equal(loaded, File.ReadAllBytes(info.DestinationPath));
         }
 
         [Fact]
