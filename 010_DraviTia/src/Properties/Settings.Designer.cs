@@ -14,11 +14,11 @@ namespace DraviTia.Properties {
         }
         
         /// <summary>
-        /// Bytes of the total checksum shown; 4 gives eight hex digits.
+        /// Bytes of the total checksum shown; 8 gives sixteen hex digits and the buffer items with check codes.
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("4")]
+        [global::System.Configuration.DefaultSettingValueAttribute("8")]
         public int ChecksumLength {
             get {
                 return ((int)(this["ChecksumLength"]));
