@@ -87,6 +87,15 @@ namespace Ipe300ProgrammerSystem
         }
 
         /// <summary>
+        /// Hands each bank's controller the bank's user data manager of the current table.
+        /// </summary>
+        public override void setUserDataManager()
+        {
+            foreach (FunctionModeWorkflowController controller in _workflowControllerTable.Values)
+                controller.setUserDataManager(_internalDataManager.getUserDataManager(controller.BankNumber));
+        }
+
+        /// <summary>
         /// Folds the per-bank states into one state, checked in priority order: any Running bank
         /// makes the whole system Busy, even if other banks are Ready or Finish.
         /// </summary>

@@ -204,6 +204,7 @@ namespace Ipe300ProgrammerSystem
 
         public abstract LoadDriverResult initialize();
         public abstract bool createWorkflowControllerTable();
+        public abstract void setUserDataManager();
 
         public abstract WorkflowState getState();
         public abstract BankState getBankState(int bankNumber);

@@ -163,6 +163,7 @@ namespace DraviTia
             JobSetting jobsetting = JobSetting.load(InternalDataManager.JobSettingFilePath);
             //set user data, set user data type;
             InternalDataManager.createUserDataTable(jobsetting, IpeInfo.CurrentProjectFolderPath);
+            WorkflowManager.setUserDataManager();
 
             logDeviceInfo();
 

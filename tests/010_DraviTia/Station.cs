@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DraviTia;
@@ -94,6 +95,21 @@ namespace Suite.Tests.DraviTia
             initializeManager.startInitialization();
             Assert.True(finished.WaitOne(60000));
             return initializeManager.Successful;
+        }
+
+        /// <summary>
+        /// Runs a function on every DUT of a bank as FunctionExecuteForm runs it without head
+        /// control and returns the bank's result string ("O" pass, "X" fail).
+        /// </summary>
+        internal string run(int bank, string functionName)
+        {
+            Programmer.setSelectedFunction(functionName);
+            Programmer.resetWorkflow(bank);
+            Programmer.initialDriver(bank);
+            Programmer.startProgramming(bank, Enumerable.Range(1, Programmer.WorkflowManager.DUTCount).ToList());
+            while (Programmer.WorkflowManager.getBankState(bank) == BankState.Running)
+                Thread.Sleep(10);
+            return Programmer.WorkflowManager.getFunctionResultString(bank);
         }
 
         private void record(string text)
