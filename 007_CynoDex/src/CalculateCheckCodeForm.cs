@@ -124,7 +124,7 @@ namespace CynoDex
         {
             // 如果计算校验和在窗口显示之前已经结束，则直接隐藏窗口
             if (_finished)
-                Hide();
+                if (Modal) Close(); else Hide();
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace CynoDex
                 // Hides only after the work has ended; while it is still running, the form stays
                 // up until the end event arrives with Cancel.
                 if (_finished)
-                    Hide();
+                    if (Modal) Close(); else Hide();
             }
 
             // With the checksum-calculator constructor, cancelling goes straight to the local
@@ -195,8 +195,12 @@ namespace CynoDex
         /// <param name="result">计算校验和结果</param>
         private void checksumCalculator_OnCalculateChecksumEnd(CalculateCheckCodeResult result)
         {
+            // Before the window exists this runs on the calculation thread: the result is only
+            // recorded, and the Shown handler ends the dialog.
+            if (!IsHandleCreated)
+                _finished = true;
             // 如果该方法是在计算线程中被调用，更改用户界面前首先重新调度消息到用户界面线程中
-            if (InvokeRequired)
+            else if (InvokeRequired)
                 Invoke(new Action<CalculateCheckCodeResult>(checksumCalculator_OnCalculateChecksumEnd), result);
             else
             {
@@ -210,7 +214,7 @@ namespace CynoDex
                     _finished = true;
                     // Success and cancel both hide the form at once; errors leave it open so the
                     // message in the label can be read.
-                    Hide();
+                    if (Modal) Close(); else Hide();
                 }
                 else if (result == CalculateCheckCodeResult.Cancel)
                 {
@@ -220,7 +224,7 @@ namespace CynoDex
                         labState.Text = Resources.CancelDataProcessing;
 
                     _finished = true;
-                    Hide();
+                    if (Modal) Close(); else Hide();
                 }
                 else
                 {

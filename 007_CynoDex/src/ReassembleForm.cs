@@ -29,7 +29,7 @@ namespace CynoDex
             // The end event can fire before the form is first shown; Hide called there would be
             // undone by Show, so the flag lets the dialog hide itself once it appears.
             if (_reassembleFinished)
-                this.Hide();
+                if (Modal) Close(); else Hide();
         }
 
         private void formatManager_OnReassembleStart()
@@ -69,7 +69,7 @@ namespace CynoDex
                 // Cancel.
                 labState.Text = Ipe300Common.Properties.Resources.ReassembleSuccessful;
                 _reassembleFinished = true;
-                this.Hide();
+                if (Modal) Close(); else Hide();
             }
         }
 

@@ -141,9 +141,9 @@ namespace CynoDex
                 _bufferManager.cancelSaveBuffer();
                 _saveBufferFinished = true;
             }
-            // The form is hidden, not closed, so the owner can show it again or dispose of it
-            // itself.
-            Hide();
+            // A modal form is closed (hidden, it leaves its owner disabled under Mono), else hidden;
+            // either way the owner disposes of it itself.
+            if (Modal) Close(); else Hide();
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace CynoDex
         private void SaveJobFileForm_Shown(object sender, EventArgs e)
         {
             if (_saveJobFinished)
-                this.Hide();
+                if (Modal) Close(); else Hide();
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace CynoDex
                 }
 
                 _saveJobFinished = true;
-                this.Hide();
+                if (Modal) Close(); else Hide();
             }
         }
 
