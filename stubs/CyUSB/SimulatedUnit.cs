@@ -15,6 +15,9 @@
 // CYUSB_LCU_VERSION (hex, default 0): the version the units' LCUs report.
 // CYUSB_UHD (hex socket mask, default none): the sockets where UHD test boards are fitted; they
 // answer the PIC's presence requests and measure 0 V.
+// CYUSB_YESKEY (a folder, default none): a file named after a unit's site number put there
+// (`touch $CYUSB_YESKEY/0`) presses that unit's Yes key once; the next Yes key status read
+// (command 130) answers pressed and takes the file away.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -438,8 +441,8 @@ namespace CyUSB
                     return new byte[] { (byte)_siteNumber, 0, 0, 0 };
                 case 129:   // GetResultAfterReloadFPGA: CONF_DONE follows nCONFIG
                     return new byte[] { (byte)(_nConfigHi ? 1 : 0), 0, 0, 0 };
-                case 130:   // GetYesKeyStatus
-                    return new byte[4];
+                case 130:   // GetYesKeyStatus: 1 when pressed (CYUSB_YESKEY)
+                    return new byte[] { (byte)(yesKeyPressed() ? 1 : 0), 0, 0, 0 };
                 case 131:   // WaitReady: R2 LCU, R3 buffer, R4 RAM; 1 is ready
                     {
                         bool lcuReady = progressWrite();
@@ -486,6 +489,18 @@ namespace CyUSB
                     value[2 * side] = 85;
             }
             return value;
+        }
+
+        private bool yesKeyPressed()
+        {
+            string folder = Environment.GetEnvironmentVariable("CYUSB_YESKEY");
+            if (string.IsNullOrEmpty(folder))
+                return false;
+            string press = System.IO.Path.Combine(folder, _siteNumber.ToString());
+            if (!System.IO.File.Exists(press))
+                return false;
+            System.IO.File.Delete(press);
+            return true;
         }
 
         private void configureSystemFpga()
