@@ -1,6 +1,6 @@
 /* Stand-in for the Windows libraries User32.dll and Kernel32.dll as far as DraviTia (010) calls them
  * (WindowsMessageForm, WindowsMessageCustom, WindowsMessageCustomForm, WindowFormInterface,
- * OSControlManager). Under Mono these Win32 entry points do not exist. There is no Win32 window
+ * OSControlManager) and Ipe300Common (004) calls LoadLibrary (SNManager_selector). Under Mono these Win32 entry points do not exist. There is no Win32 window
  * system here and no robot handler program listening on the registered messages, so:
  * - RegisterWindowMessage gives each message name a number in 0xC000..0xFFFF, the same number for
  *   the same name in every process (as Windows does within a session);
@@ -10,8 +10,12 @@
  *   DraviTia's command line) cannot be looked up here, nor own a WinForms dialog under Mono;
  *   ShowWindow, SetForegroundWindow and SystemParametersInfo (screen saver on/off) have no window
  *   system to act on and report success;
- * - SetThreadExecutionState keeps the requested state and returns the previous one, as Windows does. */
+ * - SetThreadExecutionState keeps the requested state and returns the previous one, as Windows does;
+ * - LoadLibrary loads the library file with dlopen (Windows path separators taken as '/') and gives
+ *   its handle, or 0 when it does not load. */
 #include <stdint.h>
+#include <string.h>
+#include <dlfcn.h>
 
 int RegisterWindowMessage(const char *name)
 {
@@ -63,4 +67,16 @@ unsigned int SetThreadExecutionState(unsigned int esFlags)
     unsigned int previous = execution_state;
     execution_state = esFlags;
     return previous;
+}
+
+void *LoadLibrary(const char *fileName)
+{
+    char path[4096];
+    size_t i;
+    if (fileName == 0 || strlen(fileName) >= sizeof(path))
+        return 0;
+    for (i = 0; fileName[i]; i++)
+        path[i] = fileName[i] == '\\' ? '/' : fileName[i];
+    path[i] = 0;
+    return dlopen(path, RTLD_NOW);
 }
