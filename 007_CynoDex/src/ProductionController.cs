@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DorreVex;
 using Ipe300Common;
+using Ipe300Common.SerialNumber;
 using Ipe300ProgrammerSystem;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -392,6 +393,21 @@ namespace CynoDex
             }
             else if (itemType == ItemType.SN && RunTimeInfo.CONDITION_FLAGS.SerialNumber_TreatingV2_1)
             {
+                // The project keeps one serial-number setting; OK stores it and sets the
+                // programmer's manager up from it.
+                List<SerialNumberSetting> settingList = ProjectManager.CurrentProject.SerialNumberSettingList;
+                SerialNumberSetting setting = (settingList != null && settingList.Count > 0) ? settingList[0] : new SerialNumberSetting();
+                SerialNumberSetupForm snform = new SerialNumberSetupForm(setting, ProjectManager.CurrentProject.ProjectTable, _programmerController.SNManager is MacSNManager);
+                if (disableItem)
+                    RunTimeInfo.setControlLock(snform, new List<string>() { "btnCancel" }, null, null);
+                snform.Text = itemName;
+                snform.StartPosition = FormStartPosition.CenterScreen;
+                if (snform.ShowDialog() == DialogResult.OK)
+                {
+                    ProjectManager.CurrentProject.SerialNumberSettingList = new List<SerialNumberSetting>() { snform.Setting };
+                    _programmerController.SNManager = SNManager_selector.Setup_SNManager(_programmerController.SNManager, snform.Setting);
+                }
+                snform.Close();
             }
         }
 

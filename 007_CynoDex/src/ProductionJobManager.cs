@@ -444,6 +444,13 @@ namespace CynoDex
             JobSetting.save(jobSetting, jobSettingsFilePath);
         }
 
+        public void saveSerialNumberSetting(string jobSettingsFilePath)
+        {
+        	JobSetting jobSetting = JobSetting.load(jobSettingsFilePath);
+        	jobSetting.SerialNumberSettingList = _projectManager.CurrentProject.SerialNumberSettingList;
+            JobSetting.save(jobSetting, jobSettingsFilePath);
+        }
+
         public void saveFunctionItemSetting(string jobSettingsFilePath)
         {
         	JobSetting jobSetting = JobSetting.load(jobSettingsFilePath);

@@ -480,6 +480,9 @@ namespace DraviTia
                         string jobSettingFilePath = string.Format(@"{0}{1}", IpeInfo.CurrentProjectFolderPath, Ipe300Common.Properties.Settings.Default.JobSettingFileName);
                         _productionController.saveUserDataSetting(jobSettingFilePath);
 
+                        loadSerialNumberSetting();
+                        setupSNManager();
+
                         showProductionForm();
                     }
                 }
@@ -775,6 +778,19 @@ namespace DraviTia
             string jobSettingFilePath = IpeInfo.CurrentProjectFolderPath + Ipe300Common.Properties.Settings.Default.JobSettingFileName;
             JobSetting jobSetting = JobSetting.load(jobSettingFilePath);
             _projectManager.CurrentProject.SerialNumberSettingList = jobSetting.SerialNumberSettingList;
+        }
+
+        /// <summary>
+        /// Sets the serial-number manager up from the project's setting, when it has one, and
+        /// hands it to the workflows.
+        /// </summary>
+        internal void setupSNManager()
+        {
+            List<SerialNumberSetting> settingList = _projectManager.CurrentProject.SerialNumberSettingList;
+            if (settingList == null || settingList.Count == 0)
+                return;
+            _programmerController.SNManager = SNManager_selector.Setup_SNManager(_programmerController.SNManager, settingList[0]);
+            _programmerController.setSNManager();
         }
 
         internal void loadUserDataConvertInfo(BufferGroup BufferGroup)

@@ -244,9 +244,15 @@ namespace DraviTia
             this.JobManager.saveBlockGridSetting(jobSettingFilePath);
         }
 
+        internal void saveSerialNumberSetting(string jobSettingFilePath)
+        {
+            this.JobManager.saveSerialNumberSetting(jobSettingFilePath);
+        }
+
         /// <summary>
-        /// After the base script runs, only the setting that a Config item or a BlockGrid item can
-        /// change is written back to the job file. Other item types save nothing.
+        /// After the base script runs, the setting that a Config item, a BlockGrid item or an SN item
+        /// can change is written back to the job file; an SN item's manager, set up anew on OK, goes
+        /// to the workflow again. Other item types save nothing.
         /// </summary>
         internal void ScriptButtonClick(string itemName, ItemType itemType, string script, string _functionName, ProgrammerController _programmerController)
         {
@@ -256,6 +262,11 @@ namespace DraviTia
                 saveConfigSetting(jobSettingFilePath);
             else if (itemType == ItemType.BlockGrid)
                 saveBlockGridSetting(jobSettingFilePath);
+            else if (itemType == ItemType.SN && RunTimeInfo.CONDITION_FLAGS.SerialNumber_TreatingV2_1)
+            {
+                saveSerialNumberSetting(jobSettingFilePath);
+                ((TorvoNiaProgrammerController)_programmerController).setSNManager();
+            }
         }
     }
 }

@@ -126,7 +126,7 @@ namespace DraviTia
 
         /// <summary>
         /// Driver load fails with the WorkflowManager result, or with Else when the controller
-        /// table cannot be built.
+        /// table cannot be built. A loaded driver's workflows get the serial-number manager.
         /// </summary>
         public LoadDriverResult loadProgramDriver()
         {
@@ -139,6 +139,8 @@ namespace DraviTia
 
             if( WorkflowManager.createWorkflowControllerTable() == false )
                 return LoadDriverResult.CreateWorkflowControllerTableFail;
+
+            setSNManager();
 
             return LoadDriverResult.Successful;
 

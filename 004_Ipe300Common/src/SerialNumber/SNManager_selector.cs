@@ -46,6 +46,50 @@ namespace Ipe300Common.SerialNumber
             }
             return ManagerPlugin;
         }
+        /// <summary>
+        /// Sets a manager up from the project's serial-number setting and logs its settings: for
+        /// Incremental and Custom SN the selector's manager (the current one, or a new one when the
+        /// current manager is a File-as-SN manager) builds its numbers or logs in to the MAC
+        /// database; for File As SN a new FileAsSNManager takes the setting's rows. An amount of 0
+        /// builds no numbers, so the manager stays not set up (snSetuped false).
+        /// </summary>
+        public static SNManager Setup_SNManager(SNManager current, SerialNumberSetting setting)
+        {
+            if (setting.SerialType == SN_TYPE.File_As_SN)
+            {
+                FileAsSNManager fileManager = new FileAsSNManager();
+                fileManager.Serial_Type = setting.SerialType;
+                fileManager.SNFilesList = setting.SNFilesList;
+                fileManager.MoveUsedFilesToSelectedDIR = setting.MoveUsedFilesToSelectedDIR;
+                List<ulong> addressList = new List<ulong>();
+                List<ulong> lengthList = new List<ulong>();
+                List<string> filesDirList = new List<string>();
+                List<string> usedFilesDirList = new List<string>();
+                foreach (Data_FileAsSN row in setting.SNFilesList)
+                {
+                    addressList.Add(row.Address);
+                    lengthList.Add(row.Length);
+                    filesDirList.Add(row.SNFilesDirpath);
+                    usedFilesDirList.Add(row.SNUsedFilesDirpath);
+                }
+                fileManager.setup_parameters(addressList, lengthList, filesDirList, usedFilesDirList);
+                fileManager.logSettings();
+                return fileManager;
+            }
+
+            SNManager manager = current is FileAsSNManager ? CheckDLL_Load_SNManager() : current;
+            manager.Serial_Type = setting.SerialType;
+            manager.SerialNumberAddress = setting.SerialNumberAddress;
+            manager.SerialNUmberLength_bytes = setting.SerialNumberLength_bytes;
+            manager.Display_Format = setting.DisplayFormat;
+            manager.MSB_in = setting.MSBIn;
+            manager.serial_incremental_start = setting.IncrementalStart;
+            manager.serial_incremental_amount = setting.IncrementalAmount;
+            manager.sequence_serial_setup();
+            manager.logSettings();
+            return manager;
+        }
+
         private static CustomSNDLL CheckDLL_Load()
         {
             // The plugin folder is created when absent so it is always there to drop libraries
