@@ -9,6 +9,10 @@
 //   Read       the first DUT read back into the buffer (the master file while reading a master)
 //   Erase      a write-DMA command with nothing streamed, which leaves the DUTs blank
 //   BlankCheck each DUT read back over the buffer length and compared with 0xFF
+//   SerialNo   (the item of type SN) each DUT's serial numbers from the programmer system's
+//              serial-number manager (getSNset), each laid in at its address: the DUT is read
+//              back over the buffer length and written again, alone; each DUT's result goes back
+//              to the manager (report_serial_status) and the bank ends with getSN_finished
 // A DUT that fails an item gets the item's built-in bin and takes no further item; every DUT's
 // result goes out through OnInsertionGetResult as it is known and all of them through
 // OnWorkFlowEnd at the end of the run. The head check stays with the programmer system: a run
@@ -32,6 +36,7 @@ namespace Ipe300WorkFlow
         public const string ProgramProgram = "Program";
         public const string VerifyProgram = "Verify";
         public const string ReadProgram = "Read";
+        public const string SerialNumberProgram = "SerialNo";
 
         private const byte BlankValue = 0xFF;
         // Seconds a command may take before the library's command timer reports it
@@ -124,6 +129,9 @@ namespace Ipe300WorkFlow
                 case ReadProgram:
                     swBin = (int)BuiltInBinItem.BIN_ReadError;
                     return read(dutList);
+                case SerialNumberProgram:
+                    swBin = (int)BuiltInBinItem.BIN_SNError;
+                    return serialNumber(dutList);
                 default:
                     swBin = 0;
                     return new List<int>();
@@ -240,6 +248,86 @@ namespace Ipe300WorkFlow
                 userDataManager.setData(bufferName, block);
             });
             return done ? new List<int>() : new List<int>(dutList);
+        }
+
+        /// <summary>
+        /// Gives each DUT its serial-number set and writes it; a DUT with no set (the numbers are
+        /// used up) or whose write failed fails the item, and the manager hands its numbers out
+        /// again.
+        /// </summary>
+        private List<int> serialNumber(List<int> dutList)
+        {
+            int bankNumber = _driverLibrary.BankNumber;
+            List<int> failDutList = new List<int>();
+            foreach (int dut in dutList)
+            {
+                SNset snset;
+                bool done = _driverLibrary.getSNset(bankNumber, dut, out snset) && writeSerialNumber(dut, snset);
+                if (!done)
+                    failDutList.Add(dut);
+                snset.SWBin = done ? 0 : (int)BuiltInBinItem.BIN_SNError;
+                _driverLibrary.report_serial_status(snset, done, bankNumber, dut);
+            }
+            _driverLibrary.getSN_finished(bankNumber);
+            return failDutList;
+        }
+
+        /// <summary>
+        /// Reads the DUT back over the buffer length, lays each number of the set in at its address
+        /// (as many bytes as its length) and writes the whole back to that DUT alone, in one SDRAM
+        /// fill as the library's write DMA does for data that fits one; false when a number lies
+        /// outside the buffer or the library failed.
+        /// </summary>
+        private bool writeSerialNumber(int dut, SNset snset)
+        {
+            string bufferName = getBufferName();
+            if (bufferName == null)
+                return false;
+            ulong length = getBufferInfo(bufferName).LengthInByte;
+            if (length > _driverLibrary.SDRAMBufferSize)
+                return false;
+
+            byte[] memory = new byte[length];
+            if (!readDut(dut, length, delegate (byte[] block, ulong offset, int count) { Array.Copy(block, 0, memory, (long)offset, count); }))
+                return false;
+            for (int i = 0; i < snset.DataList.Count; i++)
+            {
+                ulong count = Math.Min((ulong)snset.DataList[i].Length, snset.LengthList[i]);
+                if (snset.AddressList[i] + count > length)
+                    return false;
+                Array.Copy(snset.DataList[i], 0, memory, (long)snset.AddressList[i], (long)count);
+            }
+
+            ushort mask = (ushort)(1 << (dut - 1));
+            ushort command = _driverLibrary.CommandWriteDmaStart;
+            _driverLibrary.DutStatus = mask;
+            _driverLibrary.startTimer(CommandTimeout, command);
+            _driverLibrary.ResetSystemFPGA();
+            _driverLibrary.SetMaxiumOfDut();
+            _driverLibrary.SelectDUT(mask);
+            uint chunkSize = _driverLibrary.BufferSize64KB;
+            for (ulong offset = 0; offset < length && _driverLibrary.SystemStatus; offset += chunkSize)
+            {
+                byte[] chunk = new byte[Math.Min(chunkSize, length - offset)];
+                Array.Copy(memory, (long)offset, chunk, 0, chunk.Length);
+                _driverLibrary.WriteBuffer(offset / 4, chunk);
+            }
+            // The end of a fill shorter than the SDRAM, as the library marks it
+            if (length < _driverLibrary.SDRAMBufferSize)
+                _driverLibrary.WriteBuffer((_driverLibrary.SDRAMBufferSize - chunkSize) / 4, new byte[chunkSize]);
+            _driverLibrary.EnableSRAMToFIFO();
+            _driverLibrary.SetDoCommand(command, 0x0000, _driverLibrary.LcuBoth);
+            while (_driverLibrary.SystemStatus && !_driverLibrary.IsTimeout)
+            {
+                byte status;
+                _driverLibrary.WaitLcuReady(out status, 1);
+                if (status == _driverLibrary.IsBusy)
+                    _driverLibrary.CheckLCUBusy(out status);
+                if (status == _driverLibrary.IsReady)
+                    break;
+            }
+            _driverLibrary.stopTimer();
+            return _driverLibrary.SystemStatus;
         }
 
         /// <summary>

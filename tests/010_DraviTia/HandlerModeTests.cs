@@ -42,16 +42,7 @@ namespace Suite.Tests.DraviTia
             {
                 TorvoNiaProgrammerController programmer = station.Programmer;
                 Assert.True(station.initializeBanks());
-                // The user data of the buffer, as the job setting names it
-                string source = Path.Combine(station.DataFolder, "source.bin");
-                File.WriteAllBytes(source, Enumerable.Range(0, 128 * 1024).Select(i => (byte)i).ToArray());
-                JobSetting jobSetting = JobSetting.load(programmer.InternalDataManager.JobSettingFilePath);
-                UserDataSetting userData = jobSetting.UserDataList.Single(setting => setting.BufferName == "Main");
-                userData.UserDataFileName = "source.bin";
-                userData.UserDataFilePath = source;
-                JobSetting.save(jobSetting, programmer.InternalDataManager.JobSettingFilePath);
-                Assert.Equal(LoadUserDataResult.Successful, programmer.loadUserData(true));
-                Assert.Equal(LoadDriverResult.Successful, programmer.loadProgramDriver());
+                station.loadUserDataAndDriver(Enumerable.Range(0, 128 * 1024).Select(i => (byte)i).ToArray());
 
                 _manager = (WindowsMessageManager)programmer.HandlerModeManager;
                 // What the channel's window sends to the handler
@@ -145,6 +136,39 @@ namespace Suite.Tests.DraviTia
                 Assert.Equal(Enumerable.Range(0x800 + 16 * 10, 16), bins.Select(code));
                 Assert.Equal(new[] { 28, 28 }, bins.Take(2).Select(value => value & 0xFFFF));
                 Assert.All(bins.Skip(2), value => Assert.Equal(0, value & 0xFFFF));
+            }
+        }
+
+        [Fact]
+        public void RunRequestIsRefusedWhileTheTickedSerialNumbersAreNotSetUp()
+        {
+            using (Station station = new Station("14"))
+            {
+                Handler handler = new Handler(station);
+                // SerialNo ticked in Auto; its setting (an amount of 0) set up as entering a job does
+                station.Controller.ProjectManager.setFunctionItemEnable("Auto", "SerialNo", true);
+                station.Controller.ProjectManager.CurrentProject.SerialNumberSettingList = new List<SerialNumberSetting>
+                {
+                    new SerialNumberSetting { SerialNumberAddress = 0x7F00, SerialNumberLength_bytes = 4, IncrementalStart = 1998, IncrementalAmount = 0 }
+                };
+                station.Controller.setupSNManager();
+                Assert.False(station.Programmer.SNManager.snSetuped());
+                bool started = false;
+                station.Programmer.HandlerModeStateManager.OnFunctionStart += bank => started = true;
+
+                handler.receive(WindowsMessageCommand.AckProgramTask, 14, 0x0003);
+
+                // The request is taken into the program state, but no function starts on the bank
+                Stopwatch stopwatch = Stopwatch.StartNew();
+                while (stopwatch.Elapsed < TimeSpan.FromSeconds(3) && !started)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.False(started);
+                Assert.Equal("Standby,Programming", string.Join(",", handler.States));
+                lock (handler.Sent)
+                    Assert.Empty(handler.Sent);
             }
         }
 

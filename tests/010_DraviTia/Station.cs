@@ -112,6 +112,23 @@ namespace Suite.Tests.DraviTia
             return Programmer.WorkflowManager.getFunctionResultString(bank);
         }
 
+        /// <summary>
+        /// The user data of buffer "Main" (a file of the test, as the job setting names it) and the
+        /// project's workflow loaded, as MainController.initializing does.
+        /// </summary>
+        internal void loadUserDataAndDriver(byte[] data)
+        {
+            string source = Path.Combine(DataFolder, "source.bin");
+            File.WriteAllBytes(source, data);
+            JobSetting jobSetting = JobSetting.load(Programmer.InternalDataManager.JobSettingFilePath);
+            UserDataSetting userData = jobSetting.UserDataList.Find(setting => setting.BufferName == "Main");
+            userData.UserDataFileName = "source.bin";
+            userData.UserDataFilePath = source;
+            JobSetting.save(jobSetting, Programmer.InternalDataManager.JobSettingFilePath);
+            Assert.Equal(LoadUserDataResult.Successful, Programmer.loadUserData(true));
+            Assert.Equal(LoadDriverResult.Successful, Programmer.loadProgramDriver());
+        }
+
         private void record(string text)
         {
             lock (Events)
