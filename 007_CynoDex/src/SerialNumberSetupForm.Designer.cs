@@ -36,6 +36,8 @@ namespace CynoDex
             this.pnlFileAsSN = new System.Windows.Forms.Panel();
             this.dgvSNFiles = new System.Windows.Forms.DataGridView();
             this.chbMoveUsedFiles = new System.Windows.Forms.CheckBox();
+            this.btnAddRow = new System.Windows.Forms.Button();
+            this.btnRemoveRow = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.pnlNumber.SuspendLayout();
@@ -186,6 +188,8 @@ namespace CynoDex
             // 
             this.pnlFileAsSN.Controls.Add(this.dgvSNFiles);
             this.pnlFileAsSN.Controls.Add(this.chbMoveUsedFiles);
+            this.pnlFileAsSN.Controls.Add(this.btnAddRow);
+            this.pnlFileAsSN.Controls.Add(this.btnRemoveRow);
             this.pnlFileAsSN.Location = new System.Drawing.Point(12, 45);
             this.pnlFileAsSN.Name = "pnlFileAsSN";
             this.pnlFileAsSN.Size = new System.Drawing.Size(436, 187);
@@ -193,10 +197,11 @@ namespace CynoDex
             // 
             // dgvSNFiles
             // 
+            this.dgvSNFiles.AllowUserToAddRows = false;
             this.dgvSNFiles.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvSNFiles.Location = new System.Drawing.Point(0, 0);
             this.dgvSNFiles.Name = "dgvSNFiles";
-            this.dgvSNFiles.Size = new System.Drawing.Size(436, 158);
+            this.dgvSNFiles.Size = new System.Drawing.Size(436, 126);
             this.dgvSNFiles.TabIndex = 10;
             // 
             // chbMoveUsedFiles
@@ -207,6 +212,26 @@ namespace CynoDex
             this.chbMoveUsedFiles.TabIndex = 11;
             this.chbMoveUsedFiles.Text = "Move used files to their used-files folder (else delete them)";
             this.chbMoveUsedFiles.UseVisualStyleBackColor = true;
+            // 
+            // btnAddRow
+            // 
+            this.btnAddRow.Location = new System.Drawing.Point(0, 132);
+            this.btnAddRow.Name = "btnAddRow";
+            this.btnAddRow.Size = new System.Drawing.Size(80, 26);
+            this.btnAddRow.TabIndex = 14;
+            this.btnAddRow.Text = "Add";
+            this.btnAddRow.UseVisualStyleBackColor = true;
+            this.btnAddRow.Click += new System.EventHandler(this.btnAddRow_Click);
+            // 
+            // btnRemoveRow
+            // 
+            this.btnRemoveRow.Location = new System.Drawing.Point(86, 132);
+            this.btnRemoveRow.Name = "btnRemoveRow";
+            this.btnRemoveRow.Size = new System.Drawing.Size(80, 26);
+            this.btnRemoveRow.TabIndex = 15;
+            this.btnRemoveRow.Text = "Remove";
+            this.btnRemoveRow.UseVisualStyleBackColor = true;
+            this.btnRemoveRow.Click += new System.EventHandler(this.btnRemoveRow_Click);
             // 
             // btnOK
             // 
@@ -283,6 +308,8 @@ namespace CynoDex
         private System.Windows.Forms.Panel pnlFileAsSN;
         private System.Windows.Forms.DataGridView dgvSNFiles;
         private System.Windows.Forms.CheckBox chbMoveUsedFiles;
+        private System.Windows.Forms.Button btnAddRow;
+        private System.Windows.Forms.Button btnRemoveRow;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
     }

@@ -84,6 +84,17 @@ namespace CynoDex
             pnlFileAsSN.Visible = serialType == SN_TYPE.File_As_SN;
         }
 
+        private void btnAddRow_Click(object sender, EventArgs e)
+        {
+            _setting.SNFilesList.Add(new Data_FileAsSN());
+        }
+
+        private void btnRemoveRow_Click(object sender, EventArgs e)
+        {
+            if (dgvSNFiles.CurrentRow != null)
+                _setting.SNFilesList.RemoveAt(dgvSNFiles.CurrentRow.Index);
+        }
+
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (cbxSerialType.SelectedIndex >= 0)
