@@ -39,8 +39,6 @@ namespace CynoDex
 
             _bufferSetting = (NANDBufferSetting)_productionController.ProjectManager.CurrentProject.BufferSetting;
             _bufferManagerCollection = bufferManagerCollection;
-            // The reassembler is picked once, from the format stored when this control is built;
-            // formatControl_OnFormatChanged only writes the setting and does not pick it again.
             _reassemble = NANDReassemble.getFormatManager(_bufferSetting.Format);
             _reassemble.BufferSetting = _bufferSetting;
 
@@ -73,9 +71,9 @@ namespace CynoDex
                 _bufferItemControl.Parent = this.pnlBufferItem;
             }
 
-            // The format handler is already attached, so this assignment fires it and writes the
-            // same format back. Index and enum value match only while NANDFormat values run 0, 1,
-            // 2, … without gaps.
+            // The format handler is already attached, so this assignment fires it, writes the
+            // same format back and picks its reassembler again. Index and enum value match only
+            // while NANDFormat values run 0, 1, 2, … without gaps.
             _formatControl.cbbNANDFormat.SelectedIndex = (int)_bufferSetting.Format;
             // Fills the total checksum display once at startup; later it refreshes only after a
             // successful reassembly.
@@ -85,6 +83,8 @@ namespace CynoDex
         private void formatControl_OnFormatChanged(int index)
         {
             _bufferSetting.Format = (NANDFormat)index;
+            _reassemble = NANDReassemble.getFormatManager(_bufferSetting.Format);
+            _reassemble.BufferSetting = _bufferSetting;
         }
 
         private void bufferControl_OnBufferOpenFileClick(string bufferName)
