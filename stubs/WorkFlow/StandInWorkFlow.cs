@@ -468,11 +468,13 @@ namespace Ipe300WorkFlow
         }
 
         /// <summary>
-        /// The stand-in's own file format is the plain image: the source is taken as it is.
+        /// The stand-in's own file format is the plain image: the destination file is converted in
+        /// place, as it is; a source, when one is given, is copied to it first.
         /// </summary>
         public void FileConverter(UserDataConvertInfo userDataConvertInfo)
         {
-            File.Copy(userDataConvertInfo.SourcePath, userDataConvertInfo.DestinationPath, true);
+            if (userDataConvertInfo.SourcePath != null)
+                File.Copy(userDataConvertInfo.SourcePath, userDataConvertInfo.DestinationPath, true);
         }
 
         /// <summary>
