@@ -21,6 +21,7 @@ namespace Suite.Tests.DraviTia
     internal class Station : IDisposable
     {
         internal const string Driver = "STANDIN@SPI128K.300G";
+        internal const string NandDriver = "STANDIN@NAND2M.300G";
 
         internal readonly MainController Controller = new MainController();
         internal readonly HardwareDetectResult DetectResult;
@@ -37,7 +38,7 @@ namespace Suite.Tests.DraviTia
 
         internal TorvoNiaProgrammerController Programmer { get { return Controller.ProgrammerController; } }
 
-        internal Station(string units)
+        internal Station(string units, string driver = Driver)
         {
             // MainController.initialize looks for the zip library beside the program, here the
             // test runner.
@@ -52,7 +53,7 @@ namespace Suite.Tests.DraviTia
                 Initialized = Controller.initialize();
                 IniFile.ReadINI();
                 GetSoftwareSettings.getReg_ProgrammerFunctionSetting();
-                DetectResult = enter(units);
+                DetectResult = enter(units, driver);
             }
             catch
             {
@@ -61,9 +62,9 @@ namespace Suite.Tests.DraviTia
             }
         }
 
-        private HardwareDetectResult enter(string units)
+        private HardwareDetectResult enter(string units, string driver)
         {
-            string driverPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "samples", "300G2Drivers", Driver);
+            string driverPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "samples", "300G2Drivers", driver);
             Assert.Equal(LoadProjectResult.Successful, Controller.ProductionController.enter(driverPath));
             Controller.CurrentDriverManager.CurrnetDriver.PartNumberInfo = Controller.ProjectManager.CurrentProject.PartNumberTable.PartNumberInfoList[0];
             Programmer.initializeModel();

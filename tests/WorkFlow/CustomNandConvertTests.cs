@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using CynoDex;
 using DorreVex;
 using Ipe300Common;
+using Ipe300ProgrammerSystem;
+using Suite.Tests.DraviTia;
 using Xunit;
 
 namespace Suite.Tests.WorkFlow
@@ -91,6 +93,91 @@ namespace Suite.Tests.WorkFlow
                     File.Delete(output);
                 if (createdProjectFolder)
                     Directory.Delete(IpeInfo.CurrentProjectFolderPath, true);
+            }
+        }
+
+        /// <summary>
+        /// Holds a worker at its start event until the progress dialog of type T has its window:
+        /// the dialog's handlers go through Invoke only once the window is there.
+        /// </summary>
+        private static Action holdUntilShown<T>() where T : Form
+        {
+            return () => SpinWait.SpinUntil(() =>
+            {
+                try { return Application.OpenForms.OfType<T>().Any(form => form.IsHandleCreated); }
+                catch (InvalidOperationException) { return false; }
+            }, 10000);
+        }
+
+        /// <summary>
+        /// The same job from the production window's NAND panel on the sample NAND device
+        /// (2048 + 64 byte pages, 64 a block): Custom Reassemble chosen in its format box, the
+        /// list opened in the setup form, and the panel's reassembly handing the image to the
+        /// workflow's file converter and into the buffer, whose checksum the panel shows.
+        /// </summary>
+        [Fact]
+        public void CustomFormatChosenInTheNandPanelReassemblesIntoTheBuffer()
+        {
+            using (Station station = new Station("12", Station.NandDriver))
+            {
+                try
+                {
+                    // As MainController.initializing: the banks, the user data, the workflow
+                    Assert.True(station.initializeBanks());
+                    Assert.Equal(LoadUserDataResult.Successful, station.Programmer.loadUserData(true));
+                    Assert.Equal(LoadDriverResult.Successful, station.Programmer.loadProgramDriver());
+
+                    ProductionController production = station.Controller.ProductionController;
+                    NANDBufferSetting bufferSetting = (NANDBufferSetting)production.ProjectManager.CurrentProject.BufferSetting;
+                    NANDBufferOptionControl panel = new NANDBufferOptionControl(production, station.Programmer);
+                    Control flow = panel.Controls[0];
+                    flow.Controls.OfType<NANDFormatControl>().Single().cbbNANDFormat.SelectedIndex = (int)NANDFormat.CustomReAssemble;
+                    Assert.Equal(NANDFormat.CustomReAssemble, bufferSetting.Format);
+                    // What NANDSetupFilesForm reads to hand an opened list to readIniFile
+                    Assert.True(NANDReassemble.UsingCustomNandConvert);
+
+                    byte[] boot = Enumerable.Range(0, 200000).Select(i => (byte)(i % 251)).ToArray();
+                    byte[] app = Enumerable.Range(0, 131072).Select(i => (byte)(i * 7 + 1)).ToArray();
+                    File.WriteAllBytes(Path.Combine(station.DataFolder, "boot.bin"), boot);
+                    File.WriteAllBytes(Path.Combine(station.DataFolder, "app.bin"), app);
+                    string list = Path.Combine(station.DataFolder, "images.ini");
+                    File.WriteAllLines(list, new[] { "[Image1]", "File=boot.bin", "StartBlock=0", "EndBlock=2",
+                        "[Image2]", "File=app.bin", "StartBlock=4", "EndBlock=5" });
+                    NANDReassembleInfo reassembleInfo = bufferSetting.ReassembleInfo;
+                    Assert.True((bool)NANDReassemble.CustomNandConvertDLLType.GetMethod("readIniFile").Invoke(NANDReassemble.CustomNandConvertDLLInstance,
+                        new object[] { list, (long)bufferSetting.SettingInfo.MainSizeInByte * bufferSetting.SettingInfo.BlockPages, bufferSetting,
+                            reassembleInfo.ImageFileInfoList, reassembleInfo.PartitionSettingList, new DataGridView(), new DataGridView(), new NumericUpDown { Maximum = 64 } }));
+
+                    BufferManager buffer = production.BufferManagerCollection.getBufferManager("NAND");
+                    NANDReassemble.getFormatManager(bufferSetting.Format).OnReassembleStart += holdUntilShown<ReassembleForm>();
+                    buffer.OnCalculateCheckCodeStart += holdUntilShown<CalculateCheckCodeForm>();
+
+                    // The setup form's OK: the panel checks the setting (a refusal would stop at its
+                    // message box) and reassembles the buffer
+                    Assert.Equal(FormatReassembleResult.Successful, NANDReassemble.getFormatManager(bufferSetting.Format).checkFormatSetting("NAND", reassembleInfo));
+                    typeof(NANDBufferOptionControl).GetMethod("reassembleFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { "NAND", reassembleInfo });
+
+                    // Each image page by page from its start block, spare and the rest at the filler
+                    const int page = 2048 + 64;
+                    byte[] expected = Enumerable.Repeat(bufferSetting.SkipData, 16 * 64 * page).ToArray();
+                    for (int i = 0; i * 2048 < boot.Length; i++)
+                        Array.Copy(boot, i * 2048, expected, i * page, Math.Min(2048, boot.Length - i * 2048));
+                    for (int i = 0; i * 2048 < app.Length; i++)
+                        Array.Copy(app, i * 2048, expected, (4 * 64 + i) * page, 2048);
+                    Assert.Equal(expected, File.ReadAllBytes(buffer.UserDataFilePath));
+                    Assert.True(production.BufferManagerCollection.UserDataProcessTable["NAND"]);
+                    ulong sum = 0;
+                    foreach (byte b in expected)
+                        sum += b;
+                    Assert.Equal(sum, production.BufferManagerCollection.TotalChecksum);
+                    Assert.Contains(ChecksumCalculator.getChecksumStr(sum, production.CheckCode.ChecksumLength), flow.Controls.OfType<TotalChecksumControl>().Single().Controls.Find("labTotalChecksum", true)[0].Text);
+                }
+                finally
+                {
+                    NANDReassemble.CustomNandConvertDLLInstance = null;
+                    NANDReassemble.CustomNandConvertDLLType = null;
+                    NANDReassemble.UsingCustomNandConvert = false;
+                }
             }
         }
     }
