@@ -93,6 +93,9 @@ namespace CynoDex
 
         protected override void Dispose(bool disposing)
         {
+            // The buffer manager outlives this control: a disposed control takes no more of its results.
+            if (_bufferManager != null)
+                _bufferManager.OnCalculateCheckCodeEnd -= BufferManager_OnCalculateChecksumEnd;
             if (disposing && (components != null))
             {
                 components.Dispose();

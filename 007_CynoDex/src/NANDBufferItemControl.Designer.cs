@@ -15,6 +15,9 @@ namespace CynoDex
         /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
         protected override void Dispose(bool disposing)
         {
+            // The buffer manager outlives this control: a disposed control takes no more of its results.
+            if (_bufferManager != null)
+                _bufferManager.OnCalculateCheckCodeEnd -= BufferManager_OnCalculateChecksumEnd;
             if (disposing && (components != null))
             {
                 components.Dispose();

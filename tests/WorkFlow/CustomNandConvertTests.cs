@@ -129,6 +129,10 @@ namespace Suite.Tests.WorkFlow
 
                     ProductionController production = station.Controller.ProductionController;
                     NANDBufferSetting bufferSetting = (NANDBufferSetting)production.ProjectManager.CurrentProject.BufferSetting;
+                    // The panel of the window's first show, disposed when a function window closes
+                    // (ProductionForm.createBufferControls), while the buffer stays
+                    using (NANDBufferOptionControl shown = new NANDBufferOptionControl(production, station.Programmer))
+                        shown.CreateControl();
                     NANDBufferOptionControl panel = new NANDBufferOptionControl(production, station.Programmer);
                     Control flow = panel.Controls[0];
                     flow.Controls.OfType<NANDFormatControl>().Single().cbbNANDFormat.SelectedIndex = (int)NANDFormat.CustomReAssemble;
