@@ -163,17 +163,7 @@ namespace Ipe300WorkFlow
             _driverLibrary.SetMaxiumOfDut();
             _driverLibrary.SelectDUT(mask);
             _driverLibrary.SetDoCommand(_driverLibrary.CommandWriteDmaStart, 0x0000, _driverLibrary.LcuBoth);
-            while (_driverLibrary.SystemStatus && !_driverLibrary.IsTimeout)
-            {
-                byte status;
-                _driverLibrary.WaitLcuReady(out status, 1);
-                if (status == _driverLibrary.IsBusy)
-                    _driverLibrary.CheckLCUBusy(out status);
-                if (status == _driverLibrary.IsReady)
-                    break;
-            }
-            _driverLibrary.stopTimer();
-            return _driverLibrary.SystemStatus ? new List<int>() : new List<int>(dutList);
+            return waitCommandEnd() ? new List<int>() : new List<int>(dutList);
         }
 
         private List<int> blankCheck(List<int> dutList)
@@ -317,6 +307,15 @@ namespace Ipe300WorkFlow
                 _driverLibrary.WriteBuffer((_driverLibrary.SDRAMBufferSize - chunkSize) / 4, new byte[chunkSize]);
             _driverLibrary.EnableSRAMToFIFO();
             _driverLibrary.SetDoCommand(command, 0x0000, _driverLibrary.LcuBoth);
+            return waitCommandEnd();
+        }
+
+        /// <summary>
+        /// Waits until the LCUs are ready after a command or the command timer runs out; false when
+        /// the library failed.
+        /// </summary>
+        private bool waitCommandEnd()
+        {
             while (_driverLibrary.SystemStatus && !_driverLibrary.IsTimeout)
             {
                 byte status;
