@@ -1,7 +1,8 @@
 /* Stand-in for the Windows libraries User32.dll and Kernel32.dll as far as DraviTia (010) calls them
  * (WindowsMessageForm, WindowsMessageCustom, WindowsMessageCustomForm, WindowFormInterface,
- * OSControlManager) and Ipe300Common (004) calls LoadLibrary (SNManager_selector). Under Mono these Win32 entry points do not exist. There is no Win32 window
- * system here and no robot handler program listening on the registered messages, so:
+ * OSControlManager) and Ipe300Common (004) calls LoadLibrary (SNManager_selector). Under Mono these
+ * Win32 entry points do not exist. There is no Win32 window system here and no robot handler
+ * program listening on the registered messages, so:
  * - RegisterWindowMessage gives each message name a number in 0xC000..0xFFFF, the same number for
  *   the same name in every process (as Windows does within a session);
  * - SendMessage and SendNotifyMessage are delivered to no window: SendMessage returns 0,
