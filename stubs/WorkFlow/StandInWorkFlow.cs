@@ -157,11 +157,7 @@ namespace Ipe300WorkFlow
         private List<int> erase(List<int> dutList)
         {
             ushort mask = dutMask(dutList);
-            _driverLibrary.DutStatus = mask;
-            _driverLibrary.startTimer(CommandTimeout, _driverLibrary.CommandWriteDmaStart);
-            _driverLibrary.ResetSystemFPGA();
-            _driverLibrary.SetMaxiumOfDut();
-            _driverLibrary.SelectDUT(mask);
+            startCommand(mask, _driverLibrary.CommandWriteDmaStart);
             _driverLibrary.SetDoCommand(_driverLibrary.CommandWriteDmaStart, 0x0000, _driverLibrary.LcuBoth);
             return waitCommandEnd() ? new List<int>() : new List<int>(dutList);
         }
@@ -290,11 +286,7 @@ namespace Ipe300WorkFlow
 
             ushort mask = (ushort)(1 << (dut - 1));
             ushort command = _driverLibrary.CommandWriteDmaStart;
-            _driverLibrary.DutStatus = mask;
-            _driverLibrary.startTimer(CommandTimeout, command);
-            _driverLibrary.ResetSystemFPGA();
-            _driverLibrary.SetMaxiumOfDut();
-            _driverLibrary.SelectDUT(mask);
+            startCommand(mask, command);
             uint chunkSize = _driverLibrary.BufferSize64KB;
             for (ulong offset = 0; offset < length && _driverLibrary.SystemStatus; offset += chunkSize)
             {
@@ -308,6 +300,18 @@ namespace Ipe300WorkFlow
             _driverLibrary.EnableSRAMToFIFO();
             _driverLibrary.SetDoCommand(command, 0x0000, _driverLibrary.LcuBoth);
             return waitCommandEnd();
+        }
+
+        /// <summary>
+        /// Readies the unit for a command on the DUTs of the mask, with the command timer started.
+        /// </summary>
+        private void startCommand(ushort mask, ushort command)
+        {
+            _driverLibrary.DutStatus = mask;
+            _driverLibrary.startTimer(CommandTimeout, command);
+            _driverLibrary.ResetSystemFPGA();
+            _driverLibrary.SetMaxiumOfDut();
+            _driverLibrary.SelectDUT(mask);
         }
 
         /// <summary>
@@ -340,11 +344,7 @@ namespace Ipe300WorkFlow
             ushort mask = (ushort)(1 << (dut - 1));
             ushort command = _driverLibrary.CommandReadDmaStart;
 
-            _driverLibrary.DutStatus = mask;
-            _driverLibrary.startTimer(CommandTimeout, command);
-            _driverLibrary.ResetSystemFPGA();
-            _driverLibrary.SetMaxiumOfDut();
-            _driverLibrary.SelectDUT(mask);
+            startCommand(mask, command);
             _driverLibrary.SelectLCU(lcu);
             _driverLibrary.SetDoCommand(command, 0x0000, lcu);
 
