@@ -39,7 +39,7 @@ namespace DraviTia
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackgroundImage = global::DraviTia.Properties.Resources.Background_Production;
             this.ClientSize = new System.Drawing.Size(514, 284);
-            this.ControlBox = false;
+            this.ControlBox = true;
             this.Controls.Add(this.pnlBankStatus);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

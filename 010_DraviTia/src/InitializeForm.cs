@@ -8,8 +8,9 @@ namespace DraviTia
 {
     /// <summary>
     /// Shows InitializeManager at work: one row per connected bank with the step it is on (self
-    /// test, program driver update) and its result. The form closes itself once every bank is
-    /// done; MainController then reads InitializeManager.Successful.
+    /// test, program driver update) and its result. Once every bank is done the form closes itself
+    /// on success, and stays until the user closes it on a failure; MainController then reads
+    /// InitializeManager.Successful.
     /// </summary>
     internal partial class InitializeForm : Form
     {
@@ -21,6 +22,7 @@ namespace DraviTia
         /// Set by the finish event, which may arrive before the form is shown.
         /// </summary>
         private volatile bool _finished = false;
+        private volatile bool _successful = false;
 
         internal InitializeForm(TorvoNiaProgrammerController controller)
         {
@@ -73,14 +75,15 @@ namespace DraviTia
         /// </summary>
         private void InitializeManager_OnInitializeFinish(bool successful)
         {
+            _successful = successful;
             _finished = true;
-            if (this.IsHandleCreated)
+            if (successful && this.IsHandleCreated)
                 this.BeginInvoke(new Action(this.Close));
         }
 
         private void InitializeForm_Shown(object sender, EventArgs e)
         {
-            if (_finished)
+            if (_finished && _successful)
                 this.Close();
         }
 

@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using DraviTia;
 using Ipe300ProgrammerSystem;
 using Xunit;
@@ -54,6 +57,36 @@ namespace Suite.Tests.DraviTia
                 // No connected bank: nothing is initialized and nothing counts as failed.
                 Assert.True(station.initializeBanks());
                 Assert.Empty(station.Events);
+            }
+        }
+
+        [Fact]
+        public void FailedInitializationKeepsItsWindowUntilTheUserClosesIt()
+        {
+            using (Station station = new Station("54"))
+            {
+                InitializeForm form = new InitializeForm(station.Programmer);
+                ManualResetEvent finished = new ManualResetEvent(false);
+                station.Programmer.InitializeManager.OnInitializeFinish += successful => finished.Set();
+                // The unit's LCU reports another version than the project's after the update.
+                Environment.SetEnvironmentVariable("CYUSB_LCU_VERSION", "1");
+                try
+                {
+                    form.Show();
+                    station.Programmer.InitializeManager.startInitialization();
+                    for (int i = 0; i < 3000 && !finished.WaitOne(20); i++)
+                        Application.DoEvents();
+                    Application.DoEvents();
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("CYUSB_LCU_VERSION", null);
+                }
+
+                Assert.False(station.Programmer.InitializeManager.Successful);
+                Assert.True(form.Visible);
+                form.Close();
+                Assert.True(form.IsDisposed);
             }
         }
     }
