@@ -397,7 +397,7 @@ namespace CynoDex
                 // programmer's manager up from it.
                 List<SerialNumberSetting> settingList = ProjectManager.CurrentProject.SerialNumberSettingList;
                 SerialNumberSetting setting = (settingList != null && settingList.Count > 0) ? settingList[0] : new SerialNumberSetting();
-                SerialNumberSetupForm snform = new SerialNumberSetupForm(setting, ProjectManager.CurrentProject.ProjectTable, _programmerController.SNManager is MacSNManager);
+                SerialNumberSetupForm snform = new SerialNumberSetupForm(setting, ProjectManager.CurrentProject.ProjectTable, SNManager_selector.CheckDLL_Load() != SNManager_selector.CustomSNDLL.DEFAULT);
                 if (disableItem)
                     RunTimeInfo.setControlLock(snform, new List<string>() { "btnCancel" }, null, null);
                 snform.Text = itemName;

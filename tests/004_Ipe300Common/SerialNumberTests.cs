@@ -1,5 +1,6 @@
 using System.Numerics;
 using Ipe300Common;
+using Ipe300Common.SerialNumber;
 using Xunit;
 
 namespace Suite.Tests.Ipe300Common
@@ -32,6 +33,33 @@ namespace Suite.Tests.Ipe300Common
             SNset set;
             manager.getSNset(1, 1, out set);
             manager.report_serial_status(set, pass, 1, 1);
+        }
+
+        /// <summary>
+        /// The MAC manager the selector makes at start when the custom library is there; it
+        /// records its close.
+        /// </summary>
+        private class ClosingMacManager : MacSNManager
+        {
+            internal bool Closed;
+
+            public override void close()
+            {
+                Closed = true;
+                base.close();
+            }
+        }
+
+        [Fact]
+        public void SetupTakesTheManagerOfTheSettingsTypeAndClosesTheOneItReplaces()
+        {
+            ClosingMacManager current = new ClosingMacManager();
+            SerialNumberSetting setting = new SerialNumberSetting { SerialType = SN_TYPE.Incremental_SN, SerialNumberAddress = 0x7F00, SerialNumberLength_bytes = 4, DisplayFormat = DISPLAY_FORMAT.BCD_MODE, MSBIn = MSB_IN.LOW_BYTE, IncrementalStart = 1998, IncrementalAmount = 2 };
+
+            SNManager manager = SNManager_selector.Setup_SNManager(current, setting);
+
+            Assert.True(current.Closed);
+            Assert.Equal(new byte[] { 0x00, 0x00, 0x19, 0x98 }, next(Assert.IsType<AccumulateSNManager>(manager)));
         }
 
         [Fact]

@@ -47,14 +47,16 @@ namespace Ipe300Common.SerialNumber
             return ManagerPlugin;
         }
         /// <summary>
-        /// Sets a manager up from the project's serial-number setting and logs its settings: for
-        /// Incremental and Custom SN the selector's manager (the current one, or a new one when the
-        /// current manager is a File-as-SN manager) builds its numbers or logs in to the MAC
-        /// database; for File As SN a new FileAsSNManager takes the setting's rows. An amount of 0
-        /// builds no numbers, so the manager stays not set up (snSetuped false).
+        /// Closes the current manager and sets a new one up from the project's serial-number
+        /// setting, by its type, and logs its settings: for Incremental SN an AccumulateSNManager
+        /// builds its numbers; for Custom SN the library's manager (CheckDLL_Load_SNManager) builds
+        /// them or logs in to the MAC database; for File As SN a FileAsSNManager takes the
+        /// setting's rows. An amount of 0 builds no numbers, so the manager stays not set up
+        /// (snSetuped false).
         /// </summary>
         public static SNManager Setup_SNManager(SNManager current, SerialNumberSetting setting)
         {
+            current.close();
             if (setting.SerialType == SN_TYPE.File_As_SN)
             {
                 FileAsSNManager fileManager = new FileAsSNManager();
@@ -77,7 +79,7 @@ namespace Ipe300Common.SerialNumber
                 return fileManager;
             }
 
-            SNManager manager = current is FileAsSNManager ? CheckDLL_Load_SNManager() : current;
+            SNManager manager = setting.SerialType == SN_TYPE.CustomSN ? CheckDLL_Load_SNManager() : new AccumulateSNManager();
             manager.Serial_Type = setting.SerialType;
             manager.SerialNumberAddress = setting.SerialNumberAddress;
             manager.SerialNUmberLength_bytes = setting.SerialNumberLength_bytes;
@@ -90,7 +92,7 @@ namespace Ipe300Common.SerialNumber
             return manager;
         }
 
-        private static CustomSNDLL CheckDLL_Load()
+        public static CustomSNDLL CheckDLL_Load()
         {
             // The plugin folder is created when absent so it is always there to drop libraries
             // into.
