@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace Ipe300ProgrammerSystem
 {
     /// <summary>
-    /// Pass and fail tallies per bank, added up after every function run until reset.
+    /// Pass and fail tallies per bank, added up after every function run until reset. The banks
+    /// add their results from their own threads, so the table is used under its lock.
     /// </summary>
     public class CounterManager
     {
@@ -14,8 +15,9 @@ namespace Ipe300ProgrammerSystem
             get
             {
                 int passCount = 0;
-                foreach (ResultCount resultCount in _resultCountTable.Values)
-                    passCount += resultCount.PassCount;
+                lock (_resultCountTable)
+                    foreach (ResultCount resultCount in _resultCountTable.Values)
+                        passCount += resultCount.PassCount;
                 return passCount;
             }
         }
@@ -25,23 +27,28 @@ namespace Ipe300ProgrammerSystem
             get
             {
                 int failCount = 0;
-                foreach (ResultCount resultCount in _resultCountTable.Values)
-                    failCount += resultCount.FailCount;
+                lock (_resultCountTable)
+                    foreach (ResultCount resultCount in _resultCountTable.Values)
+                        failCount += resultCount.FailCount;
                 return failCount;
             }
         }
 
         public void addResult(int bankNumber, int passCount, int failCount)
         {
-            if (!_resultCountTable.ContainsKey(bankNumber))
-                _resultCountTable.Add(bankNumber, new ResultCount());
-            _resultCountTable[bankNumber].set(passCount, failCount);
+            lock (_resultCountTable)
+            {
+                if (!_resultCountTable.ContainsKey(bankNumber))
+                    _resultCountTable.Add(bankNumber, new ResultCount());
+                _resultCountTable[bankNumber].set(passCount, failCount);
+            }
         }
 
         public void reset()
         {
-            foreach (ResultCount resultCount in _resultCountTable.Values)
-                resultCount.reset();
+            lock (_resultCountTable)
+                foreach (ResultCount resultCount in _resultCountTable.Values)
+                    resultCount.reset();
         }
     }
 }
