@@ -54,7 +54,7 @@ namespace CynoDex
         public static Assembly CustomNandConvertDLLASM = null;
         public static readonly string CustomNandConvertDLLPath = IpeInfo.CurrentProjectFolderPath + "CustomNandConvert.dll";
         /// <summary>
-        /// Set to true once the custom converter is created; nothing shown clears it.
+        /// Whether the reassembler that getFormatManager handed out last is the custom converter.
         /// </summary>
         static bool _CustomNandConvert = false; 
 
@@ -97,6 +97,7 @@ namespace CynoDex
                 // Both formats use the plain binary handler.
                 case NANDFormat.HardCopy:
                     formatManager = new NANDBinaryReassemble();
+                    UsingCustomNandConvert = false;
                     break;
                 case NANDFormat.CustomReAssemble:
                     // The custom converter is created once and cached in static fields; later
@@ -113,12 +114,12 @@ namespace CynoDex
                         // next call will try to create it again.
                         formatManager = Activator.CreateInstance(CustomNandConvertDLLType) as NANDBinaryReassemble;
                         CustomNandConvertDLLInstance = formatManager;
-                        UsingCustomNandConvert = true;
                     }
                     else
                     {
                         formatManager = CustomNandConvertDLLInstance as NANDBinaryReassemble;
                     }
+                    UsingCustomNandConvert = true;
 
                     break;
                 default:

@@ -369,7 +369,7 @@ namespace CynoDex
                     chbSpareArea.Enabled = true;
                 }
 
-                if (NANDReassemble.CustomNandConvertDLLInstance != null)
+                if (NANDReassemble.UsingCustomNandConvert)
                 {
                     // For a .bin file the stored method is replaced by readDataBin. Any other file
                     // uses the method resolved in the constructor. Only the first selected file

@@ -18,6 +18,9 @@ namespace CynoDex
         public ReassembleForm(NANDReassemble nandReassemble)
         {
             InitializeComponent();
+            // The window is made before the reassembly starts, so its events always come to the
+            // UI thread through Invoke and end the dialog in its own loop.
+            CreateHandle();
             _nandReassemble = nandReassemble;
             _nandReassemble.OnReassembleStart += new Action(this.formatManager_OnReassembleStart);
             _nandReassemble.OnReassembleProgressChanged += new Action<string, int>(this.formatManager_OnReassembleProgressChanged);

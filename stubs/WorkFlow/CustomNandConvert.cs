@@ -11,6 +11,7 @@
 //   StartBlock=0
 //   EndBlock=3
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -29,22 +30,30 @@ namespace Ipe300WorkFlow
 
         /// <summary>
         /// Lists the images of the INI file in the form's image list, with one partition per image
-        /// from its start block to its end block. Returns true: the lists and grids are filled.
+        /// from its start block to its end block. Returns true: the lists and grids are filled. An
+        /// image that is not there is reported, nothing of the list is taken and false is returned.
         /// </summary>
         public bool readIniFile(string filePath, long blockLength, NANDBufferSetting bufferSetting,
             BindingList<NANDImageFileInfo> imageFileInfoList, BindingList<PartitionSetting> partitionSettingList,
             DataGridView dgvImageFileList, DataGridView dgvPartitionSetting, NumericUpDown nbxPartitionCount)
         {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(filePath));
+            List<string> sections = new List<string>();
+            for (int number = 1; IniFileHandler.read("Image" + number, "File", filePath).Length > 0; number++)
+            {
+                string imagePath = Path.Combine(folder, IniFileHandler.read("Image" + number, "File", filePath));
+                if (!File.Exists(imagePath))
+                {
+                    MessageBox.Show(string.Format(Ipe300Common.Properties.Resources.NotFound, imagePath), Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+                sections.Add("Image" + number);
+            }
             imageFileInfoList.Clear();
             partitionSettingList.Clear();
-            string folder = Path.GetDirectoryName(Path.GetFullPath(filePath));
-            for (int number = 1; ; number++)
+            foreach (string section in sections)
             {
-                string section = "Image" + number;
-                string file = IniFileHandler.read(section, "File", filePath);
-                if (file.Length == 0)
-                    break;
-                addImage(Path.Combine(folder, file), uint.Parse(IniFileHandler.read(section, "StartBlock", filePath)),
+                addImage(Path.Combine(folder, IniFileHandler.read(section, "File", filePath)), uint.Parse(IniFileHandler.read(section, "StartBlock", filePath)),
                     uint.Parse(IniFileHandler.read(section, "EndBlock", filePath)), blockLength, imageFileInfoList, partitionSettingList);
             }
             showLists(dgvImageFileList, dgvPartitionSetting, nbxPartitionCount, partitionSettingList);

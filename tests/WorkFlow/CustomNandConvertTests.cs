@@ -153,7 +153,6 @@ namespace Suite.Tests.WorkFlow
                             reassembleInfo.ImageFileInfoList, reassembleInfo.PartitionSettingList, new DataGridView(), new DataGridView(), new NumericUpDown { Maximum = 64 } }));
 
                     BufferManager buffer = production.BufferManagerCollection.getBufferManager("NAND");
-                    NANDReassemble.getFormatManager(bufferSetting.Format).OnReassembleStart += holdUntilShown<ReassembleForm>();
                     buffer.OnCalculateCheckCodeStart += holdUntilShown<CalculateCheckCodeForm>();
 
                     // The setup form's OK: the panel checks the setting (a refusal would stop at its
@@ -175,6 +174,10 @@ namespace Suite.Tests.WorkFlow
                         sum += b;
                     Assert.Equal(sum, production.BufferManagerCollection.TotalChecksum);
                     Assert.Contains(ChecksumCalculator.getChecksumStr(sum, production.CheckCode.ChecksumLength), flow.Controls.OfType<TotalChecksumControl>().Single().Controls.Find("labTotalChecksum", true)[0].Text);
+
+                    // Back to SkipBadBlock: the setup form adds its images itself again
+                    flow.Controls.OfType<NANDFormatControl>().Single().cbbNANDFormat.SelectedIndex = (int)NANDFormat.SkipBadBlock;
+                    Assert.False(NANDReassemble.UsingCustomNandConvert);
                 }
                 finally
                 {
