@@ -22,7 +22,6 @@ namespace DraviTia
         /// Set by the finish event, which may arrive before the form is shown.
         /// </summary>
         private volatile bool _finished = false;
-        private volatile bool _successful = false;
 
         internal InitializeForm(TorvoNiaProgrammerController controller)
         {
@@ -75,7 +74,6 @@ namespace DraviTia
         /// </summary>
         private void InitializeManager_OnInitializeFinish(bool successful)
         {
-            _successful = successful;
             _finished = true;
             if (successful && this.IsHandleCreated)
                 this.BeginInvoke(new Action(this.Close));
@@ -83,7 +81,7 @@ namespace DraviTia
 
         private void InitializeForm_Shown(object sender, EventArgs e)
         {
-            if (_finished && _successful)
+            if (_finished && _initializeManager.Successful)
                 this.Close();
         }
 

@@ -38,22 +38,26 @@ namespace Ipe300WorkFlow
             DataGridView dgvImageFileList, DataGridView dgvPartitionSetting, NumericUpDown nbxPartitionCount)
         {
             string folder = Path.GetDirectoryName(Path.GetFullPath(filePath));
-            List<string> sections = new List<string>();
-            for (int number = 1; IniFileHandler.read("Image" + number, "File", filePath).Length > 0; number++)
+            List<string> images = new List<string>();
+            for (int number = 1; ; number++)
             {
-                string imagePath = Path.Combine(folder, IniFileHandler.read("Image" + number, "File", filePath));
-                if (!File.Exists(imagePath))
+                string file = IniFileHandler.read("Image" + number, "File", filePath);
+                if (file.Length == 0)
+                    break;
+                string image = Path.Combine(folder, file);
+                if (!File.Exists(image))
                 {
-                    MessageBox.Show(string.Format(Ipe300Common.Properties.Resources.NotFound, imagePath), Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format(Ipe300Common.Properties.Resources.NotFound, image), Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                sections.Add("Image" + number);
+                images.Add(image);
             }
             imageFileInfoList.Clear();
             partitionSettingList.Clear();
-            foreach (string section in sections)
+            for (int index = 0; index < images.Count; index++)
             {
-                addImage(Path.Combine(folder, IniFileHandler.read(section, "File", filePath)), uint.Parse(IniFileHandler.read(section, "StartBlock", filePath)),
+                string section = "Image" + (index + 1);
+                addImage(images[index], uint.Parse(IniFileHandler.read(section, "StartBlock", filePath)),
                     uint.Parse(IniFileHandler.read(section, "EndBlock", filePath)), blockLength, imageFileInfoList, partitionSettingList);
             }
             showLists(dgvImageFileList, dgvPartitionSetting, nbxPartitionCount, partitionSettingList);
