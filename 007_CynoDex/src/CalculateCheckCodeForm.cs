@@ -124,7 +124,7 @@ namespace CynoDex
         {
             // 如果计算校验和在窗口显示之前已经结束，则直接隐藏窗口
             if (_finished)
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace CynoDex
                 // Hides only after the work has ended; while it is still running, the form stays
                 // up until the end event arrives with Cancel.
                 if (_finished)
-                    if (Modal) Close(); else Hide();
+                    if (Modal) DialogResult = DialogResult.OK; else Hide();
             }
 
             // With the checksum-calculator constructor, cancelling goes straight to the local
@@ -214,7 +214,7 @@ namespace CynoDex
                     _finished = true;
                     // Success and cancel both hide the form at once; errors leave it open so the
                     // message in the label can be read.
-                    if (Modal) Close(); else Hide();
+                    if (Modal) DialogResult = DialogResult.OK; else Hide();
                 }
                 else if (result == CalculateCheckCodeResult.Cancel)
                 {
@@ -224,7 +224,7 @@ namespace CynoDex
                         labState.Text = Resources.CancelDataProcessing;
 
                     _finished = true;
-                    if (Modal) Close(); else Hide();
+                    if (Modal) DialogResult = DialogResult.OK; else Hide();
                 }
                 else
                 {

@@ -33,7 +33,7 @@ namespace CynoDex
         private void LoadJobFileForm_Shown(object sender, EventArgs e)
         {
             if (_loadJobFinished)
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace CynoDex
             {
                 labState.Text = Ipe300Common.Properties.Resources.LoadingJobFilefinished;
                 _loadJobFinished = true;
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
             }
         }
 

@@ -32,7 +32,7 @@ namespace CynoDex
             // The end event can fire before the form is first shown; Hide called there would be
             // undone by Show, so the flag lets the dialog hide itself once it appears.
             if (_reassembleFinished)
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         private void formatManager_OnReassembleStart()
@@ -72,7 +72,7 @@ namespace CynoDex
                 // Cancel.
                 labState.Text = Ipe300Common.Properties.Resources.ReassembleSuccessful;
                 _reassembleFinished = true;
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
             }
         }
 

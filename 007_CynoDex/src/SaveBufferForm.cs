@@ -141,9 +141,9 @@ namespace CynoDex
                 _bufferManager.cancelSaveBuffer();
                 _saveBufferFinished = true;
             }
-            // A modal form is closed (hidden, it leaves its owner disabled under Mono), else hidden;
-            // either way the owner disposes of it itself.
-            if (Modal) Close(); else Hide();
+            // A modal form ends its dialog through its result (Mono drops a close while another
+            // modal window is active), else it is hidden; either way the owner disposes of it.
+            if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         /// <summary>

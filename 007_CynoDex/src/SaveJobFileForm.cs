@@ -39,7 +39,7 @@ namespace CynoDex
         private void SaveJobFileForm_Shown(object sender, EventArgs e)
         {
             if (_saveJobFinished)
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace CynoDex
                 }
 
                 _saveJobFinished = true;
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
             }
         }
 

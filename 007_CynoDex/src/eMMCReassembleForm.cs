@@ -46,7 +46,7 @@ namespace CynoDex
         private void ReassembleForm_Shown(object sender, EventArgs e)
         {
             if (_reassembleFinished)
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
         }
 
         private void formatManager_OnReassembleStart()
@@ -85,7 +85,7 @@ namespace CynoDex
                 // The flag is set before Hide so that a Shown event arriving later also sees that
                 // reassembly has finished.
                 _reassembleFinished = true;
-                if (Modal) Close(); else Hide();
+                if (Modal) DialogResult = DialogResult.OK; else Hide();
             }
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CynoDex;
@@ -109,6 +110,70 @@ namespace Suite.Tests.WorkFlow
             }, 10000);
         }
 
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")]
+        private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11")]
+        private static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")]
+        private static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int elements);
+        [DllImport("libX11")]
+        private static extern int XDeleteProperty(IntPtr display, IntPtr window, IntPtr property);
+        [DllImport("libX11")]
+        private static extern int XFlush(IntPtr display);
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Runs a job inside a window shown modally, as MainController shows the production
+        /// window, which stays the active window meanwhile, as a window manager leaves it until it
+        /// has activated a new dialog: the test's X server has none, so the window is named in the
+        /// root window's _NET_ACTIVE_WINDOW, where Mono's Form.ActiveForm reads it. False when a
+        /// dialog of the job was still open 20 s later (it is then ended).
+        /// </summary>
+        private static bool fromActiveModalWindow(Action job)
+        {
+            bool ended = true;
+            Exception failure = null;
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            IntPtr root = XDefaultRootWindow(display);
+            IntPtr activeWindow = XInternAtom(display, "_NET_ACTIVE_WINDOW", false);
+            try
+            {
+                using (Form production = new Form())
+                using (System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer { Interval = 20000 })
+                {
+                    watchdog.Tick += (sender, e) =>
+                    {
+                        ended = false;
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form != production && form.Modal).ToList())
+                            dialog.DialogResult = DialogResult.Abort;
+                    };
+                    production.Shown += (sender, e) =>
+                    {
+                        // XA_WINDOW, 32-bit items, replacing the value
+                        IntPtr window = production.Handle;
+                        XChangeProperty(display, root, activeWindow, (IntPtr)33, 32, 0, ref window, 1);
+                        XFlush(display);
+                        watchdog.Start();
+                        try { job(); }
+                        catch (Exception exception) { failure = exception; }
+                        production.DialogResult = DialogResult.OK;
+                    };
+                    production.ShowDialog();
+                }
+            }
+            finally
+            {
+                XDeleteProperty(display, root, activeWindow);
+                XCloseDisplay(display);
+            }
+            if (failure != null)
+                throw failure;
+            return ended;
+        }
+
         /// <summary>
         /// The same job from the production window's NAND panel on the sample NAND device
         /// (2048 + 64 byte pages, 64 a block): Custom Reassemble chosen in its format box, the
@@ -158,7 +223,12 @@ namespace Suite.Tests.WorkFlow
                     // The setup form's OK: the panel checks the setting (a refusal would stop at its
                     // message box) and reassembles the buffer
                     Assert.Equal(FormatReassembleResult.Successful, NANDReassemble.getFormatManager(bufferSetting.Format).checkFormatSetting("NAND", reassembleInfo));
-                    typeof(NANDBufferOptionControl).GetMethod("reassembleFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { "NAND", reassembleInfo });
+                    // From the production window, itself a modal dialog: both progress dialogs end by themselves
+                    Assert.True(fromActiveModalWindow(() => typeof(NANDBufferOptionControl).GetMethod("reassembleFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { "NAND", reassembleInfo })),
+                        "a progress dialog stayed on screen");
+                    // and each is let go: none stays on the buffer's event to answer a later run
+                    Delegate handlers = (Delegate)buffer.GetType().GetField("OnCalculateCheckCodeEnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(buffer);
+                    Assert.DoesNotContain(handlers.GetInvocationList(), handler => handler.Target is Form);
 
                     // Each image page by page from its start block, spare and the rest at the filler
                     const int page = 2048 + 64;
